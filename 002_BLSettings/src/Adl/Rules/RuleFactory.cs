@@ -1,0 +1,216 @@
+using ElraRa.Infrastructure.Enums.Adl;
+using ElraRa.Infrastructure.Infrastructure.Ioc;
+using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+
+namespace BL.Settings.Adl.Rules
+{
+	/// <summary>
+	/// Rule objects come only from the container, never from direct construction, so their
+	/// dependencies are supplied by whatever the container registers.
+	/// </summary>
+	public class RuleFactory : IRuleFactory
+	{
+		/// <summary>
+		/// Maps a rule type to a rule object resolved from the container and tags it with the
+		/// requested definition type, which defaults to Basic when the caller omits it.
+		/// </summary>
+		public IAdlRuleBase CreateRule(AdlRuleTypeEnum adlRuleTypeEnum, AdlRuleDefinitionTypeEnum adlRuleDefinitionTypeEnum = AdlRuleDefinitionTypeEnum.Basic)
+		{
+			IAdlRuleBase adlRuleBase;
+			IAdlRuleBase adlRuleBase2 = null;
+			// Adding a new rule type needs both a case here and a registration for its interface
+			// in the container; without the case the factory returns null for it.
+			switch (adlRuleTypeEnum)
+			{
+				case AdlRuleTypeEnum.AdlRuleOutOfHome:
+					adlRuleBase2 = this.CreateRuleOutOfHome();
+					break;
+				case AdlRuleTypeEnum.AdlRuleOpenDoor:
+					adlRuleBase2 = this.CreateRuleOpenDoor();
+					break;
+				case AdlRuleTypeEnum.AdlRuleWandering:
+					adlRuleBase2 = this.CreateRuleWandering();
+					break;
+				case AdlRuleTypeEnum.AdlRulePresence:
+					adlRuleBase2 = this.CreateRulePresence();
+					break;
+				case AdlRuleTypeEnum.AdlRuleExcessiveNumOfDetections:
+					adlRuleBase2 = this.CreateRuleExcessiveNumOfDetections();
+					break;
+				case AdlRuleTypeEnum.AdlRuleUnexpectedPresence:
+					adlRuleBase2 = this.CreateRuleUnexpectedPresence();
+					break;
+				case AdlRuleTypeEnum.AdlRuleHighNumOfVisits:
+					adlRuleBase2 = this.CreateRuleHighNumOfVisits();
+					break;
+				case AdlRuleTypeEnum.AdlRuleLongStay:
+					adlRuleBase2 = this.CreateRuleLongStay();
+					break;
+				case AdlRuleTypeEnum.AdlRuleShortStay:
+					adlRuleBase2 = this.CreateRuleShortStay();
+					break;
+				case AdlRuleTypeEnum.AdlRuleShortStayBedroom:
+					adlRuleBase2 = this.CreateRuleShortStayBedroom();
+					break;
+				case AdlRuleTypeEnum.AdlRuleLowNumOfVisits:
+					adlRuleBase2 = this.CreateRuleLowNumOfVisits();
+					break;
+				case AdlRuleTypeEnum.AdlRuleLowNumOfDetections:
+					adlRuleBase2 = this.CreateRuleLowNumOfDetections();
+					break;
+				case AdlRuleTypeEnum.AdlRuleNoActivityDetected:
+					adlRuleBase2 = this.CreateRuleNoActivityDetected();
+					break;
+				case AdlRuleTypeEnum.AdlRuleAbsent:
+					adlRuleBase2 = this.CreateRuleAbsent();
+					break;
+				case AdlRuleTypeEnum.AdlRuleInactivity:
+					adlRuleBase2 = this.CreateRuleInactivity();
+					break;
+				case AdlRuleTypeEnum.AdlRuleSustainedActivity:
+					adlRuleBase2 = this.CreateRuleSustainedActivity();
+					break;
+				case AdlRuleTypeEnum.AdlRuleUnexpectedEntryExit:
+					adlRuleBase2 = this.CreateRuleUnexpectedEntryExit();
+					break;
+			}
+			// An enum value with no case above leaves the rule null; it is returned as null rather
+			// than thrown, so callers must check for null before use.
+			if (adlRuleBase2 != null)
+			{
+				// The definition type is set after resolution, so the same resolved rule type can
+				// serve any definition type; whatever the rule object held before is overwritten
+				// here.
+				adlRuleBase2.RuleDefinitionType = adlRuleDefinitionTypeEnum;
+			}
+			adlRuleBase = adlRuleBase2;
+			return adlRuleBase;
+		}
+
+		/// <summary>
+		/// Each helper below resolves one rule interface from the global container and returns it
+		/// typed as that interface, so the switch can assign it to the common base type.
+		/// </summary>
+		private IAdlRuleOutOfHome CreateRuleOutOfHome()
+		{
+			IAdlRuleOutOfHome adlRuleOutOfHome;
+			// Whether each call yields a fresh instance or a shared one depends on how the
+			// interface is registered with the container; with a shared instance, setting the
+			// definition type would affect every holder of that rule.
+			adlRuleOutOfHome = IocManager.Instance.Resolve<IAdlRuleOutOfHome>();
+			return adlRuleOutOfHome;
+		}
+
+		private IAdlRuleOpenDoor CreateRuleOpenDoor()
+		{
+			IAdlRuleOpenDoor adlRuleOpenDoor;
+			adlRuleOpenDoor = IocManager.Instance.Resolve<IAdlRuleOpenDoor>();
+			return adlRuleOpenDoor;
+		}
+
+		private IAdlRuleWandering CreateRuleWandering()
+		{
+			IAdlRuleWandering adlRuleWandering;
+			adlRuleWandering = IocManager.Instance.Resolve<IAdlRuleWandering>();
+			return adlRuleWandering;
+		}
+
+		private IAdlRulePresence CreateRulePresence()
+		{
+			IAdlRulePresence adlRulePresence;
+			adlRulePresence = IocManager.Instance.Resolve<IAdlRulePresence>();
+			return adlRulePresence;
+		}
+
+		private IAdlRuleExcessiveNumOfDetections CreateRuleExcessiveNumOfDetections()
+		{
+			IAdlRuleExcessiveNumOfDetections adlRuleExcessiveNumOfDetections;
+			adlRuleExcessiveNumOfDetections = IocManager.Instance.Resolve<IAdlRuleExcessiveNumOfDetections>();
+			return adlRuleExcessiveNumOfDetections;
+		}
+
+		private IAdlRuleUnexpectedPresence CreateRuleUnexpectedPresence()
+		{
+			IAdlRuleUnexpectedPresence adlRuleUnexpectedPresence;
+			adlRuleUnexpectedPresence = IocManager.Instance.Resolve<IAdlRuleUnexpectedPresence>();
+			return adlRuleUnexpectedPresence;
+		}
+
+		private IAdlRuleHighNumOfVisits CreateRuleHighNumOfVisits()
+		{
+			IAdlRuleHighNumOfVisits adlRuleHighNumOfVisits;
+			adlRuleHighNumOfVisits = IocManager.Instance.Resolve<IAdlRuleHighNumOfVisits>();
+			return adlRuleHighNumOfVisits;
+		}
+
+		private IAdlRuleLongStay CreateRuleLongStay()
+		{
+			IAdlRuleLongStay adlRuleLongStay;
+			adlRuleLongStay = IocManager.Instance.Resolve<IAdlRuleLongStay>();
+			return adlRuleLongStay;
+		}
+
+		private IAdlRuleShortStay CreateRuleShortStay()
+		{
+			IAdlRuleShortStay adlRuleShortStay;
+			adlRuleShortStay = IocManager.Instance.Resolve<IAdlRuleShortStay>();
+			return adlRuleShortStay;
+		}
+
+		private IAdlRuleShortStayBedroom CreateRuleShortStayBedroom()
+		{
+			IAdlRuleShortStayBedroom adlRuleShortStayBedroom;
+			adlRuleShortStayBedroom = IocManager.Instance.Resolve<IAdlRuleShortStayBedroom>();
+			return adlRuleShortStayBedroom;
+		}
+
+		private IAdlRuleLowNumOfVisits CreateRuleLowNumOfVisits()
+		{
+			IAdlRuleLowNumOfVisits adlRuleLowNumOfVisits;
+			adlRuleLowNumOfVisits = IocManager.Instance.Resolve<IAdlRuleLowNumOfVisits>();
+			return adlRuleLowNumOfVisits;
+		}
+
+		private IAdlRuleLowNumOfDetections CreateRuleLowNumOfDetections()
+		{
+			IAdlRuleLowNumOfDetections adlRuleLowNumOfDetections;
+			adlRuleLowNumOfDetections = IocManager.Instance.Resolve<IAdlRuleLowNumOfDetections>();
+			return adlRuleLowNumOfDetections;
+		}
+
+		private IAdlRuleNoActivityDetected CreateRuleNoActivityDetected()
+		{
+			IAdlRuleNoActivityDetected adlRuleNoActivityDetected;
+			adlRuleNoActivityDetected = IocManager.Instance.Resolve<IAdlRuleNoActivityDetected>();
+			return adlRuleNoActivityDetected;
+		}
+
+		private IAdlRuleAbsent CreateRuleAbsent()
+		{
+			IAdlRuleAbsent adlRuleAbsent;
+			adlRuleAbsent = IocManager.Instance.Resolve<IAdlRuleAbsent>();
+			return adlRuleAbsent;
+		}
+
+		private IAdlRuleInactivity CreateRuleInactivity()
+		{
+			IAdlRuleInactivity adlRuleInactivity;
+			adlRuleInactivity = IocManager.Instance.Resolve<IAdlRuleInactivity>();
+			return adlRuleInactivity;
+		}
+
+		private IAdlRuleUnexpectedEntryExit CreateRuleUnexpectedEntryExit()
+		{
+			IAdlRuleUnexpectedEntryExit adlRuleUnexpectedEntryExit;
+			adlRuleUnexpectedEntryExit = IocManager.Instance.Resolve<IAdlRuleUnexpectedEntryExit>();
+			return adlRuleUnexpectedEntryExit;
+		}
+
+		private IAdlRuleSustainedActivity CreateRuleSustainedActivity()
+		{
+			IAdlRuleSustainedActivity adlRuleSustainedActivity;
+			adlRuleSustainedActivity = IocManager.Instance.Resolve<IAdlRuleSustainedActivity>();
+			return adlRuleSustainedActivity;
+		}
+	}
+}

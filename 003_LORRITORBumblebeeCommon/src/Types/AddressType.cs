@@ -1,0 +1,8 @@
+namespace LORRITOR.Bumblebee.Common.Types
+{
+    public enum AddressType
+    {
+        Domain,
+        Ip
+    }
+}

@@ -1,0 +1,9 @@
+namespace LORRITOR.Bumblebee.Common.Types
+{
+    public enum BypassState
+    {
+        NotBypassed = 0,
+        BypassTemporary = 1,
+        Bypassed = 2
+    }
+}

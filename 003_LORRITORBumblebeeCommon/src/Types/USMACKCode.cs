@@ -1,0 +1,51 @@
+namespace LORRITOR.Bumblebee.Common.Types
+{
+    public enum USMACKCode
+    {
+        /// <summary>
+        /// Zero is the only success code. Every other value is a failure reason reported by the
+        /// panel.
+        /// </summary>
+        USM_ACK = 0,
+        USM_BAD_DTMF_CODE = 1,
+        USM_ILLEGAL_COMMAND_CODE = 2,
+        USM_ARM_FAILED_OPEN_ZONE = 3,
+        USM_ARM_FAILED_OPEN_SEC_ZONE_TAMPER = 4,
+        USM_ARM_FAILED_OPEN_KEYPAD_TAMPER = 5,
+        USM_ARM_FAILED_OPEN_TAG_READER_TAMPER = 6,
+        USM_ARM_FAILED_OPEN_SIREN_TAMPER = 7,
+        USM_ARM_FAILED_DIFFERENT_PARTITION = 8,
+        USM_ARM_FAILED_ILLEGAL_PARTITION = 9,
+        USM_ARM_FAILED_MAINTENANCE_SESSION = 10,
+        USM_ARM_FAILED_REASON_UNKNOWN = 11,
+        USM_VIDEO_FAILED_NO_VOICE_WINDOW = 12,
+        USM_VIDEO_FAILED_NO_CAMERAS = 13,
+        USM_VIDEO_FAILED_SCENARIO_DISABLED = 14,
+        USM_VIDEO_FAILED_ILLEGAL_DEVICE = 15,
+        USM_MISC_FAILED_ILLEGAL_PARAMETER = 16,
+        USM_MISC_FAILED_INSUFFICIENT_MEMORY = 17,
+        USM_MISC_FAILED_MEMORY_MAP_ERROR = 18,
+        USM_MISC_FAILED_ACTION_NOT_ALLOWED = 19,
+
+        /// <summary>
+        /// The values jump from 19 to 23, and 27 is also skipped. Keep them exact, because they are
+        /// matched against panel replies.
+        /// </summary>
+        USM_RF_TX_FAILED_JAMMING_DETECTED = 23,
+        USM_FAIL_VIDEO_REQUEST_FROM_JD = 24,
+        USM_FAIL_FTP_REQUEST_FROM_JD = 25,
+        USM_CUSTOMER_CODE_MISMATCH = 26,
+        USM_INSTALL_TEST_IS_NOT_IN_PROGRESS = 28,
+        USM_FAIL_DECODE_BASE64 = 29,
+        USM_SMS_ERROR = 30,
+        USM_CALL_BACK_FLOW_ALREADY_INPROGRESS = 31,
+        USM_EMERGENCY_CALL_ALREADY_INITIATED = 32,
+        USM_CALL_BACK_FLOW_DISABLED = 33,
+        USM_CALL_BACK_REQUEST_WINDOW_CLOSED = 34,
+        USM_DUPLICATED_COMMAND_DURING_THE_EMERGENCY_FLOW = 35,
+        USM_TIMEOUT = 36,
+        USM_CONTROL_PANEL_IS_NOT_IN_AN_ALARM_STATE = 37,
+        USM_REPEATED_ALARM_FEATURE_DISABLED = 38,
+        USM_DUPLICATED_COMMAND_RECEIVED_IN_MIXED_ACK = 39
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace LORRITOR.Zeus.Core.Model.Enums
+{
+    /// <summary>
+    /// Values are explicit and non-contiguous; keep them unchanged when adding packages.
+    /// </summary>
+    public enum PanelServicePackages
+    {
+        Pro = 7,
+        Family = 8,
+        Pers = 9,
+        Virtual = 81
+    }
+
+    public static class PanelServicePackagesExt
+    {
+        /// <summary>
+        /// Case-insensitive; on null, empty or unknown input TryParse fails and the result is 0,
+        /// which is no defined package.
+        /// </summary>
+        public static PanelServicePackages PanelServicePackagesFromString(this string panelServicePackageCode)
+        {
+            Enum.TryParse(panelServicePackageCode, true, out PanelServicePackages panelServicePackages);
+            return panelServicePackages;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using ProtoBuf;
+
+namespace ServiceBroker.Infrastructure.Interfaces.Payloads
+{
+    [ProtoContract]
+    public interface IPersMessageServerMessagePayload : IServerMessagePayload
+    {
+        /// <summary>
+        /// Not a protobuf member, so this value is not written by protobuf.
+        /// </summary>
+        string OriginalMessage { get; set; }
+    }
+}
