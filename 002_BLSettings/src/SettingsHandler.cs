@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ElraRa.Infrastructure.Settings;
+using WeR.Infrastructure.Settings;
 
 namespace BL.Settings
 {
@@ -8,9 +8,9 @@ namespace BL.Settings
     /// Each method forwards its arguments unchanged to the data manager, wrapped in entry, error
     /// and exit logging; no validation or caching happens here.
     /// </summary>
-    public class SettingsHandler : ElraRa.Infrastructure.Interfaces.Settings.ISettingsHandler
+    public class SettingsHandler : WeR.Infrastructure.Interfaces.Settings.ISettingsHandler
     {
-        private readonly ElraRa.Infrastructure.Logging.Logger _logger = new ElraRa.Infrastructure.Logging.Logger(typeof(SettingsHandler), ElraRa.Infrastructure.Logging.Entites.ElraRaLogicalUnit.Settings);
+        private readonly WeR.Infrastructure.Logging.Logger _logger = new WeR.Infrastructure.Logging.Logger(typeof(SettingsHandler), WeR.Infrastructure.Logging.Entites.WeRLogicalUnit.Settings);
         private readonly ISettingsDataManager _settingsDataManager;
 
         /// <summary>
@@ -22,7 +22,7 @@ namespace BL.Settings
             _settingsDataManager = settingsDataManager;
         }
         
-        public ElraRa.Infrastructure.Entites.Language GetLanguageByCulture(string cultureName, int panelTypeCode)
+        public WeR.Infrastructure.Entites.Language GetLanguageByCulture(string cultureName, int panelTypeCode)
         {
             try
             {
@@ -45,7 +45,7 @@ namespace BL.Settings
             }
         }
         
-        public IList<ElraRa.Infrastructure.Entites.Language> GetLanguages(int panelTypeCode)
+        public IList<WeR.Infrastructure.Entites.Language> GetLanguages(int panelTypeCode)
         {
             try
             {
@@ -67,7 +67,7 @@ namespace BL.Settings
         /// A null languageCode is passed through as is; how it filters is decided by the data
         /// manager.
         /// </summary>
-        public IList<ElraRa.Infrastructure.Entites.Country> GetCountries(int? languageCode, int panelTypeCode)
+        public IList<WeR.Infrastructure.Entites.Country> GetCountries(int? languageCode, int panelTypeCode)
         {
             try
             {
@@ -88,7 +88,7 @@ namespace BL.Settings
         /// <summary>
         /// Either languageCode or countryId may be null and is forwarded unchanged.
         /// </summary>
-        public IList<ElraRa.Infrastructure.Entites.TimeZoneData> GetTimeZones(int? languageCode, int? countryId, int panelTypeCode)
+        public IList<WeR.Infrastructure.Entites.TimeZoneData> GetTimeZones(int? languageCode, int? countryId, int panelTypeCode)
         {
             try
             {

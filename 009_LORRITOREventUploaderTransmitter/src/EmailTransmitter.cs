@@ -4,11 +4,11 @@ using System.Linq;
 using System.Net.Mail;
 using LORRITOR.EventUploader.Common;
 using LORRITOR.EventUploader.Common.Interfaces;
-using ElraRa.Infrastructure.AOP;
-using ElraRa.Infrastructure.Configuration.Email;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Logging;
-using ElraRa.Infrastructure.SystemParameters;
+using WeR.Infrastructure.AOP;
+using WeR.Infrastructure.Configuration.Email;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Logging;
+using WeR.Infrastructure.SystemParameters;
 // ReSharper disable UseNullPropagation
 
 namespace LORRITOR.EventUploader.Transmitters.Email

@@ -5,18 +5,18 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using ElraRa.Infrastructure.Configuration;
-using ElraRa.Infrastructure.StorageAccount;
-using ElraRa.Infrastructure.Entites;
-using ElraRa.Infrastructure.EnvironmentVariables;
-using ElraRa.Infrastructure.Ioc.Factory;
-using ElraRa.Infrastructure.Logging;
-using ElraRa.Infrastructure.Logging.Entites;
-using ElraRa.Infrastructure.Logging.Types;
-using ElraRa.Infrastructure.Settings;
-using ElraRa.Infrastructure.SystemParameters;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Enums;
+using WeR.Infrastructure.Configuration;
+using WeR.Infrastructure.StorageAccount;
+using WeR.Infrastructure.Entites;
+using WeR.Infrastructure.EnvironmentVariables;
+using WeR.Infrastructure.Ioc.Factory;
+using WeR.Infrastructure.Logging;
+using WeR.Infrastructure.Logging.Entites;
+using WeR.Infrastructure.Logging.Types;
+using WeR.Infrastructure.Settings;
+using WeR.Infrastructure.SystemParameters;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Enums;
 
 namespace LORRITOR.TimeZone
 {
@@ -43,7 +43,7 @@ namespace LORRITOR.TimeZone
         private static ISystemParametersManager SystemParametersManager => 
             _systemParametersManager ?? (_systemParametersManager = IocManager.Instance.Resolve<ISystemParametersManager>());
 
-        private static readonly Logger Logger = new Logger(typeof(TimeZoneService), ElraRaLogicalUnit.Admin);
+        private static readonly Logger Logger = new Logger(typeof(TimeZoneService), WeRLogicalUnit.Admin);
 
         #endregion private members
         #region Public Properties

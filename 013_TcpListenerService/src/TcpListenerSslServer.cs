@@ -1,9 +1,9 @@
 using System.Net;
 using System.Net.Sockets;
 using NetCoreServer;
-using ElraRa.Infrastructure.Communication;
-using ElraRa.Infrastructure.Logging;
-using ElraRa.Infrastructure.Logging.Entites;
+using WeR.Infrastructure.Communication;
+using WeR.Infrastructure.Logging;
+using WeR.Infrastructure.Logging.Entites;
 
 namespace TcpListenerService;
 
@@ -12,7 +12,7 @@ public class TcpListenerSslServer : SslServer
     //Event οταν επιλεγεί να σβηστούν συγκεκριμένα sessionids
     private readonly IConnectionTimeoutContainerHelper _connectionTimeoutContainer;
 
-    private readonly Logger _logger = new(typeof(TcpListenerTcpServer), ElraRaLogicalUnit.ZeusWindowsServices);
+    private readonly Logger _logger = new(typeof(TcpListenerTcpServer), WeRLogicalUnit.ZeusWindowsServices);
 
     
     public TcpListenerSslServer(SslContext context, IPAddress address, int port, int connectionTimeout) : base(

@@ -1,13 +1,13 @@
 using System;
 using PostSharp.Patterns.Diagnostics;
-using ElraRa.Infrastructure.Communication.Affiliated;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel.Extentions;
-using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated;
-using ElraRa.Infrastructure.Interfaces.Account;
-using ElraRa.Infrastructure.Logging;
-using ElraRa.Infrastructure.Logging.Entites;
-using ElraRa.Infrastructure.Interfaces.Vendors;
+using WeR.Infrastructure.Communication.Affiliated;
+using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
+using WeR.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated;
+using WeR.Infrastructure.Interfaces.Account;
+using WeR.Infrastructure.Logging;
+using WeR.Infrastructure.Logging.Entites;
+using WeR.Infrastructure.Interfaces.Vendors;
 
 namespace BL.PanelDetections.Alert
 {
@@ -23,7 +23,7 @@ namespace BL.PanelDetections.Alert
         private readonly IDevicesDataManagerAdl _devicesDataManagerAdl;
         private readonly IAccountsDataAccess _accountsDataAccess;
         private readonly IVendorsDal _vendorsDal;
-        private readonly Logger _logger = new Logger(typeof(AffiliatedDeleteAccountUpdater), ElraRaLogicalUnit.PanelDetectionBL);
+        private readonly Logger _logger = new Logger(typeof(AffiliatedDeleteAccountUpdater), WeRLogicalUnit.PanelDetectionBL);
 
         public AffiliatedDeleteAccountUpdater(IAdlPanelHandler adlPanelHandler,
             IAffiliatedHandler affiliatedHandler,

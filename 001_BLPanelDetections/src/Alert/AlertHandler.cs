@@ -1,6 +1,6 @@
 using System;
 using PostSharp.Patterns.Diagnostics;
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.Panel;
 
 namespace BL.PanelDetections.Alert
 {

@@ -2,10 +2,10 @@ namespace BL.PanelDetections.Alert;
 
 using System;
 using LORRITOR.Bumblebee.AlertProcessor;
-using ElraRa.Infrastructure.Enums.AdlEventModel;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.Enums.AdlEventModel;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
 using LORRITOR.Bumblebee.Event;
-using ElraRa.Infrastructure.Enums;
+using WeR.Infrastructure.Enums;
 
 /// <summary>
 /// Device status info from a device based it uses the V3 Device Status

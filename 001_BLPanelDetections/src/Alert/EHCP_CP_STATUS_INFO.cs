@@ -1,7 +1,7 @@
 using System;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel;
-using ElraRa.Infrastructure.Model.AdlEventModel;
-using ElraRa.Infrastructure.Model.AdlEventModel.Base;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.Model.AdlEventModel;
+using WeR.Infrastructure.Model.AdlEventModel.Base;
 using PostSharp.Aspects;
 
 

@@ -1,9 +1,9 @@
-using ElraRa.Infrastructure.Interfaces.AdlLog;
+using WeR.Infrastructure.Interfaces.AdlLog;
 using System.Collections.Generic;
-using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
 using System;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Infrastructure.Ioc;
 
 namespace BL.PanelDetections.Alert
 {

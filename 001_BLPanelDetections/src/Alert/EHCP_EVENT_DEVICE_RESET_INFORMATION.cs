@@ -1,9 +1,9 @@
 using System;
-using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Enums.AdlEventModel;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel;
-using ElraRa.Infrastructure.Model.AdlEventModel;
-using ElraRa.Infrastructure.Model.AdlEventModel.Base;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.AdlEventModel;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.Model.AdlEventModel;
+using WeR.Infrastructure.Model.AdlEventModel.Base;
 using PostSharp.Aspects;
 
 

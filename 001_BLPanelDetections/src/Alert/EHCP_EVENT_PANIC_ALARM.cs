@@ -1,8 +1,8 @@
-using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.AdlLog;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.AdlLog;
 using System.Collections.Generic;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
 using System;
 
 namespace BL.PanelDetections.Alert

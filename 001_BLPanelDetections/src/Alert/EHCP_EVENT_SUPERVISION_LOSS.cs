@@ -1,7 +1,7 @@
 using System;
 using ADLResources.Attributes;
-using ElraRa.Infrastructure.Attributes;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.Attributes;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
 
 namespace BL.PanelDetections.Alert
 {

@@ -1,8 +1,8 @@
 using System;
 using ADLResources.Attributes;
-using ElraRa.Infrastructure.Attributes;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel;
-using ElraRa.Infrastructure.SerializableObjects;
+using WeR.Infrastructure.Attributes;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.SerializableObjects;
 
 namespace BL.PanelDetections.Alert
 {

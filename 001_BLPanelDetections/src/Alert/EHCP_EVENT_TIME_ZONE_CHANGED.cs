@@ -10,7 +10,7 @@ namespace BL.PanelDetections.Alert
     /// </summary>
     [Serializable()]
     [DataContract]
-    public class EHCP_EVENT_TIME_ZONE_CHANGED : EHCP_EVENT_MESSAGE, ElraRa.Infrastructure.Interfaces.AdlEventModel.IEHCP_EVENT_TIME_ZONE_CHANGED
+    public class EHCP_EVENT_TIME_ZONE_CHANGED : EHCP_EVENT_MESSAGE, WeR.Infrastructure.Interfaces.AdlEventModel.IEHCP_EVENT_TIME_ZONE_CHANGED
     {
         int? _PreviousTimeZoneId;
         int? _NewTimeZoneId;

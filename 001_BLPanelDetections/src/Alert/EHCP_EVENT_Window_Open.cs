@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using ElraRa.Infrastructure.Log;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.AdlEventModel;
-using ElraRa.Infrastructure.Enums;
+using WeR.Infrastructure.Log;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.Enums;
 
 namespace BL.PanelDetections.Alert
 {

@@ -4,12 +4,12 @@ namespace BL.PanelDetections.Alert
     using System.Collections.Generic;
     using System.Linq;
     using System.Runtime.Serialization;
-    using ElraRa.Infrastructure.Enums;
-    using ElraRa.Infrastructure.Enums.AdlEventModel;
-    using ElraRa.Infrastructure.Extenders;
-    using ElraRa.Infrastructure.Infrastructure.Ioc;
-    using ElraRa.Infrastructure.Interfaces.AdlEventModel;
-    using ElraRa.Infrastructure.Interfaces.Parsing;
+    using WeR.Infrastructure.Enums;
+    using WeR.Infrastructure.Enums.AdlEventModel;
+    using WeR.Infrastructure.Extenders;
+    using WeR.Infrastructure.Infrastructure.Ioc;
+    using WeR.Infrastructure.Interfaces.AdlEventModel;
+    using WeR.Infrastructure.Interfaces.Parsing;
 
     [Serializable]
     [DataContract]

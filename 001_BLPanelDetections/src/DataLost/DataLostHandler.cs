@@ -1,8 +1,8 @@
 using System;
 using PostSharp.Patterns.Diagnostics;
-using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.Panel;
 
 namespace BL.PanelDetections.DataLost
 {

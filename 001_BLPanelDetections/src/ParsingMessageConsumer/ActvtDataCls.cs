@@ -1,6 +1,6 @@
 using System;
-using ElraRa.Infrastructure.BrokeredServices.Services;
-using ElraRa.DataAccess;
+using WeR.Infrastructure.BrokeredServices.Services;
+using WeR.DataAccess;
 using ADL.PanelActivityFeed.Dtl;
 
 namespace BL.PanelDetections.ParsingMessageConsumer

@@ -1,6 +1,6 @@
 using BL.PanelDetections.Alert;
-using ElraRa.Infrastructure.Logging;
-using ElraRa.Infrastructure.Logging.Entites;
+using WeR.Infrastructure.Logging;
+using WeR.Infrastructure.Logging.Entites;
 
 namespace BL.PanelDetections.ParsingMessageConsumer;
 
@@ -22,7 +22,7 @@ internal class ExpressADL(Parse<ActivityMessageRecord> baseParser) : ADLDecorato
             activityMessageRecord.PosaBlock.PoSARecords = FillPosas(activityMessageRecord);
     }
 
-    private static readonly Logger _logger = new Logger(typeof(Parser), ElraRaLogicalUnit.PanelDeteciton);
+    private static readonly Logger _logger = new Logger(typeof(Parser), WeRLogicalUnit.PanelDeteciton);
 
     public class TwoDatesHolder //for PoSA's
     {

@@ -1,4 +1,4 @@
-using ElraRa.DataAccess;
+using WeR.DataAccess;
 using System;
 
 

@@ -5,21 +5,21 @@ namespace BL.PanelDetections.ParsingMessageConsumer
     using System.Linq;
     using System.Text;
     using System.Text.RegularExpressions;
-    using ElraRa.Infrastructure.Logging;
-    using ElraRa.Infrastructure.Logging.Entites;
-    using ElraRa.Infrastructure.Entites.TimeZone;
+    using WeR.Infrastructure.Logging;
+    using WeR.Infrastructure.Logging.Entites;
+    using WeR.Infrastructure.Entites.TimeZone;
     using System.IO;
     using System.Reflection;
     using System.Runtime.CompilerServices;
-    using ElraRa.Infrastructure.Infrastructure.Ioc;
-    using ElraRa.Infrastructure.Enums;
+    using WeR.Infrastructure.Infrastructure.Ioc;
+    using WeR.Infrastructure.Enums;
     using LORRITOR.TimeZone;
-    using ElraRa.Infrastructure.Interfaces.TimeZone;
+    using WeR.Infrastructure.Interfaces.TimeZone;
     using BL.PanelDetections.Alert;
 
     public class ParseV1Events : Parse<ActivityMessageRecord>
     {
-        private static readonly Logger _logger = new Logger(typeof(Parser), ElraRaLogicalUnit.Panel);
+        private static readonly Logger _logger = new Logger(typeof(Parser), WeRLogicalUnit.Panel);
         static Int64 _totalMessages = 0;
         static Int64 _totalEvents = 0;
         static DateTime _lastReportTime = DateTime.Now;

@@ -1,8 +1,8 @@
 using PostSharp.Serialization;
-using ElraRa.Infrastructure.Extensions;
-using ElraRa.Infrastructure.Gen7.PerformanceMetering;
-using ElraRa.Infrastructure.Interfaces.Settings.Adl;
-using ElraRa.Infrastructure.Interfaces.Users;
+using WeR.Infrastructure.Extensions;
+using WeR.Infrastructure.Gen7.PerformanceMetering;
+using WeR.Infrastructure.Interfaces.Settings.Adl;
+using WeR.Infrastructure.Interfaces.Users;
 
 
 namespace BL.Settings.Adl

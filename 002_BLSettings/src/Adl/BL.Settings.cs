@@ -3,7 +3,7 @@ using ServiceBroker.Helpers.LoggingMgmt;
 namespace BL.Settings.Adl
 {
     [ExceptionShield]
-    public class AlertIntervalConfig : ElraRa.Infrastructure.Interfaces.Api.IAlertIntervalConfig
+    public class AlertIntervalConfig : WeR.Infrastructure.Interfaces.Api.IAlertIntervalConfig
     {
         int mVendorId;
         public int VendorId
@@ -35,8 +35,8 @@ namespace BL.Settings.Adl
         /// Uses the EHCP_EVENT enum, so only values defined there are expected, though the setter
         /// does no range check.
         /// </summary>
-        ElraRa.Infrastructure.Enums.AdlEventModel.EHCP_EVENT mNotificationType;
-        public ElraRa.Infrastructure.Enums.AdlEventModel.EHCP_EVENT NotificationType
+        WeR.Infrastructure.Enums.AdlEventModel.EHCP_EVENT mNotificationType;
+        public WeR.Infrastructure.Enums.AdlEventModel.EHCP_EVENT NotificationType
         {
             get
             {

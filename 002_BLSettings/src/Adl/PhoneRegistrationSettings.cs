@@ -1,4 +1,4 @@
-using ElraRa.Infrastructure.Interfaces.Vendors;
+using WeR.Infrastructure.Interfaces.Vendors;
 
 namespace BL.Settings.Adl;
 

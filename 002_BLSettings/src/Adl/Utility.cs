@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using ElraRa.Infrastructure.SystemParameters;
+using WeR.Infrastructure.SystemParameters;
 
 namespace BL.Settings.Adl
 {

@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Text;
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.Panel;
 
 namespace BL.Settings.FtpManager
 {

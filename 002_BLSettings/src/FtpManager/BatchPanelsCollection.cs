@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ElraRa.Infrastructure.Infrastructure;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Infrastructure;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.Panel;
 
 namespace BL.Settings.FtpManager
 {

@@ -1,7 +1,7 @@
 using System;
-using ElraRa.Infrastructure.Attributes;
-using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Attributes;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Interfaces.Panel;
 
 namespace BL.Settings.FtpManager
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.Panel;
 namespace BL.Settings.FtpManager
 {
 	/// <summary>
@@ -15,7 +15,7 @@ namespace BL.Settings.FtpManager
 		/// <summary>
 		/// The constructor never assigns this list, so it is null until a caller sets it.
 		/// </summary>
-		public List<ElraRa.Infrastructure.Interfaces.Panel.IPanelBatchFileDataAttribute> Attributes
+		public List<WeR.Infrastructure.Interfaces.Panel.IPanelBatchFileDataAttribute> Attributes
 		{
 			get
 			{

@@ -1,5 +1,5 @@
-using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
+using WeR.Infrastructure.Interfaces.Panel;
 
 namespace BL.Settings.FtpManager
 {

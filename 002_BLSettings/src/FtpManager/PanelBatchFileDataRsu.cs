@@ -1,6 +1,6 @@
 using System;
-using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Interfaces.Panel;
 namespace BL.Settings.FtpManager
 {
     /// <summary>

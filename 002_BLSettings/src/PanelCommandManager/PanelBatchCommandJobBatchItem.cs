@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Infrastructure.Ioc;
 
 namespace BL.Settings.PanelCommandManager
 {

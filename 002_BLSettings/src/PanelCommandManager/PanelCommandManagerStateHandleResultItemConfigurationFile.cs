@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.Panel;
 
 namespace BL.Settings.PanelCommandManager;
 

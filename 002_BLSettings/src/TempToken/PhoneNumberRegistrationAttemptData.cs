@@ -1,5 +1,5 @@
-using ElraRa.Infrastructure.Interfaces.Notification;
-using ElraRa.Infrastructure.Interfaces.TempToken;
+using WeR.Infrastructure.Interfaces.Notification;
+using WeR.Infrastructure.Interfaces.TempToken;
 
 namespace BL.Settings.TempToken;
 

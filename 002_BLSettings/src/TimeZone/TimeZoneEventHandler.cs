@@ -1,14 +1,14 @@
 using System;
 using System.Globalization;
 using LORRITOR.TimeZone;
-using ElraRa.Infrastructure.Entites;
-using ElraRa.Infrastructure.Entites.TimeZone;
-using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Interfaces.TimeZone;
-using ElraRa.Infrastructure.Interfaces.Reports.ADLProDayStory;
-using ElraRa.Infrastructure.Interfaces.Helpers;
-using ElraRa.Infrastructure.Attributes;
-using ElraRa.Infrastructure.Aspects;
+using WeR.Infrastructure.Entites;
+using WeR.Infrastructure.Entites.TimeZone;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Interfaces.TimeZone;
+using WeR.Infrastructure.Interfaces.Reports.ADLProDayStory;
+using WeR.Infrastructure.Interfaces.Helpers;
+using WeR.Infrastructure.Attributes;
+using WeR.Infrastructure.Aspects;
 
 namespace BL.Settings.TimeZone
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
-using ElraRa.Infrastructure.Container.InjectAttribute;
-using ElraRa.Infrastructure.Interfaces.Api;
-using ElraRa.Infrastructure.Interfaces.Vendors;
+using WeR.Infrastructure.Container.InjectAttribute;
+using WeR.Infrastructure.Interfaces.Api;
+using WeR.Infrastructure.Interfaces.Vendors;
 
 namespace BL.Settings.Vendor
 {

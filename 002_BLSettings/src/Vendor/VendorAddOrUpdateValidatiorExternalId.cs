@@ -1,6 +1,6 @@
-using ElraRa.Infrastructure.Container.InjectAttribute;
-using ElraRa.Infrastructure.Interfaces.Vendors;
-using ElraRa.Infrastructure.ServicePackages;
+using WeR.Infrastructure.Container.InjectAttribute;
+using WeR.Infrastructure.Interfaces.Vendors;
+using WeR.Infrastructure.ServicePackages;
 
 namespace BL.Settings.Vendor
 {

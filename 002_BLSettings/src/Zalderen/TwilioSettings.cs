@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using ElraRa.Infrastructure.Interfaces.Vendors;
+using WeR.Infrastructure.Interfaces.Vendors;
 using PostSharp.Aspects;
-using ElraRa.Infrastructure.Aspects;
+using WeR.Infrastructure.Aspects;
 
 namespace BL.Settings.Zalderen
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Infrastructure.Ioc;
 using ServiceBroker.Infrastructure.Configuration;
 using ServiceBroker.Infrastructure.Dto;
 using ServiceBroker.Infrastructure.Interfaces;

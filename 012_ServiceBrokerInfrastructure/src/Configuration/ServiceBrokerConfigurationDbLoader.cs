@@ -1,5 +1,5 @@
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.ServiceBroker;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.ServiceBroker;
 
 namespace ServiceBroker.Infrastructure.Configuration;
 

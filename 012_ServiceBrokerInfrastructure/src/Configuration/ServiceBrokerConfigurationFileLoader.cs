@@ -1,12 +1,12 @@
-using ElraRa.Infrastructure.Logging;
-using ElraRa.Infrastructure.Logging.Entites;
-using ElraRa.Infrastructure.Utilities.Service;
+using WeR.Infrastructure.Logging;
+using WeR.Infrastructure.Logging.Entites;
+using WeR.Infrastructure.Utilities.Service;
 
 namespace ServiceBroker.Infrastructure.Configuration;
 
 public static class ServiceBrokerConfigurationFileLoader
 {
-    private static readonly Logger Logger = new (typeof(ServiceBrokerConfigurationFileLoader), ElraRaLogicalUnit.ServiceBroker);
+    private static readonly Logger Logger = new (typeof(ServiceBrokerConfigurationFileLoader), WeRLogicalUnit.ServiceBroker);
 
     internal static string GetServiceBrokerConfiguration()
     {

@@ -1,5 +1,5 @@
-using ElraRa.Infrastructure.Configuration;
-using ElraRa.Infrastructure.EnvironmentVariables;
+using WeR.Infrastructure.Configuration;
+using WeR.Infrastructure.EnvironmentVariables;
 
 namespace ServiceBroker.Infrastructure.Configuration;
 

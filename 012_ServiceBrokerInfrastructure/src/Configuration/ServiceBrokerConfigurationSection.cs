@@ -1,7 +1,7 @@
 using System.Configuration;
 using System.Linq;
 using ServiceBroker.Infrastructure.Dto;
-using ElraRa.Infrastructure.Configuration;
+using WeR.Infrastructure.Configuration;
 
 namespace ServiceBroker.Infrastructure.Configuration;
 

@@ -1,4 +1,4 @@
-using ElraRa.Infrastructure.ServiceBroker.Dto;
+using WeR.Infrastructure.ServiceBroker.Dto;
 
 namespace ServiceBroker.Infrastructure.Dto;
 

@@ -1,5 +1,5 @@
 using RabbitMQ.Client;
-using ElraRa.Infrastructure.Interfaces.ServiceBroker;
+using WeR.Infrastructure.Interfaces.ServiceBroker;
 
 namespace ServiceBroker.Infrastructure.Extentions;
 

@@ -4,8 +4,8 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.Adl;
 
 /// <summary>
 /// Writes an activity type as its display text and reads display text back into the enum value.

@@ -1,4 +1,4 @@
-using ElraRa.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.Panel;
 
 namespace BL.Settings.Adl.ConfigFileGeneration;
 

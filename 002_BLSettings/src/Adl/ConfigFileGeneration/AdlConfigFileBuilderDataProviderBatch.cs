@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 
 namespace BL.Settings.Adl.ConfigFileGeneration
 {

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using ElraRa.Infrastructure.Entites.ADL;
-using ElraRa.Infrastructure.Entites.ConfigFileGeneration;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
-using ElraRa.Infrastructure.Interfaces.Panel;
-using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+using WeR.Infrastructure.Entites.ADL;
+using WeR.Infrastructure.Entites.ConfigFileGeneration;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
+using WeR.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using LORRITOR.Zeus.Core.Model.Enums;
 
 namespace BL.Settings.Adl.ConfigFileGeneration;

@@ -1,7 +1,7 @@
 using System;
-using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
+using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
 using LORRITOR.Zeus.Core.Model.Enums;
-using ElraRa.Infrastructure.Enums;
+using WeR.Infrastructure.Enums;
 
 namespace BL.Settings.Adl.ConfigFileGeneration
 {

@@ -1,9 +1,9 @@
 using LORRITOR.Zeus.Core.Model.Enums;
 using PostSharp.Aspects;
-using ElraRa.Infrastructure.Entites.ADL;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
-using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+using WeR.Infrastructure.Entites.ADL;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
+using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 
 namespace BL.Settings.Adl.ConfigFileGeneration
 {

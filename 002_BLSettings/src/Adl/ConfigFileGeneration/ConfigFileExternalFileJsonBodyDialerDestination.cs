@@ -3,7 +3,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration
     using Newtonsoft.Json;
     using Newtonsoft.Json.Converters;
     using System.Runtime.Serialization;
-    using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
+    using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
 
     /// <summary>
     /// External file for dialer destination data.

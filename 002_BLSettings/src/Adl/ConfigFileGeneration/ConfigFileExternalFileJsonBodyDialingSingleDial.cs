@@ -3,7 +3,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using PostSharp.Patterns.Diagnostics;
-using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
+using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
 
 internal class ConfigFileExternalFileJsonBodyDialingSingleDial : ConfigFileExternalFileJsonBodyItemBase
 {

@@ -4,8 +4,8 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using ElraRa.Infrastructure.Entites.ConfigFileGeneration;
-using ElraRa.Infrastructure.Extenders;
+using WeR.Infrastructure.Entites.ConfigFileGeneration;
+using WeR.Infrastructure.Extenders;
 
 namespace BL.Settings.Adl.ConfigFileGeneration;
 

@@ -1,4 +1,4 @@
-using ElraRa.Infrastructure.Interfaces.ConfigurationFileCreation;
+using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
 
 namespace BL.Settings.Adl.ConfigFileGeneration;
 

@@ -1,5 +1,5 @@
 using System;
-using ElraRa.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Enums.Adl;
 
 namespace BL.Settings.Adl.ConfigFileGeneration;
 

@@ -1,10 +1,10 @@
 using System;
 
-using ElraRa.Infrastructure;
-using ElraRa.Infrastructure.Enums;
-using ElraRa.Infrastructure.Enums.Adl;
-using ElraRa.Infrastructure.Interfaces.Configuration;
-using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+using WeR.Infrastructure;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Interfaces.Configuration;
+using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using Newtonsoft.Json;
 
 namespace BL.Settings.Adl.Rules

@@ -1,10 +1,10 @@
 using System;
 using BL.Settings.Adl.Rules.Base;
-using ElraRa.Infrastructure.Enums.Adl;
-using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+using WeR.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using PostSharp.Patterns.Model;
-using ElraRa.Infrastructure.Responses;
-using ElraRa.Infrastructure.Builders.Adl.Rules.Settings.ShortStay;
+using WeR.Infrastructure.Responses;
+using WeR.Infrastructure.Builders.Adl.Rules.Settings.ShortStay;
 
 namespace BL.Settings.Adl.Rules
 {

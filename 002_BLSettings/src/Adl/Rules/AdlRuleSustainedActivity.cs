@@ -1,7 +1,7 @@
 #nullable enable
 using System;
-using ElraRa.Infrastructure.Enums.Adl;
-using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+using WeR.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 
 namespace BL.Settings.Adl.Rules
 {

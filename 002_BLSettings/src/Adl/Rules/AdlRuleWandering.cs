@@ -1,8 +1,8 @@
 #pragma warning disable 1591
 
 using System;
-using ElraRa.Infrastructure.Enums.Adl;
-using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+using WeR.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 
 namespace BL.Settings.Adl.Rules;
 

@@ -1,5 +1,5 @@
-using ElraRa.Infrastructure.Enums.Adl;
-using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+using WeR.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 
 namespace BL.Settings.Adl.Rules
 {

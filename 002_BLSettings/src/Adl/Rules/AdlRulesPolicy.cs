@@ -3,21 +3,21 @@ using PostSharp.Patterns.Diagnostics;
 namespace BL.Settings.Adl.Rules;
 
 [Log(AttributeExclude = true)]
-public class AdlRulesPolicy : ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicy
+public class AdlRulesPolicy : WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicy
 {
     private string _servicePackageCode;
-    private ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyItemGlobalLimitations _global;
-    private ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyRulesLimitations _rules;
+    private WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyItemGlobalLimitations _global;
+    private WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyRulesLimitations _rules;
     public AdlRulesPolicy()
     {
-        Rules = ElraRa.Infrastructure.Infrastructure.Ioc.IocManager.Instance.Resolve<ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyRulesLimitations>();
-        Global = ElraRa.Infrastructure.Infrastructure.Ioc.IocManager.Instance.Resolve<ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyItemGlobalLimitations>();
+        Rules = WeR.Infrastructure.Infrastructure.Ioc.IocManager.Instance.Resolve<WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyRulesLimitations>();
+        Global = WeR.Infrastructure.Infrastructure.Ioc.IocManager.Instance.Resolve<WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyItemGlobalLimitations>();
     }
     /// <summary>
     /// Copy constructor. It chains to this(), which first resolves fresh parts from the container,
     /// and then replaces them with clones of the source's parts.
     /// </summary>
-    private AdlRulesPolicy(ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicy policy):this()
+    private AdlRulesPolicy(WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicy policy):this()
     {
         ServicePackageCode = policy.ServicePackageCode;
         // Cloning keeps the copy from sharing limitation objects with the source, so changes to
@@ -30,12 +30,12 @@ public class AdlRulesPolicy : ElraRa.Infrastructure.Interfaces.Policies.Adl.Rule
         get => _servicePackageCode;
         set => _servicePackageCode = value;
     }
-    public ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyItemGlobalLimitations Global
+    public WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyItemGlobalLimitations Global
     {
         get => _global;
         set => _global= value;
     }
-    public ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyRulesLimitations Rules
+    public WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyRulesLimitations Rules
     {
         get => _rules;
         set => _rules = value;
@@ -44,7 +44,7 @@ public class AdlRulesPolicy : ElraRa.Infrastructure.Interfaces.Policies.Adl.Rule
     /// Deep copy. The service package code is a string and is shared, which is harmless because
     /// strings are immutable.
     /// </summary>
-    public ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicy Clone()
+    public WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicy Clone()
     {
         return new AdlRulesPolicy(this);
     }

@@ -8,22 +8,22 @@ namespace BL.Settings.Adl.Rules;
 /// </summary>
 [Log(AttributeExclude = true)]
 public class AdlRulesPolicyForVendor :
-    ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyForVendor
+    WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyForVendor
 {
     private int _vendorId;
-    private ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyCollection _adlRulesPolicies;
+    private WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyCollection _adlRulesPolicies;
 
     public AdlRulesPolicyForVendor()
     {
         // Resolved at construction, so the container must be set up before any instance is built.
-        AdlRulesPolicies = ElraRa.Infrastructure.Infrastructure.Ioc.IocManager.Instance.Resolve<ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyCollection>();
+        AdlRulesPolicies = WeR.Infrastructure.Infrastructure.Ioc.IocManager.Instance.Resolve<WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyCollection>();
     }
     public int VendorId
     {
         get => _vendorId;
         set => _vendorId = value;
     }
-    public ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyCollection AdlRulesPolicies
+    public WeR.Infrastructure.Interfaces.Policies.Adl.Rules.IAdlRulesPolicyCollection AdlRulesPolicies
     {
         get => _adlRulesPolicies;
         set => _adlRulesPolicies = value;

@@ -1,7 +1,7 @@
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
-using ElraRa.Infrastructure.Enums.AdlEventModel;
-using ElraRa.Infrastructure.Infrastructure.Ioc;
-using ElraRa.Infrastructure.ServiceBroker.Dto;
+using WeR.Infrastructure.Enums.AdlEventModel;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.ServiceBroker.Dto;
 
 namespace ServiceBroker.Infrastructure.Interfaces.Extentions;
 

@@ -1,5 +1,5 @@
-using ElraRa.Infrastructure.Enums.AdlEventModel;
-using ElraRa.Infrastructure.ServiceBroker.Dto;
+using WeR.Infrastructure.Enums.AdlEventModel;
+using WeR.Infrastructure.ServiceBroker.Dto;
 
 namespace ServiceBroker.Infrastructure.Interfaces.Extentions;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using ElraRa.Infrastructure.Entites.ADL.Rules;
-using ElraRa.Infrastructure.Enums.Adl;
-using ElraRa.Infrastructure.Interfaces.Policies.Adl.Rules;
+using WeR.Infrastructure.Entites.ADL.Rules;
+using WeR.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 
 namespace BL.Settings.Adl.Rules.Validators
 {

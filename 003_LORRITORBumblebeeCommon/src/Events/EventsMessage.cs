@@ -1,0 +1,9 @@
+namespace LORRITOR.Bumblebee.Events
+{
+    /// <summary>
+    /// A message of Bumblebee panel events.
+    /// </summary>
+    public class EventsMessage
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace LORRITOR.Zeus.Core.Model
+{
+    public class DeviceType : BaseModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WeR.Infrastructure.Entites
+{
+    public enum PushTypes
+    {
+    }
+}

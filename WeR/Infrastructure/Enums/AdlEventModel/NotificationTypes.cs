@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.Enums.AdlEventModel
+{
+    public enum NotificationTypes
+    {
+        SMS,
+        Email,
+        Push
+    }
+}

@@ -1,0 +1,6 @@
+namespace WeR.Infrastructure.Enums.AdlEventModel
+{
+    public enum eAlertGroupType
+    {
+    }
+}

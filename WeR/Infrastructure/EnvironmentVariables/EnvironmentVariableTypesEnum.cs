@@ -1,0 +1,17 @@
+namespace WeR.Infrastructure.EnvironmentVariables
+{
+    /// <summary>
+    /// Each name is the environment variable that holds the setting.
+    /// </summary>
+    public enum EnvironmentVariableTypesEnum
+    {
+        ConnectionString,
+        DBConnectionString,
+        PanelDectionsEnableActivitiesFileUniquenessCheck,
+        PanelDetectionsConnectionString,
+        PanelDetectionsEnableDataValidityCheck,
+        PanelDetectionsFilteredEvents,
+        SERVICEBROKER_CONFIG_KEY,
+        Storage_Container
+    }
+}

@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.Interfaces.AdlEventModel
+{
+    /// <summary>
+    /// A parsed panel alert message.
+    /// </summary>
+    public interface IAlertMsg
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.Interfaces.Panel
+{
+    public enum FtpManagerJobTypesEnum
+    {
+        UploadFile,
+        UpdateFileStatus,
+        DeleteFile
+    }
+}

@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.Interfaces.ServerEvent
+{
+    /// <summary>
+    /// An event that the server itself raises.
+    /// </summary>
+    public interface IServerEvent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace WeR.Infrastructure.Interfaces.ServiceBroker
+{
+    public interface IConnectionConfiguration
+    {
+        int HeartBeatSeconds { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace WeR.Infrastructure.Interfaces.ServiceBroker
+{
+    public interface IExchangePubConfiguration
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Xunit;
+
+namespace Zeus.Tests;
+
+/// <summary>
+/// Tests that rewrite the servicebrokerconfig.json beside the program run one at a time.
+/// </summary>
+[CollectionDefinition(Name, DisableParallelization = true)]
+public class ServiceBrokerFileCollection
+{
+    public const string Name = "servicebrokerconfig.json";
+}
