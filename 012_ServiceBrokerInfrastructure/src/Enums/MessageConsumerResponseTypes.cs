@@ -7,5 +7,9 @@ namespace ServiceBroker.Infrastructure.Enums
     {
         Ok = 0,
         Error = 1,
+        NoAction = 2,
+        ToDeadLetter = 3,
+        Completed = Ok,
+        Nack = Error
     }
 }

@@ -43,6 +43,15 @@ namespace ServiceBroker.Infrastructure.Enums
         PanelCommandManager = 34,
         MaintenanceJob = 35,
         TimerJob = 36,
-        PostponedEvent = 37
+        PostponedEvent = 37,
+
+        // Other names the consumers use for the same kinds.
+        Alert = AdlAlertByte,
+        UsmProtocol = Usm,
+        Activities = AdlActivities,
+        ActivitiesBytes = AdlActivitiesByte,
+        PanelInformationRecordsBytes = PanelInformationRecords,
+        MessageTypeFtpManagerService = FtpManagerJob,
+        PostponedTriggeredEvent = PostponedEvent
     }
 }

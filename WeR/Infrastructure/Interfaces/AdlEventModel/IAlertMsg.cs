@@ -5,5 +5,7 @@ namespace WeR.Infrastructure.Interfaces.AdlEventModel
     /// </summary>
     public interface IAlertMsg
     {
+        /// <summary> The message as Base64 text, to carry it between services. </summary>
+        string Serialize();
     }
 }

@@ -1,0 +1,9 @@
+using ServiceBroker.Infrastructure.Interfaces.Payloads;
+
+namespace ServiceBroker.Infrastructure.Messages.Payloads
+{
+    public class PushConfigFileGenerationServerMessagePayload : ServerMessagePayloadBase, IPushConfigFileGenerationServerMessagePayload
+    {
+        public string AccountIdentifier { get; set; }
+    }
+}
