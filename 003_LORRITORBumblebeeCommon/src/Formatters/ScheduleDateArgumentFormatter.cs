@@ -14,8 +14,8 @@ namespace LORRITOR.Bumblebee.Common.Formatters
 
         public override object Parse(string data)
         {
-            // The year byte is used as given, so "18" is hex 0x18, which is year 24, not 2024.
-            return new DateTime(int.Parse(data.Substring(0, 2), NumberStyles.HexNumber),
+            // The year byte is the year of the century, so "18" is hex 0x18, which is 2024.
+            return new DateTime(2000 + int.Parse(data.Substring(0, 2), NumberStyles.HexNumber),
                                                            int.Parse(data.Substring(2, 2), NumberStyles.HexNumber),
                                                            int.Parse(data.Substring(4, 2), NumberStyles.HexNumber),
                                                            0, 0, 0);
@@ -24,8 +24,6 @@ namespace LORRITOR.Bumblebee.Common.Formatters
         public override string Convert(object data)
         {
              var d = (DateTime)data;
-             // Convert writes a two-digit year but Parse reads it back as years 0–99, so a round
-             // trip does not restore the century.
              return String.Format("{0:X2}{1:X2}{2:X2}", int.Parse(d.ToString("yy")), d.Month, d.Day);
         }
 

@@ -16,8 +16,8 @@ namespace LORRITOR.Bumblebee.Common.Formatters
 
         public override object Parse(string data)
         {
-            // As in the date formatter, the year is taken as years 0–99 with no century added.
-            return new DateTime(int.Parse(data.Substring(0, 2), NumberStyles.HexNumber),
+            // As in the date formatter, the year byte is the year of the century.
+            return new DateTime(2000 + int.Parse(data.Substring(0, 2), NumberStyles.HexNumber),
                 int.Parse(data.Substring(2, 2), NumberStyles.HexNumber),
                 int.Parse(data.Substring(4, 2), NumberStyles.HexNumber),
                 int.Parse(data.Substring(6, 2), NumberStyles.HexNumber),
