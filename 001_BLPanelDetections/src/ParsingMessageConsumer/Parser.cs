@@ -783,7 +783,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                                     {
                                         String strTmp = pPrsr.cCpData[i].cActvtAlrt[j].iParameters[2] == "01" ? "accelerated heart beat( " : "low heart beat( ";
                                         strTmp += "mesurmet:" + pPrsr.cCpData[i].cActvtAlrt[j].iParameters[0] + "[BPM]  , threshold:" + pPrsr.cCpData[i].cActvtAlrt[j].iParameters[1] + "[BPM] )";
-                                        if (cDbConnett.InsertAlert(iCpId, tmpDtm, 7, 0, strTmp) < 0)
+                                        if (cDbConnett.InsertAlert(iCpId, tmpDtm, 7, 0, strTmp, "", "", "") < 0)
                                         {
                                             _logger.ErrorWithoutException("Save2Db", "Error inserting in ActvtAlrtStsTbl");
                                         }
@@ -791,7 +791,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                                     }
                                     else if (pPrsr.cCpData[i].cActvtAlrt[j].sAlert == "SRV")
                                     {
-                                        if (cDbConnett.InsertAlert(iCpId, tmpDtm, 3, 3, "Surveillance", pPrsr.cCpData[i].cActvtAlrt[j].iParameters[0]) < 0)
+                                        if (cDbConnett.InsertAlert(iCpId, tmpDtm, 3, 3, "Surveillance", pPrsr.cCpData[i].cActvtAlrt[j].iParameters[0], "", "") < 0)
                                         {
                                             _logger.ErrorWithoutException("Save2Db", $"Error inserting in ActvtAlrtStsTbl. Id={iCpId}");
                                         }

@@ -1,7 +1,3 @@
-extern alias esemsadl;
-
-using esemsadl::ADLEnums;
-using esemsadl::ADLStructs;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -363,6 +359,8 @@ namespace BL.PanelDetections.ParsingMessageConsumer
             alertCommand.Parameters[5].Value = sPrm1;
             alertCommand.Parameters[6].Value = sPrm2;
             alertCommand.Parameters[7].Value = sPrm3;
+            alertCommand.Parameters[8].Value = DBNull.Value;
+            alertCommand.Parameters[9].Value = DBNull.Value;
 
             try
             {

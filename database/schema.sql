@@ -1,0 +1,70 @@
+-- The database that the SqlClient stand-in (stubs/SqlClient) creates for a new database file:
+-- the tables and columns that the code reads and writes, in SQL that SQLite runs. Type names are
+-- SQL Server's, so that the stand-in gives back BIT, INT and DATETIME values as SqlClient does.
+
+-- Readers do not block writers: Parser reads the open activity through one connection while it
+-- closes it through another.
+PRAGMA journal_mode = WAL;
+
+-- Panels (ParserDbCls via Parser: GetInfo, Insert, UpdateTbl, GetId).
+CREATE TABLE CpTbl (
+    CpId INTEGER PRIMARY KEY,
+    Account NVARCHAR(50),
+    MajorSoftwareVersion NVARCHAR(10),
+    MinorSoftwareVersion NVARCHAR(10),
+    MicroSoftwareVersion NVARCHAR(10),
+    ControlPanelServicePackageId INT
+);
+
+-- Panel user settings (ParserDbCls.IsBypass).
+CREATE TABLE CpUsrTbl (
+    iCpId INT,
+    bBypass BIT
+);
+
+-- Activities (ParserDbCls.InsertActivity, getLastReportedAcivityRecordDate; Parser.updateLastActive;
+-- AlertHdlrDbCls via AlertInfoCls).
+CREATE TABLE actvtTbl (
+    ActvtId INTEGER PRIMARY KEY,
+    CpId INT,
+    [DateTime] DATETIME,
+    DateTimeUtc DATETIME,
+    ActvtDevId INT,
+    ActvtSigId INT,
+    ActvtParam2 INT,
+    iDevRoomId INT,
+    ActvtGroupId INT,
+    EndTime DATETIME,
+    Duration FLOAT
+);
+
+-- Alert states (ParserDbCls.InsertAlert).
+CREATE TABLE ActvtAlrtStsTbl (
+    iAlertTypeId INT,
+    iAlertStstus INT,
+    dStatusDateTime DATETIME,
+    iCpId INT,
+    sAlrt NVARCHAR(255),
+    sPrm1 NVARCHAR(56),
+    sPrm2 NVARCHAR(1280),
+    sPrm3 NVARCHAR(255),
+    EndTime DATETIME,
+    Duration FLOAT
+);
+
+-- Bed sensor readings (ParserDbCls.InsertEmFit).
+CREATE TABLE EmfitDataTbl (
+    CpId INT,
+    Hr NVARCHAR(100),
+    HrQual NVARCHAR(100),
+    Rr NVARCHAR(100),
+    RrQual NVARCHAR(100),
+    TimeDate DATETIME
+);
+
+-- Stored real-time alerts, as AlertHandler.AddAlertRtProc hands them on (spIsEventExists).
+CREATE TABLE AlertRtProcTbl (
+    iCpId INT,
+    originalMsg NVARCHAR(1024),
+    panelUtcTime DATETIME
+);

@@ -1,0 +1,101 @@
+// Stand-in for System.Data.SqlClient.SqlCommand: runs the command text on SQLite. Of the T-SQL that
+// the code sends, it maps what SQLite lacks (SCOPE_IDENTITY(), SELECT TOP n); [bracketed] names
+// SQLite takes as they are. A CommandType.StoredProcedure command runs
+// database/procedures/<name>.sql with the command's parameters.
+using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
+
+namespace System.Data.SqlClient
+{
+    public class SqlCommand : IDisposable
+    {
+        private static readonly Regex TopClause = new Regex(@"^\s*SELECT\s+TOP\s+(\d+)\s", RegexOptions.IgnoreCase);
+
+        public SqlCommand(string cmdText, SqlConnection connection)
+        {
+            CommandText = cmdText;
+            Connection = connection;
+        }
+
+        public string CommandText { get; set; }
+
+        public CommandType CommandType { get; set; } = CommandType.Text;
+
+        public SqlConnection Connection { get; set; }
+
+        public SqlParameterCollection Parameters { get; } = new SqlParameterCollection();
+
+        public int ExecuteNonQuery()
+        {
+            using var command = CreateSqliteCommand();
+            return command.ExecuteNonQuery();
+        }
+
+        public object ExecuteScalar()
+        {
+            var reader = ExecuteReader();
+            try
+            {
+                return reader.Read() ? reader.GetValue(0) : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
+
+        public SqlDataReader ExecuteReader()
+        {
+            var command = CreateSqliteCommand();
+            try
+            {
+                return new SqlDataReader(command, command.ExecuteReader());
+            }
+            catch
+            {
+                command.Dispose();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Each execution runs on a SQLite command of its own, which the reader (if any) closes, so a
+        /// reader stays open after this command is disposed, as with SqlClient.
+        /// </summary>
+        public void Dispose()
+        {
+        }
+
+        private SqliteCommand CreateSqliteCommand()
+        {
+            var text = CommandType == CommandType.StoredProcedure
+                ? File.ReadAllText(Path.Combine(SqlConnection.DatabaseFolder, "procedures", CommandText + ".sql"))
+                : MapTransactSql(CommandText);
+
+            var command = Connection.SqliteConnection.CreateCommand();
+            command.CommandText = text;
+            foreach (var parameter in Parameters.Items)
+            {
+                // SQL Server matches parameter names without regard to case; SQLite needs the spelling
+                // of the text.
+                var name = Regex.Match(text, Regex.Escape(parameter.ParameterName) + @"\b", RegexOptions.IgnoreCase);
+                command.Parameters.AddWithValue(name.Success ? name.Value : parameter.ParameterName, parameter.Value);
+            }
+
+            return command;
+        }
+
+        private static string MapTransactSql(string text)
+        {
+            text = Regex.Replace(text, @"\bSCOPE_IDENTITY\(\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
+
+            var top = TopClause.Match(text);
+            if (top.Success)
+            {
+                text = "SELECT " + text.Substring(top.Length) + " LIMIT " + top.Groups[1].Value;
+            }
+
+            return text;
+        }
+    }
+}
