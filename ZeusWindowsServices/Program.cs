@@ -1,8 +1,15 @@
+using System.Net;
 using System.Runtime.InteropServices;
+using System.Security.Authentication;
+using System.Security.Cryptography.X509Certificates;
 using LORRITOR.Zeus.Core.Model.Ioc;
+using NetCoreServer;
 using ServiceBroker.Infrastructure.Cache;
 using ServiceBroker.Infrastructure.Configuration;
 using ServiceBroker.Infrastructure.Interfaces;
+using TcpListenerService;
+using WeR.Infrastructure.Configuration;
+using WeR.Infrastructure.EnvironmentVariables;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Logging;
 using WeR.Infrastructure.Logging.Entites;
@@ -36,6 +43,23 @@ foreach (var item in configurations.GetConfigurationsByType(ServiceBrokerConfigu
     }
 }
 
+// Panels connect over TCP, and over TLS when a certificate is set.
+var settings = ConfigurationReaderHandler.Instance;
+var address = IPAddress.Parse(settings.GetValue(EnvironmentVariableTypesEnum.TcpListenerAddress, "127.0.0.1"));
+var connectionTimeout = settings.GetValue(EnvironmentVariableTypesEnum.TcpListenerConnectionTimeout, 300);
+var tcpServer = new TcpListenerTcpServer(address, settings.GetValue(EnvironmentVariableTypesEnum.TcpListenerPort, 5000), connectionTimeout);
+tcpServer.Start();
+logger.Info("Main", $"Listening for panels on {tcpServer.Endpoint}");
+TcpListenerSslServer sslServer = null;
+var certificate = settings.GetValue(EnvironmentVariableTypesEnum.TcpListenerCertificate, string.Empty);
+if (certificate.Length > 0)
+{
+    var sslContext = new SslContext(SslProtocols.Tls12 | SslProtocols.Tls13, X509CertificateLoader.LoadPkcs12FromFile(certificate, null));
+    sslServer = new TcpListenerSslServer(sslContext, address, settings.GetValue(EnvironmentVariableTypesEnum.TcpListenerSslPort, 5001), connectionTimeout);
+    sslServer.Start();
+    logger.Info("Main", $"Listening for panels over TLS on {sslServer.Endpoint}");
+}
+
 using var stopped = new ManualResetEventSlim();
 Console.CancelKeyPress += (_, e) =>
 {
@@ -50,6 +74,8 @@ using var sigterm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, context 
 
 logger.Info("Main", "ZeusWindowsServices started");
 stopped.Wait();
+tcpServer.Stop();
+sslServer?.Stop();
 consumers.ForEach(o => o.PrepareToStop());
 consumers.ForEach(o => o.ForceStop());
 ServiceBrokerCache.Instance.OnServiceStop();

@@ -1,7 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
 using NetCoreServer;
-using WeR.Infrastructure.Communication;
 using WeR.Infrastructure.Logging;
 using WeR.Infrastructure.Logging.Entites;
 

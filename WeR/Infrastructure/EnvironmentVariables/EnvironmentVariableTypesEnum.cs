@@ -12,6 +12,11 @@ namespace WeR.Infrastructure.EnvironmentVariables
         PanelDetectionsEnableDataValidityCheck,
         PanelDetectionsFilteredEvents,
         SERVICEBROKER_CONFIG_KEY,
-        Storage_Container
+        Storage_Container,
+        TcpListenerAddress,
+        TcpListenerPort,
+        TcpListenerSslPort,
+        TcpListenerCertificate,
+        TcpListenerConnectionTimeout
     }
 }
