@@ -68,3 +68,195 @@ CREATE TABLE AlertRtProcTbl (
     originalMsg NVARCHAR(1024),
     panelUtcTime DATETIME
 );
+
+-- ADL account rules, vendor ADL settings and ADL alerts (the WeR.DataAccess classes behind
+-- BL.Settings.Adl).
+
+-- A panel's user account: the vendor and the vendor's service package it has
+-- (PanelsDataManagerAdl.GetUserAccount, ServicePackageDataAccess.GetPackageForAccount).
+CREATE TABLE UserAccountTbl (
+    CpId INT,
+    VendorId INT,
+    ServicePackageCode NVARCHAR(50)
+);
+
+-- Vendors, with the password policy each names (ConfigurationPoliciesDataAccess).
+CREATE TABLE VendorTbl (
+    VendorId INT,
+    PasswordPolicy NVARCHAR(50)
+);
+
+-- A vendor's service packages, with the rules and user policies each names.
+CREATE TABLE ServicePackageTbl (
+    VendorId INT,
+    PackageCode NVARCHAR(50),
+    PanelServicePackage INT,
+    RulesPolicyId NVARCHAR(50),
+    UserPolicyId NVARCHAR(50)
+);
+
+-- Policies under their id, each a JSON document: a rules policy holds Global
+-- (MaxNumberOfRules, MaxNumberOfPeriods, MaxValueRuleDefinitionType, MaxValuePeriodDefinitionType)
+-- and Rules.RulesLimitations ({RuleType, Value} each); a user policy is a list of
+-- {CareGiverType, MaxValue}.
+CREATE TABLE ConfigurationPolicyTbl (
+    PolicyId NVARCHAR(50),
+    Policy NVARCHAR(4000)
+);
+
+-- A panel's rules (AdlRulesDataAccess). A column of a capability that the rule's type lacks stays
+-- NULL; GroupDeviceList holds its entries separated by commas.
+CREATE TABLE AdlRuleTbl (
+    Id INTEGER PRIMARY KEY,
+    CpId INT,
+    SystemId NVARCHAR(36),
+    LogicalRuleType INT,
+    RuleDefinitionType INT,
+    Name NVARCHAR(100),
+    Enabled BIT,
+    Editable BIT,
+    PeriodSystemId NVARCHAR(36),
+    DaysOfWeek INT,
+    DurationValue INT,
+    DurationUnits INT,
+    DelayValue INT,
+    DelayUnits INT,
+    NumOfDetectionsValue INT,
+    IsGroup BIT,
+    GroupDeviceId INT,
+    GroupDeviceList NVARCHAR(100)
+);
+
+-- A panel's rule periods.
+CREATE TABLE AdlRulePeriodTbl (
+    Id INTEGER PRIMARY KEY,
+    CpId INT,
+    SystemId NVARCHAR(36),
+    Name NVARCHAR(100),
+    Is24Hours BIT,
+    StartTime DATETIME,
+    EndTime DATETIME,
+    Editable BIT,
+    PeriodDefinitionType INT
+);
+
+-- The default rules and periods of a vendor's service package, as AdlRuleTbl and AdlRulePeriodTbl.
+CREATE TABLE AdlDefaultRuleTbl (
+    Id INTEGER PRIMARY KEY,
+    VendorId INT,
+    PackageCode NVARCHAR(50),
+    SystemId NVARCHAR(36),
+    LogicalRuleType INT,
+    RuleDefinitionType INT,
+    Name NVARCHAR(100),
+    Enabled BIT,
+    Editable BIT,
+    PeriodSystemId NVARCHAR(36),
+    DaysOfWeek INT,
+    DurationValue INT,
+    DurationUnits INT,
+    DelayValue INT,
+    DelayUnits INT,
+    NumOfDetectionsValue INT,
+    IsGroup BIT,
+    GroupDeviceId INT,
+    GroupDeviceList NVARCHAR(100)
+);
+
+CREATE TABLE AdlDefaultRulePeriodTbl (
+    Id INTEGER PRIMARY KEY,
+    VendorId INT,
+    PackageCode NVARCHAR(50),
+    SystemId NVARCHAR(36),
+    Name NVARCHAR(100),
+    Is24Hours BIT,
+    StartTime DATETIME,
+    EndTime DATETIME,
+    Editable BIT,
+    PeriodDefinitionType INT
+);
+
+-- Each save of a panel's rules opens a configuration set; the newest is the rules' one.
+CREATE TABLE AdlConfigurationSetTbl (
+    ConfigurationSetId INTEGER PRIMARY KEY,
+    CpId INT,
+    Created DATETIME
+);
+
+-- A panel's configuration tasks (AdlTaskHandler): Pending until carried out, Replaced when a newer
+-- configuration set comes first.
+CREATE TABLE AdlTaskTbl (
+    TaskId INTEGER PRIMARY KEY,
+    CpId INT,
+    ConfigurationSetId INT,
+    Status NVARCHAR(20),
+    Created DATETIME
+);
+
+-- A panel's devices (DevicesDataManagerAdl).
+CREATE TABLE AdlDeviceTbl (
+    CpId INT,
+    DeviceId INT
+);
+
+-- An account's users and the role each holds (AdlUserRolesEnum) (ADLUserDataAccess).
+CREATE TABLE AdlUserTbl (
+    UserId INTEGER PRIMARY KEY,
+    Account NVARCHAR(50),
+    Role INT,
+    LanguageId INT,
+    UserName NVARCHAR(100),
+    Email NVARCHAR(100)
+);
+
+-- Texts by language, kind of entity (ResourceLocalizedEntityTypesEnum) and key
+-- (ResourceLocalizedDataAccess).
+CREATE TABLE ResourceLocalizedTbl (
+    LanguageId INT,
+    EntityType INT,
+    ResourceKey NVARCHAR(50),
+    Value NVARCHAR(200)
+);
+
+-- System parameters (SystemParametersManager).
+CREATE TABLE SystemParameterTbl (
+    CallerIdentifier NVARCHAR(50),
+    CallerName NVARCHAR(100),
+    ParameterKey NVARCHAR(100),
+    Value NVARCHAR(1000)
+);
+
+-- An account's events, open while Closed is NULL, and their attributes (AlertsDal.CloseEvents).
+CREATE TABLE AdlEventTbl (
+    EventId INTEGER PRIMARY KEY,
+    AccountNumber INT,
+    EventCode INT,
+    EAlertTypeId INT,
+    Closed DATETIME,
+    ClosedBy NVARCHAR(50),
+    RequesterName NVARCHAR(50),
+    HandlingConclusion INT
+);
+
+CREATE TABLE AdlEventAttributeTbl (
+    EventId INT,
+    AttributeType INT,
+    Value NVARCHAR(255)
+);
+
+-- A user's notifications (AlertsDal); Status holds the UserNotificationStatusTypes name.
+CREATE TABLE UserNotificationTbl (
+    NotificationId INTEGER PRIMARY KEY,
+    UserId INT,
+    Status NVARCHAR(20),
+    Account NVARCHAR(50),
+    NotificationGroup NVARCHAR(50),
+    NotificationType NVARCHAR(50),
+    Created DATETIME,
+    Updated DATETIME,
+    Longitude FLOAT,
+    Latitude FLOAT,
+    HorizontalAccuracy FLOAT,
+    SenderType NVARCHAR(50),
+    SenderId NVARCHAR(50)
+);

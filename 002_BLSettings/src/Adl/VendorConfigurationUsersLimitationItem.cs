@@ -1,6 +1,3 @@
-using PostSharp.Serialization;
-using WeR.Infrastructure.Extensions;
-using WeR.Infrastructure.Gen7.PerformanceMetering;
 using WeR.Infrastructure.Interfaces.Settings.Adl;
 using WeR.Infrastructure.Interfaces.Users;
 

@@ -2,7 +2,6 @@ namespace BL.Settings.Adl
 {
     using WeR.Infrastructure.Interfaces.Vendors;
     using PostSharp.Patterns.Diagnostics;
-    using PostSharp.Aspects.Dependencies;
 
     /// <summary>
     /// Holds one vendor's settings as plain get/set properties with no validation, so empty, null,

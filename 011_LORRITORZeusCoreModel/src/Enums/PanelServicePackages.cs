@@ -10,7 +10,11 @@ namespace LORRITOR.Zeus.Core.Model.Enums
         Pro = 7,
         Family = 8,
         Pers = 9,
-        Virtual = 81
+        Virtual = 81,
+        None = 0,
+        Regular = 10,
+        Commercial = 11,
+        CommercialPremium = 12
     }
 
     public static class PanelServicePackagesExt

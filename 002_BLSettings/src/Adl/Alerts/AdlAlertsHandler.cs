@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using WeR.Infrastructure.Interfaces.Alerts;
-using WeR.Infrastructure.Interfaces.Service;
 using WeR.Infrastructure.Interfaces.Users;
 using WeR.Infrastructure.Interfaces.TimeZone;
 using WeR.Infrastructure.Entites.Alerts;
 using WeR.Infrastructure.Attributes;
-using WeR.Infrastructure.Common.Attributes;
 
 namespace BL.Settings.Adl.Alerts
 {
@@ -42,14 +40,14 @@ namespace BL.Settings.Adl.Alerts
 			{
 				// The access check runs before any time-zone lookup or DAL call, so a failed check
 				// closes nothing.
-				_closeEventsValidator.Validate(adminUser, accountNumber);
+				var panelId = _closeEventsValidator.Validate(adminUser, accountNumber);
 
 				// An empty string rather than null means no override; only administrators can
 				// request the call-centre name.
 				var newClosingName = overrideRequesterName ? ClosingUserNameoverride : string.Empty;
 
 				// The closer is recorded as the user's id, not a display name.
-				jsonStr = CloseEvents(accountNumber, parametersDto, GetClosingNameFromUser(adminUser), newClosingName);
+				jsonStr = CloseEvents(accountNumber, panelId, parametersDto, GetClosingNameFromUser(adminUser), newClosingName);
 			}
 			catch
 			{
@@ -65,10 +63,10 @@ namespace BL.Settings.Adl.Alerts
 
 			try
 			{
-				_closeEventsValidator.Validate(careGiverUser, accountNumber);
+				var panelId = _closeEventsValidator.Validate(careGiverUser, accountNumber);
 
 				// Caregivers can never set the call-centre override, so it is always passed empty.
-				jsonStr = CloseEvents(accountNumber, parametersDto, GetClosingNameFromUser(careGiverUser), string.Empty);
+				jsonStr = CloseEvents(accountNumber, panelId, parametersDto, GetClosingNameFromUser(careGiverUser), string.Empty);
 			}
 			catch
 			{
@@ -82,7 +80,7 @@ namespace BL.Settings.Adl.Alerts
 
 		#region Private
 
-		private string CloseEvents(int accountNumber, CloseEventsFilterParametersDto parametersDto, string closingUserName, string overrideRequesterName)
+		private string CloseEvents(int accountNumber, int panelId, CloseEventsFilterParametersDto parametersDto, string closingUserName, string overrideRequesterName)
 		{
 			string jsonStr;
 
@@ -90,7 +88,7 @@ namespace BL.Settings.Adl.Alerts
 			{
 				// The account's time-zone info is resolved first so the DAL can stamp the close
 				// with account-local time.
-				var timeInfo = _timeZoneEventHandler.HandleEventTimeZone(accountNumber);
+				var timeInfo = _timeZoneEventHandler.HandleEventTimeZone(panelId);
 				var results = _alertsDal.CloseEvents(accountNumber, parametersDto, closingUserName, overrideRequesterName, timeInfo);
 
 				// Null is returned both when the DAL returns nothing and when no validation

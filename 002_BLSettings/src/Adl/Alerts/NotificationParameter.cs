@@ -6,7 +6,6 @@ using WeR.Infrastructure.AOP;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Logging.Entites;
-using WeR.Infrastructure.Uow;
 
 namespace BL.Settings.Adl.Alerts
 {

@@ -2,7 +2,6 @@ using System;
 using WeR.Infrastructure.Interfaces;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using PostSharp.Extensibility;
 using Newtonsoft.Json;
 
 namespace BL.Settings.Adl.Alerts

@@ -9,7 +9,6 @@ using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.Adl;
 using WeR.Infrastructure.Exceptions;
 using WeR.Infrastructure.Infrastructure.Ioc;
-using WeR.Infrastructure.Interfaces.Device;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using WeR.Infrastructure.Interfaces.Task;
@@ -652,13 +651,13 @@ namespace BL.Settings.Adl.Rules
                                 {
                                     ValidatedEntity = "Rule",
                                     Message =
-                                        $"Maximum number of rule definition type   {kvp.Value} exceeded.",
+                                        $"Maximum number of rule definition type   {kvp.Key} exceeded.",
                                     Parameters = new List<KeyValuePair<string, string>>()
                                     {
                                         new KeyValuePair<string, string>("Maximum",
                                             kvp.Value.ToString()),
                                         new KeyValuePair<string, string>("Actual",
-                                            RulesToValidate.Count().ToString())
+                                            Rules.Count(o => o.RuleDefinitionType == kvp.Key).ToString())
                                     },
                                     ValidationCategory = AdlRuleValidationCategoryEnum.Rules,
                                     ValidationSubCategory = AdlRuleValidationSubCategoryEnum.MaxLimit
@@ -677,13 +676,13 @@ namespace BL.Settings.Adl.Rules
                                 {
                                     ValidatedEntity = "Period",
                                     Message =
-                                        $"Maximum number of Period definition type {kvp.Value} exceeded.",
+                                        $"Maximum number of Period definition type {kvp.Key} exceeded.",
                                     Parameters = new List<KeyValuePair<string, string>>()
                                     {
                                         new KeyValuePair<string, string>("Maximum",
                                             kvp.Value.ToString()),
                                         new KeyValuePair<string, string>("Actual",
-                                            PeriodsToValidate.Count().ToString())
+                                            PeriodsToValidate.Count(o => o.PeriodDefinitionType == kvp.Key).ToString())
                                     },
                                     ValidationCategory = AdlRuleValidationCategoryEnum.Rules,
                                     ValidationSubCategory = AdlRuleValidationSubCategoryEnum.PeriodMaxLimit
@@ -881,7 +880,7 @@ namespace BL.Settings.Adl.Rules
 
         /// <summary>
         /// A rule with weekdays must have at least one day flag set. The loop stops at the first
-        /// enum value whose bits are all present in DaysOfWeek.
+        /// day whose bit is present in DaysOfWeek.
         /// </summary>
         private void ValidateWeekDays(IAdlRuleBase adlRuleBase, IList<AdlAccountRulesValidationResults> failedValidations)
         {
@@ -890,7 +889,7 @@ namespace BL.Settings.Adl.Rules
                         if (adlRuleBase is IAdlRuleWeekdays ruleHavingDaysOfWeek)
                         {
                             var found = false;
-                            foreach (var val in Enum.GetValues(typeof(AdlRuleDayOfWeekEnum)).OfType< AdlRuleDayOfWeekEnum>())
+                            foreach (var val in Enum.GetValues(typeof(AdlRuleDayOfWeekEnum)).OfType< AdlRuleDayOfWeekEnum>().Where(d => d != AdlRuleDayOfWeekEnum.None))
                                 if ((ruleHavingDaysOfWeek.DaysOfWeek & val) == val)
                                 {
                                     found = true;

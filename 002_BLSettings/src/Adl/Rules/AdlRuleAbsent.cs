@@ -1,7 +1,6 @@
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Threading;
 using WeR.Infrastructure.Attributes.Validations;
-using WeR.Infrastructure.Extenstions;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 
 namespace BL.Settings.Adl.Rules;

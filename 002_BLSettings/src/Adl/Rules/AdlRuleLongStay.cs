@@ -3,7 +3,6 @@ using System;
 using WeR.Infrastructure;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.Adl;
-using WeR.Infrastructure.Interfaces.Configuration;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using Newtonsoft.Json;
 

@@ -1,10 +1,7 @@
 using System;
-using BL.Settings.Adl.Rules.Base;
 using WeR.Infrastructure.Enums.Adl;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using PostSharp.Patterns.Model;
-using WeR.Infrastructure.Responses;
-using WeR.Infrastructure.Builders.Adl.Rules.Settings.ShortStay;
 
 namespace BL.Settings.Adl.Rules
 {

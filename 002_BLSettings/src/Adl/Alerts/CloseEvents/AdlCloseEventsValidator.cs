@@ -3,7 +3,6 @@ using WeR.Infrastructure.Exceptions;
 using WeR.Infrastructure.Interfaces.Api;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.Panel;
-using WeR.Infrastructure.Interfaces.Uow;
 using WeR.Infrastructure.Logging;
 using WeR.Infrastructure.Logging.Entites;
 using WeR.Infrastructure.Interfaces.Users;
@@ -29,19 +28,19 @@ namespace BL.Settings.Adl.Alerts.CloseEvents
         }
 
         [FullMethodLoggingAspect]
-        public void Validate(IAdministratorAdlUser adminUser, int accountNumber)
+        public int Validate(IAdministratorAdlUser adminUser, int accountNumber)
         {
-            ValidateInternal(accountNumber, new() { AdlUserRolesEnum.AdminUser }, adminUser.UserId);
+            return ValidateInternal(accountNumber, new() { AdlUserRolesEnum.AdminUser }, adminUser.UserId);
         }
 
         [FullMethodLoggingAspect]
-        public void Validate(ICareGiverAdlUser careGiverUser, int accountNumber)
+        public int Validate(ICareGiverAdlUser careGiverUser, int accountNumber)
         {
-            ValidateInternal(accountNumber, new() { AdlUserRolesEnum.CareGiver }, careGiverUser.UserId);
+            return ValidateInternal(accountNumber, new() { AdlUserRolesEnum.CareGiver }, careGiverUser.UserId);
         }
 
         [FullMethodLoggingAspect]
-        private void ValidateInternal(int accountNumber, List<AdlUserRolesEnum> rolesToGet, int userIdToFind)
+        private int ValidateInternal(int accountNumber, List<AdlUserRolesEnum> rolesToGet, int userIdToFind)
         {
             // Account numbers are zero-padded to eight digits, so 1234 is looked up as "00001234";
             // the same padding must be used for the user lookup below.
@@ -65,6 +64,8 @@ namespace BL.Settings.Adl.Alerts.CloseEvents
                 _logger.ErrorWithoutException($"{nameof(AdlCloseEventsValidator)}.{nameof(ValidateInternal)}", $"ValidateInternal accountNumber: {accountNumber} , ResponseCode - NonExistingAccount  ");
                 throw new CloseEventsValidationException { Response = ResponseCode.NonExistingAccount };
             }
+
+            return panelId.Value;
         }
     }
 }

@@ -1,5 +1,3 @@
-using PostSharp.Aspects;
-using PostSharp.Extensibility;
 using System;
 using System.Collections.Generic;
 using WeR.Infrastructure.Entites.ADL.Rules;

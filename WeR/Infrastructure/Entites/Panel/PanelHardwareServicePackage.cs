@@ -1,0 +1,14 @@
+using LORRITOR.Zeus.Core.Model.Enums;
+
+namespace WeR.Infrastructure.Entites.Panel
+{
+    /// <summary>
+    /// The service package of an account's panel hardware.
+    /// </summary>
+    public class PanelHardwareServicePackage
+    {
+        public string Account { get; set; }
+
+        public PanelServicePackages PanelServicePackage { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using WeR.Infrastructure.Interfaces.Users;
+
+namespace WeR.Infrastructure.Entites.Users
+{
+    public class AdministratorAdlUser : IAdministratorAdlUser
+    {
+        public int UserId { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using WeR.Infrastructure.Entites.Alerts;
+using WeR.Infrastructure.Entites.TimeZone;
+using WeR.Infrastructure.Enums;
+
+namespace WeR.Infrastructure.Interfaces.Alerts
+{
+    public interface IAlertsDal
+    {
+        /// <summary>
+        /// Closes the account's open events that pass the filter, stamped with the panel time.
+        /// </summary>
+        CloseEventsFilterValidatorResults CloseEvents(int accountNumber, CloseEventsFilterParametersDto parametersDto, string closingUserName, string overrideRequesterName, TimeInfo timeInfo);
+
+        void SetNotificationsStatus(int userId, List<UserNotificationStatus> notifications);
+
+        /// <summary> Sets the status of the user's notifications older than either bound given (all when neither is). </summary>
+        void SetAllNotificationsStatus(int userId, DateTime? timestampOlderThan, int? notificationIdOlderThan, UserNotificationStatusTypes status);
+
+        /// <summary> The user's notifications, newest first, in the groups given (all when none), one page of them. </summary>
+        List<IUserNotification> GetNotifications(int userId, List<string> notificationGroupsFilter, IItemsFilter itemsFilter);
+    }
+}

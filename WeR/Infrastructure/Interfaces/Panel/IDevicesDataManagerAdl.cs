@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using WeR.Infrastructure.Entites.ADL;
+
+namespace WeR.Infrastructure.Interfaces.Panel
+{
+    public interface IDevicesDataManagerAdl
+    {
+        IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId);
+    }
+}

@@ -1,0 +1,6 @@
+namespace WeR.Infrastructure.Interfaces.PasswordPolicy
+{
+    public interface IPasswordPolicy
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WeR.Infrastructure.Interfaces.Policies.Adl.Rules
+{
+    public interface IAdlRulePresence : IAdlRuleBaseWithPeriod, IAdlRuleMaxDetections, IAdlRuleGroupDeviceList
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace WeR.Infrastructure.Interfaces.Policies.Adl.Rules
+{
+    public interface IAdlRulesDataAccess
+    {
+        IAdlAccountRules GetRules(string accountIdentifier, int panelId);
+
+        /// <summary> The default rules of the account's service package, for the panel. </summary>
+        IAdlAccountRules GetDefaultRules(string accountIdentifier, int panelId);
+
+        /// <summary> Stores the rules and periods as the panel's rules; returns the new configuration set id. </summary>
+        int SaveRules(IAdlAccountRules accountRules);
+    }
+}

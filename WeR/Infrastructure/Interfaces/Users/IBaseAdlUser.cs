@@ -1,0 +1,7 @@
+namespace WeR.Infrastructure.Interfaces.Users
+{
+    public interface IBaseAdlUser
+    {
+        int UserId { get; set; }
+    }
+}

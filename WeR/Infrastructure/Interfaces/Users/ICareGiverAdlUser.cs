@@ -1,0 +1,6 @@
+namespace WeR.Infrastructure.Interfaces.Users
+{
+    public interface ICareGiverAdlUser : IBaseAdlUser
+    {
+    }
+}

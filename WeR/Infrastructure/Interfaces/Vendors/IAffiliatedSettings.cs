@@ -1,0 +1,6 @@
+namespace WeR.Infrastructure.Interfaces.Vendors
+{
+    public interface IAffiliatedSettings
+    {
+    }
+}

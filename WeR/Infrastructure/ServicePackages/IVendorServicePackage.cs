@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.ServicePackages
+{
+    public interface IVendorServicePackage
+    {
+        int VendorId { get; set; }
+
+        string PackageCode { get; set; }
+    }
+}

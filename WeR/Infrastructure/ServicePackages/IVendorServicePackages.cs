@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace WeR.Infrastructure.ServicePackages
+{
+    public interface IVendorServicePackages : IList<IVendorServicePackage>
+    {
+    }
+}

@@ -1,0 +1,17 @@
+namespace WeR.Infrastructure.SystemParameters
+{
+    /// <summary>
+    /// Names a system parameter: who it is for (a vendor, subscriber… or the default), the caller
+    /// that reads it and the parameter itself.
+    /// </summary>
+    public class SystemParameterKey
+    {
+        public const string CallerIdentifierDefault = "default";
+
+        public string CallerIdentifier { get; set; }
+
+        public string CallerName { get; set; }
+
+        public string ParameterKey { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using WeR.DataAccess;
+
+namespace WeR.Infrastructure.SystemParameters
+{
+    public class SystemParametersManager : DataAccessBase, ISystemParametersManager
+    {
+        public IEnumerable<SystemParameterData> LoadDefenition(SystemParameterData systemParameterData)
+        {
+            var key = systemParameterData.SystemParameterKey;
+            var parameters = new List<SystemParameterData>();
+            using var connection = OpenConnection();
+            using var command = CreateCommand(connection,
+                "SELECT CallerIdentifier, CallerName, ParameterKey, Value FROM SystemParameterTbl " +
+                "WHERE (@callerIdentifier = '' OR CallerIdentifier = @callerIdentifier) AND (@callerName = '' OR CallerName = @callerName) " +
+                "AND (@parameterKey = '' OR ParameterKey = @parameterKey)",
+                ("@callerIdentifier", key.CallerIdentifier ?? string.Empty), ("@callerName", key.CallerName ?? string.Empty), ("@parameterKey", key.ParameterKey ?? string.Empty));
+            var reader = command.ExecuteReader();
+            while (reader.Read())
+            {
+                parameters.Add(new SystemParameterData
+                {
+                    SystemParameterKey = new SystemParameterKey { CallerIdentifier = reader.GetString(0), CallerName = reader.GetString(1), ParameterKey = reader.GetString(2) },
+                    Value = reader.IsDBNull(3) ? null : reader.GetString(3)
+                });
+            }
+
+            reader.Close();
+            return parameters;
+        }
+    }
+}
