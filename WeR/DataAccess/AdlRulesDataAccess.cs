@@ -31,12 +31,9 @@ namespace WeR.DataAccess
         public IAdlAccountRules GetRules(string accountIdentifier, int panelId)
         {
             var accountRules = CreateAccountRules(accountIdentifier, panelId);
+            var configurationSetId = ExecuteScalar("SELECT MAX(ConfigurationSetId) FROM AdlConfigurationSetTbl WHERE CpId = @panelId", ("@panelId", panelId));
+            accountRules.ConfigurationSetId = configurationSetId == null ? null : Convert.ToInt32(configurationSetId);
             using var connection = OpenConnection();
-            using (var command = CreateCommand(connection, "SELECT MAX(ConfigurationSetId) FROM AdlConfigurationSetTbl WHERE CpId = @panelId", ("@panelId", panelId)))
-            {
-                var configurationSetId = command.ExecuteScalar();
-                accountRules.ConfigurationSetId = configurationSetId == null || configurationSetId is DBNull ? null : Convert.ToInt32(configurationSetId);
-            }
 
             using (var command = CreateCommand(connection, $"SELECT {PeriodColumns} FROM AdlRulePeriodTbl WHERE CpId = @panelId", ("@panelId", panelId)))
             {

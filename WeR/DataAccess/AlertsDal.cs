@@ -9,51 +9,33 @@ using WeR.Infrastructure.Interfaces.Alerts;
 
 namespace WeR.DataAccess
 {
-    /// <summary>
-    /// An account's events (AdlEventTbl) and a user's notifications (UserNotificationTbl).
-    /// </summary>
     public class AlertsDal : DataAccessBase, IAlertsDal
     {
-        /// <summary>
-        /// An event passes the filter when each list given holds its code, its alert type and, for
-        /// each attribute filter, an attribute of that type and value. Closing nothing is reported
-        /// as a validation result.
-        /// </summary>
-        public CloseEventsFilterValidatorResults CloseEvents(int accountNumber, CloseEventsFilterParametersDto parametersDto, string closingUserName, string overrideRequesterName, TimeInfo timeInfo)
+        public CloseEventsFilterValidatorResults CloseEvents(int accountNumber, CloseEventsFilterParametersDto closeEventsFilterParameters, string closingUserName, string overrideRequesterName, TimeInfo timeInfo)
         {
+            var parameters = new List<(string Name, object Value)>
+            {
+                ("@accountNumber", accountNumber),
+                ("@closedTime", timeInfo.PanelTime),
+                ("@closedUtcTime", timeInfo.PanelUtcTime),
+                ("@closedBy", closingUserName),
+                ("@overrideRequesterName", overrideRequesterName),
+                ("@handlingConclusion", (int)closeEventsFilterParameters.HandlingConclusion)
+            };
+            var commandText = "UPDATE AlertTbl SET IsClosed = 1, ClosedTime = @closedTime, ClosedUtcTime = @closedUtcTime, ClosedBy = @closedBy, " +
+                "OverrideRequesterName = @overrideRequesterName, HandlingConclusion = @handlingConclusion " +
+                "WHERE IsClosed = 0 AND CpId IN (SELECT CpId FROM CpTbl WHERE CAST(Account AS INTEGER) = @accountNumber)";
+            commandText += InFilter("EventCode", "@eventCode", closeEventsFilterParameters.FilterEventCodes, parameters);
+            commandText += InFilter("AlertTypeId", "@alertTypeId", closeEventsFilterParameters.FilterEAlertTypeIds, parameters);
+            for (var i = 0; i < closeEventsFilterParameters.FilterAttirbutes.Count; i++)
+            {
+                commandText += $" AND EXISTS (SELECT 1 FROM AlertAttributeTbl WHERE AlertAttributeTbl.AlertId = AlertTbl.AlertId AND AttributeType = @attributeType{i} AND Value = @attributeValue{i})";
+                parameters.Add(($"@attributeType{i}", (int)closeEventsFilterParameters.FilterAttirbutes[i].Type));
+                parameters.Add(($"@attributeValue{i}", closeEventsFilterParameters.FilterAttirbutes[i].Value));
+            }
+
             var results = new CloseEventsFilterValidatorResults();
-            var openEvents = new List<(int EventId, int EventCode, int EAlertTypeId)>();
-            using var connection = OpenConnection();
-            using (var command = CreateCommand(connection, "SELECT EventId, EventCode, EAlertTypeId FROM AdlEventTbl WHERE AccountNumber = @accountNumber AND Closed IS NULL",
-                       ("@accountNumber", accountNumber)))
-            {
-                var reader = command.ExecuteReader();
-                while (reader.Read())
-                {
-                    openEvents.Add((reader.GetInt32(0), reader.GetInt32(1), reader.IsDBNull(2) ? 0 : reader.GetInt32(2)));
-                }
-
-                reader.Close();
-            }
-
-            var closed = 0;
-            foreach (var openEvent in openEvents)
-            {
-                if ((parametersDto.FilterEventCodes.Any() && !parametersDto.FilterEventCodes.Contains(openEvent.EventCode))
-                    || (parametersDto.FilterEAlertTypeIds.Any() && !parametersDto.FilterEAlertTypeIds.Contains(openEvent.EAlertTypeId))
-                    || !parametersDto.FilterAttirbutes.All(attribute => HasAttribute(connection, openEvent.EventId, attribute)))
-                {
-                    continue;
-                }
-
-                using var update = CreateCommand(connection,
-                    "UPDATE AdlEventTbl SET Closed = @closed, ClosedBy = @closedBy, RequesterName = @requesterName, HandlingConclusion = @handlingConclusion WHERE EventId = @eventId",
-                    ("@closed", timeInfo.PanelTime), ("@closedBy", closingUserName), ("@requesterName", overrideRequesterName),
-                    ("@handlingConclusion", (int)parametersDto.HandlingConclusion), ("@eventId", openEvent.EventId));
-                closed += update.ExecuteNonQuery();
-            }
-
-            if (closed == 0)
+            if (ExecuteNonQuery(commandText, parameters.ToArray()) == 0)
             {
                 results.ValidationResults.Add($"No open event of account {accountNumber} matches the filter");
             }
@@ -63,24 +45,19 @@ namespace WeR.DataAccess
 
         public void SetNotificationsStatus(int userId, List<UserNotificationStatus> notifications)
         {
-            using var connection = OpenConnection();
             foreach (var notification in notifications)
             {
-                using var update = CreateCommand(connection, "UPDATE UserNotificationTbl SET Status = @status, Updated = @updated WHERE NotificationId = @notificationId AND UserId = @userId",
+                ExecuteNonQuery("UPDATE UserNotificationTbl SET Status = @status, Updated = @updated WHERE NotificationId = @notificationId AND UserId = @userId",
                     ("@status", notification.Status.ToString()), ("@updated", DateTime.UtcNow), ("@notificationId", notification.NotificationId), ("@userId", userId));
-                update.ExecuteNonQuery();
             }
         }
 
         public void SetAllNotificationsStatus(int userId, DateTime? timestampOlderThan, int? notificationIdOlderThan, UserNotificationStatusTypes status)
         {
-            using var connection = OpenConnection();
-            using var update = CreateCommand(connection,
-                "UPDATE UserNotificationTbl SET Status = @status, Updated = @updated WHERE UserId = @userId " +
+            ExecuteNonQuery("UPDATE UserNotificationTbl SET Status = @status, Updated = @updated WHERE UserId = @userId " +
                 "AND (@timestampOlderThan IS NULL OR Created < @timestampOlderThan) AND (@notificationIdOlderThan IS NULL OR NotificationId < @notificationIdOlderThan)",
                 ("@status", status.ToString()), ("@updated", DateTime.UtcNow), ("@userId", userId),
                 ("@timestampOlderThan", timestampOlderThan), ("@notificationIdOlderThan", notificationIdOlderThan));
-            update.ExecuteNonQuery();
         }
 
         /// <summary> A missing filter pages as a new ItemsFilter does. </summary>
@@ -137,11 +114,15 @@ namespace WeR.DataAccess
             return notifications.Skip(itemsFilter.Skip).Take(itemsFilter.Take).ToList();
         }
 
-        private static bool HasAttribute(System.Data.SqlClient.SqlConnection connection, int eventId, CloseEventAttributeFilterParameterDto attribute)
+        private static string InFilter(string column, string parameterName, List<int> values, List<(string Name, object Value)> parameters)
         {
-            using var command = CreateCommand(connection, "SELECT COUNT(*) FROM AdlEventAttributeTbl WHERE EventId = @eventId AND AttributeType = @attributeType AND Value = @value",
-                ("@eventId", eventId), ("@attributeType", (int)attribute.Type), ("@value", attribute.Value));
-            return Convert.ToInt32(command.ExecuteScalar()) > 0;
+            if (values.Count == 0)
+            {
+                return string.Empty;
+            }
+
+            parameters.AddRange(values.Select((value, i) => ($"{parameterName}{i}", (object)value)));
+            return $" AND {column} IN ({string.Join(", ", values.Select((value, i) => $"{parameterName}{i}"))})";
         }
     }
 }

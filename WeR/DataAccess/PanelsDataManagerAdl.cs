@@ -1,41 +1,62 @@
 using System;
 using LORRITOR.Zeus.Core.Model.Enums;
+using WeR.Infrastructure.Entites.Account;
 using WeR.Infrastructure.Entites.Panel;
+using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Interfaces.Panel;
 
 namespace WeR.DataAccess
 {
     public class PanelsDataManagerAdl : DataAccessBase, IPanelsDataManagerAdl
     {
-        public int? GetPanelIdByAccountIdentifier(string accountIdentifier)
-        {
-            using var connection = OpenConnection();
-            using var command = CreateCommand(connection, "SELECT CpId FROM CpTbl WHERE Account = @account", ("@account", accountIdentifier));
-            var panelId = command.ExecuteScalar();
-            return panelId == null ? null : Convert.ToInt32(panelId);
-        }
-
         public UserAccount GetUserAccount(int panelId)
         {
             using var connection = OpenConnection();
-            using var command = CreateCommand(connection, "SELECT ServicePackageCode FROM UserAccountTbl WHERE CpId = @panelId", ("@panelId", panelId));
-            var reader = command.ExecuteReader();
-            var userAccount = reader.Read() ? new UserAccount { ServicePackageCode = reader.IsDBNull(0) ? null : reader.GetString(0) } : null;
-            reader.Close();
-            return userAccount;
+            var reader = CreateCommand(connection,
+                "SELECT DeviceType, ServicePackageCode, ServiceProviderAccountNumber, PanelSerialNumber, ServiceProviderSerialNumber FROM CpTbl WHERE CpId = @panelId",
+                ("@panelId", panelId)).ExecuteReader();
+            try
+            {
+                if (!reader.Read())
+                {
+                    return null;
+                }
+
+                return new UserAccount
+                {
+                    DeviceType = reader.IsDBNull(0) ? null : (PanelDeviceTypes)reader.GetInt32(0),
+                    ServicePackageCode = reader.IsDBNull(1) ? null : reader.GetString(1),
+                    ServiceProviderAccountNumber = reader.IsDBNull(2) ? null : reader.GetString(2),
+                    PanelSerialNumber = reader.IsDBNull(3) ? null : reader.GetString(3),
+                    ServiceProviderSerialNumber = reader.IsDBNull(4) ? null : reader.GetString(4)
+                };
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
-        /// <summary> Null when no panel has the account. </summary>
+        public int? GetPanelIdByAccountIdentifier(string accountIdentifier)
+        {
+            var value = ExecuteScalar("SELECT CpId FROM CpTbl WHERE Account = @account", ("@account", accountIdentifier));
+            return value == null ? null : Convert.ToInt32(value);
+        }
+
         public PanelHardwareServicePackage GetPanelHardwareServicePackageId(string accountIdentifier)
         {
             using var connection = OpenConnection();
-            using var command = CreateCommand(connection, "SELECT ControlPanelServicePackageId FROM CpTbl WHERE Account = @account", ("@account", accountIdentifier));
-            var reader = command.ExecuteReader();
-            var servicePackage = reader.Read()
-                ? new PanelHardwareServicePackage { Account = accountIdentifier, PanelServicePackage = reader.IsDBNull(0) ? PanelServicePackages.None : (PanelServicePackages)reader.GetInt32(0) }
-                : null;
-            reader.Close();
-            return servicePackage;
+            var reader = CreateCommand(connection, "SELECT ControlPanelServicePackageId FROM CpTbl WHERE Account = @account", ("@account", accountIdentifier)).ExecuteReader();
+            try
+            {
+                return reader.Read()
+                    ? new PanelHardwareServicePackage { Account = accountIdentifier, PanelServicePackage = reader.IsDBNull(0) ? PanelServicePackages.None : (PanelServicePackages)reader.GetInt32(0) }
+                    : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
     }
 }

@@ -4,12 +4,29 @@ namespace WeR.DataAccess
 {
     public class ServicePackageDataAccess : DataAccessBase, IServicePackageDataAccess
     {
+        public IVendorServicePackage GetPackageForAccount(string accountId)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT VendorId, ServicePackageCode FROM CpTbl WHERE Account = @account AND ServicePackageCode IS NOT NULL",
+                ("@account", accountId)).ExecuteReader();
+            try
+            {
+                return reader.Read()
+                    ? new VendorServicePackage { VendorId = reader.IsDBNull(0) ? 0 : reader.GetInt32(0), PackageCode = reader.GetString(1) }
+                    : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
+
         public IVendorServicePackages GetPackages(int vendorId)
         {
             var packages = new VendorServicePackages();
             using var connection = OpenConnection();
-            using var command = CreateCommand(connection, "SELECT PackageCode FROM ServicePackageTbl WHERE VendorId = @vendorId ORDER BY PackageCode", ("@vendorId", vendorId));
-            var reader = command.ExecuteReader();
+            var reader = CreateCommand(connection, "SELECT PackageCode FROM ServicePackageTbl WHERE VendorId = @vendorId ORDER BY PackageCode", ("@vendorId", vendorId)).ExecuteReader();
             while (reader.Read())
             {
                 packages.Add(new VendorServicePackage { VendorId = vendorId, PackageCode = reader.GetString(0) });
@@ -17,21 +34,6 @@ namespace WeR.DataAccess
 
             reader.Close();
             return packages;
-        }
-
-        public IVendorServicePackage GetPackageForAccount(string accountIdentifier)
-        {
-            using var connection = OpenConnection();
-            using var command = CreateCommand(connection,
-                "SELECT ServicePackageTbl.VendorId, ServicePackageTbl.PackageCode FROM CpTbl " +
-                "INNER JOIN UserAccountTbl ON UserAccountTbl.CpId = CpTbl.CpId " +
-                "INNER JOIN ServicePackageTbl ON ServicePackageTbl.VendorId = UserAccountTbl.VendorId AND ServicePackageTbl.PackageCode = UserAccountTbl.ServicePackageCode " +
-                "WHERE CpTbl.Account = @account",
-                ("@account", accountIdentifier));
-            var reader = command.ExecuteReader();
-            var package = reader.Read() ? new VendorServicePackage { VendorId = reader.GetInt32(0), PackageCode = reader.GetString(1) } : null;
-            reader.Close();
-            return package;
         }
     }
 }

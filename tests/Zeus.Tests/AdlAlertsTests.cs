@@ -2,6 +2,7 @@ using WeR.Infrastructure.Entites.Alerts;
 using WeR.Infrastructure.Entites.TimeZone;
 using WeR.Infrastructure.Entites.Users;
 using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.Adl;
 using WeR.Infrastructure.Exceptions;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.TimeZone;
@@ -34,9 +35,9 @@ public class AdlAlertsTests
     {
         var panel = AdlDatabase.AddPanel();
         var admin = new AdministratorAdlUser { UserId = AddUser(panel.Account, AdlUserRolesEnum.AdminUser) };
-        var doorEvent = AddEvent(panel.Account, 10);
-        var otherEvent = AddEvent(panel.Account, 11);
-        var otherAccountEvent = AddEvent(AdlDatabase.AddPanel().Account, 10);
+        var doorEvent = AddEvent(panel.PanelId, 10);
+        var otherEvent = AddEvent(panel.PanelId, 11);
+        var otherAccountEvent = AddEvent(AdlDatabase.AddPanel().PanelId, 10);
 
         var results = _handler.CloseEvents(admin, int.Parse(panel.Account), new CloseEventsFilterParametersDto { FilterEventCodes = { 10 } }, true);
 
@@ -52,15 +53,15 @@ public class AdlAlertsTests
     {
         var panel = AdlDatabase.AddPanel();
         var careGiver = new CareGiverAdlUser { UserId = AddUser(panel.Account, AdlUserRolesEnum.CareGiver) };
-        var kitchenEvent = AddEvent(panel.Account, 10, ((AlertAttributeTypeEnum)3, "kitchen"));
-        var hallEvent = AddEvent(panel.Account, 10, ((AlertAttributeTypeEnum)3, "hall"));
+        var kitchenEvent = AddEvent(panel.PanelId, 10, (AlertAttributeTypeEnum.DeviceLabel, "kitchen"));
+        var hallEvent = AddEvent(panel.PanelId, 10, (AlertAttributeTypeEnum.DeviceLabel, "hall"));
         var filter = new CloseEventsFilterParametersDto { HandlingConclusion = CloseEventHandlingConclusionTypeEnum.SetAutomated };
-        filter.FilterAttirbutes.Add(new CloseEventAttributeFilterParameterDto { Type = (AlertAttributeTypeEnum)3, Value = "kitchen" });
+        filter.FilterAttirbutes.Add(new CloseEventAttributeFilterParameterDto { Type = AlertAttributeTypeEnum.DeviceLabel, Value = "kitchen" });
 
         Assert.Null(_handler.CloseEvents(careGiver, int.Parse(panel.Account), filter));
 
         Assert.Equal(new object[] { PanelTime, careGiver.UserId.ToString(), "" }, ClosedEvent(kitchenEvent));
-        Assert.Equal((int)CloseEventHandlingConclusionTypeEnum.SetAutomated, AdlDatabase.Execute("SELECT HandlingConclusion FROM AdlEventTbl WHERE EventId = @eventId", ("@eventId", kitchenEvent)));
+        Assert.Equal((int)CloseEventHandlingConclusionTypeEnum.SetAutomated, AdlDatabase.Execute("SELECT HandlingConclusion FROM AlertTbl WHERE AlertId = @alertId", ("@alertId", kitchenEvent)));
         Assert.Null(ClosedEvent(hallEvent)[0]);
     }
 
@@ -74,7 +75,7 @@ public class AdlAlertsTests
         var accountNumber = refusedCase == "AccountWithoutPanel" ? AdlDatabase.NextNumber() : int.Parse(panel.Account);
         var userAccount = refusedCase == "AdministratorOfAnotherAccount" ? AdlDatabase.AddPanel().Account : panel.Account;
         var user = new AdministratorAdlUser { UserId = AddUser(userAccount, refusedCase == "CareGiverAsAdministrator" ? AdlUserRolesEnum.CareGiver : AdlUserRolesEnum.AdminUser) };
-        var openEvent = AddEvent(panel.Account, 10);
+        var openEvent = AddEvent(panel.PanelId, 10);
 
         var refused = Assert.Throws<CloseEventsValidationException>(() => _handler.CloseEvents(user, accountNumber, new CloseEventsFilterParametersDto(), false));
 
@@ -88,7 +89,7 @@ public class AdlAlertsTests
     {
         var panel = AdlDatabase.AddPanel();
         var admin = new AdministratorAdlUser { UserId = AddUser(panel.Account, AdlUserRolesEnum.AdminUser) };
-        AddEvent(panel.Account, 11);
+        AddEvent(panel.PanelId, 11);
 
         var results = _handler.CloseEvents(admin, int.Parse(panel.Account), new CloseEventsFilterParametersDto { FilterEventCodes = { 10 } }, false);
 
@@ -130,24 +131,24 @@ public class AdlAlertsTests
             ("@account", account), ("@role", (int)role)));
     }
 
-    private static int AddEvent(string account, int eventCode, params (AlertAttributeTypeEnum Type, string Value)[] attributes)
+    private static int AddEvent(int panelId, int eventCode, params (AlertAttributeTypeEnum Type, string Value)[] attributes)
     {
-        var eventId = Convert.ToInt32(AdlDatabase.Execute("INSERT INTO AdlEventTbl (AccountNumber, EventCode) VALUES (@accountNumber, @eventCode); SELECT SCOPE_IDENTITY();",
-            ("@accountNumber", int.Parse(account)), ("@eventCode", eventCode)));
+        var alertId = Convert.ToInt32(AdlDatabase.Execute("INSERT INTO AlertTbl (CpId, EventCode) VALUES (@panelId, @eventCode); SELECT SCOPE_IDENTITY();",
+            ("@panelId", panelId), ("@eventCode", eventCode)));
         foreach (var attribute in attributes)
         {
-            AdlDatabase.Execute("INSERT INTO AdlEventAttributeTbl (EventId, AttributeType, Value) VALUES (@eventId, @type, @value)",
-                ("@eventId", eventId), ("@type", (int)attribute.Type), ("@value", attribute.Value));
+            AdlDatabase.Execute("INSERT INTO AlertAttributeTbl (AlertId, AttributeType, Value) VALUES (@alertId, @type, @value)",
+                ("@alertId", alertId), ("@type", (int)attribute.Type), ("@value", attribute.Value));
         }
 
-        return eventId;
+        return alertId;
     }
 
     /// <summary> When the event was closed, by whom and for whom; the first is null while it is open. </summary>
-    private static object[] ClosedEvent(int eventId)
+    private static object[] ClosedEvent(int alertId)
     {
-        return new[] { "Closed", "ClosedBy", "RequesterName" }
-            .Select(column => AdlDatabase.Execute($"SELECT {column} FROM AdlEventTbl WHERE EventId = @eventId", ("@eventId", eventId)))
+        return new[] { "ClosedTime", "ClosedBy", "OverrideRequesterName" }
+            .Select(column => AdlDatabase.Execute($"SELECT {column} FROM AlertTbl WHERE AlertId = @alertId", ("@alertId", alertId)))
             .Select(value => value is DBNull ? null : value)
             .ToArray();
     }

@@ -64,10 +64,10 @@ internal static class AdlDatabase
     }
 
     /// <summary>
-    /// A panel whose user account has a service package of a new vendor, the package naming a
-    /// rules policy; with no account when userAccount is false.
+    /// A panel whose account has a service package of a new vendor, the package naming a rules
+    /// policy.
     /// </summary>
-    public static AdlTestPanel AddPanel(PanelServicePackages panelServicePackage = PanelServicePackages.Regular, bool userAccount = true)
+    public static AdlTestPanel AddPanel(PanelServicePackages panelServicePackage = PanelServicePackages.Regular)
     {
         var vendorId = NextNumber();
         var account = NextNumber().ToString("D8");
@@ -75,13 +75,8 @@ internal static class AdlDatabase
         Execute("INSERT INTO ConfigurationPolicyTbl (PolicyId, Policy) VALUES (@policyId, @policy)", ("@policyId", $"RulePolicy{vendorId}"), ("@policy", RulesPolicy));
         Execute("INSERT INTO ServicePackageTbl (VendorId, PackageCode, PanelServicePackage, RulesPolicyId) VALUES (@vendorId, @packageCode, @panelServicePackage, @policyId)",
             ("@vendorId", vendorId), ("@packageCode", packageCode), ("@panelServicePackage", (int)panelServicePackage), ("@policyId", $"RulePolicy{vendorId}"));
-        var panelId = Convert.ToInt32(Execute("INSERT INTO CpTbl (Account, ControlPanelServicePackageId) VALUES (@account, @panelServicePackage); SELECT SCOPE_IDENTITY();",
-            ("@account", account), ("@panelServicePackage", (int)panelServicePackage)));
-        if (userAccount)
-        {
-            Execute("INSERT INTO UserAccountTbl (CpId, VendorId, ServicePackageCode) VALUES (@panelId, @vendorId, @packageCode)",
-                ("@panelId", panelId), ("@vendorId", vendorId), ("@packageCode", packageCode));
-        }
+        var panelId = Convert.ToInt32(Execute("INSERT INTO CpTbl (Account, ControlPanelServicePackageId, VendorId, ServicePackageCode) VALUES (@account, @panelServicePackage, @vendorId, @packageCode); SELECT SCOPE_IDENTITY();",
+            ("@account", account), ("@panelServicePackage", (int)panelServicePackage), ("@vendorId", vendorId), ("@packageCode", packageCode)));
 
         return new AdlTestPanel(account, panelId, vendorId, packageCode);
     }

@@ -113,23 +113,20 @@ public sealed class AdlRulesTests : IDisposable
     public void DefaultRulesStayLockedAndAreNotSetToAPanelWithoutUserAccount()
     {
         var panel = AdlDatabase.AddPanel();
-        var withoutAccount = AdlDatabase.AddPanel(userAccount: false);
-        foreach (var vendor in new[] { panel, withoutAccount })
-        {
-            AdlDatabase.Execute("INSERT INTO AdlDefaultRuleTbl (VendorId, PackageCode, SystemId, LogicalRuleType, RuleDefinitionType, Name, Enabled, Editable, DelayValue) " +
-                                "VALUES (@vendorId, @packageCode, @systemId, @type, 1, 'Away', 1, 0, 60)",
-                ("@vendorId", vendor.VendorId), ("@packageCode", vendor.PackageCode), ("@systemId", Guid.NewGuid().ToString()), ("@type", (int)AdlRuleTypeEnum.OutOfHome));
-        }
+        AdlDatabase.Execute("INSERT INTO AdlDefaultRuleTbl (VendorId, PackageCode, SystemId, LogicalRuleType, RuleDefinitionType, Name, Enabled, Editable, DelayValue) " +
+                            "VALUES (@vendorId, @packageCode, @systemId, @type, 1, 'Away', 1, 0, 60)",
+            ("@vendorId", panel.VendorId), ("@packageCode", panel.PackageCode), ("@systemId", Guid.NewGuid().ToString()), ("@type", (int)AdlRuleTypeEnum.OutOfHome));
+        var unknownPanelId = AdlDatabase.NextNumber();
 
         _handler.SetDefaultRulesToPanel(panel.Account, panel.PanelId);
-        _handler.SetDefaultRulesToPanel(withoutAccount.Account, withoutAccount.PanelId);
+        _handler.SetDefaultRulesToPanel(panel.Account, unknownPanelId);
 
         var rules = _handler.GetRulesForAccount(panel.Account, panel.PanelId);
         var locked = Assert.Single(rules.Rules);
         Assert.False(locked.Editable);
         rules.RemoveRule(locked);
         Assert.Single(rules.Rules);
-        Assert.Empty(_handler.GetRulesForAccount(withoutAccount.Account, withoutAccount.PanelId).Rules);
+        Assert.Empty(_handler.GetRulesForAccount(panel.Account, unknownPanelId).Rules);
     }
 
     [Fact]

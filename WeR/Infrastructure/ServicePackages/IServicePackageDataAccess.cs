@@ -1,10 +1,13 @@
 namespace WeR.Infrastructure.ServicePackages
 {
+    /// <summary>
+    /// Data access for service packages.
+    /// </summary>
     public interface IServicePackageDataAccess
     {
-        IVendorServicePackages GetPackages(int vendorId);
+        /// <returns>null when the account has no package</returns>
+        IVendorServicePackage GetPackageForAccount(string accountId);
 
-        /// <summary> The service package of the account's vendor that the account has, or null. </summary>
-        IVendorServicePackage GetPackageForAccount(string accountIdentifier);
+        IVendorServicePackages GetPackages(int vendorId);
     }
 }

@@ -1,9 +1,12 @@
 namespace WeR.Infrastructure.ServicePackages
 {
+    /// <summary>
+    /// A service package a vendor sells. Implementations are serializable, because an alert
+    /// message carries its account's package when it is serialized.
+    /// </summary>
     public interface IVendorServicePackage
     {
-        int VendorId { get; set; }
-
-        string PackageCode { get; set; }
+        int VendorId { get; }
+        string PackageCode { get; }
     }
 }

@@ -1,17 +1,16 @@
 using System.Collections.Generic;
-using System.Linq;
 using Newtonsoft.Json;
 
 namespace WeR.Infrastructure.Entites.Alerts
 {
     /// <summary>
-    /// What a close-events request found wrong with its filter, one message each.
+    /// The remarks a close of events produced.
     /// </summary>
     public class CloseEventsFilterValidatorResults
     {
         public List<string> ValidationResults { get; } = new List<string>();
 
-        public bool HasValidationResults => ValidationResults.Any();
+        public bool HasValidationResults => ValidationResults.Count > 0;
 
         public string ValidationResultsToJsonString()
         {

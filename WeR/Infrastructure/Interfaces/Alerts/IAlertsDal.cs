@@ -6,12 +6,15 @@ using WeR.Infrastructure.Enums;
 
 namespace WeR.Infrastructure.Interfaces.Alerts
 {
+    /// <summary>
+    /// Data access for stored alerts.
+    /// </summary>
     public interface IAlertsDal
     {
         /// <summary>
-        /// Closes the account's open events that pass the filter, stamped with the panel time.
+        /// Closes the account's open events that match the filter, stamped with the panel's time.
         /// </summary>
-        CloseEventsFilterValidatorResults CloseEvents(int accountNumber, CloseEventsFilterParametersDto parametersDto, string closingUserName, string overrideRequesterName, TimeInfo timeInfo);
+        CloseEventsFilterValidatorResults CloseEvents(int accountNumber, CloseEventsFilterParametersDto closeEventsFilterParameters, string closingUserName, string overrideRequesterName, TimeInfo timeInfo);
 
         void SetNotificationsStatus(int userId, List<UserNotificationStatus> notifications);
 

@@ -3,6 +3,9 @@ using WeR.Infrastructure.Entites.ADL;
 
 namespace WeR.Infrastructure.Interfaces.Panel
 {
+    /// <summary>
+    /// Data access for panels' devices.
+    /// </summary>
     public interface IDevicesDataManagerAdl
     {
         IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId);

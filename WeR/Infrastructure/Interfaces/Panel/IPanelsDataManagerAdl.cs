@@ -1,15 +1,20 @@
+using WeR.Infrastructure.Entites.Account;
 using WeR.Infrastructure.Entites.Panel;
 
 namespace WeR.Infrastructure.Interfaces.Panel
 {
+    /// <summary>
+    /// Data access for panels and their accounts.
+    /// </summary>
     public interface IPanelsDataManagerAdl
     {
-        /// <summary> Null when no panel has the account. </summary>
-        int? GetPanelIdByAccountIdentifier(string accountIdentifier);
-
-        /// <summary> Null when the panel has no user account. </summary>
+        /// <returns>null when no panel has the id</returns>
         UserAccount GetUserAccount(int panelId);
 
+        /// <returns>null when no panel has the account</returns>
+        int? GetPanelIdByAccountIdentifier(string accountIdentifier);
+
+        /// <returns>null when no panel has the account</returns>
         PanelHardwareServicePackage GetPanelHardwareServicePackageId(string accountIdentifier);
     }
 }

@@ -2,9 +2,12 @@ using WeR.Infrastructure.Entites.TimeZone;
 
 namespace WeR.Infrastructure.Interfaces.TimeZone
 {
+    /// <summary>
+    /// Works out event times in a panel's time zone.
+    /// </summary>
     public interface ITimeZoneEventHandler
     {
-        /// <summary> The panel's times now, in its time zone and in UTC. </summary>
+        /// <summary> The current time on the panel's clock and the server's. </summary>
         TimeInfo HandleEventTimeZone(int panelId);
     }
 }
