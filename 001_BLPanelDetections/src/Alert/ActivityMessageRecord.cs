@@ -1,21 +1,12 @@
 using System;
 using BL.PanelDetections.ParsingMessageConsumer;
 using LORRITOR.Zeus.Core.Model.Enums;
-using LORRITOR.Zeus.Core.Model.Extentions;
 using PostSharp.Patterns.Diagnostics;
 using WeR.Infrastructure.Enums;
-using WeR.Infrastructure.Inerfaces.Logging;
-using WeR.Infrastructure.Extensions;
-using WeR.Infrastructure.Inerfaces.Detector;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Infrastructure.Ioc;
-using WeR.Infrastructure.Misc;
 using WeR.Infrastructure.Utilities;
-using LORRITOR.Zeus.Core.Model.Constants;
-using LORRITOR.Bumblebee.Events.Model.Models;
-using LORRITOR.Zeus.Core.Common.ZeusContracts.DTO;
-using WeR.Infrastructure.Interfaces.HomeContentCampaign;
 using BL.PanelDetections.Alert;
 
 

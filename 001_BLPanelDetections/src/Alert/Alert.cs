@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using System.Linq;
-using WeR.Helpers;
 
 namespace BL.PanelDetections.Alert
 {

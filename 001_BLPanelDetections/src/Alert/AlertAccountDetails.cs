@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.DataAccess.DbLayer;
 
 namespace BL.PanelDetections.Alert
 {

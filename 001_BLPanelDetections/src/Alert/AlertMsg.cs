@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using Bumblebee.Events;
 using LORRITOR.Zeus.Core.Model.Enums;
 using PostSharp.Patterns.Diagnostics;
 using WeR.Infrastructure.Enums.AdlEventModel;

@@ -2,8 +2,6 @@ using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Enums.AdlEventModel;
-using ApcumulatorExceptions = WeR.Infrastructure.Exceptions.Apcumulator;
-using Exceptions = WeR.Infrastructure.Exceptions;
 
 namespace BL.PanelDetections.Alert
 {

@@ -1,4 +1,3 @@
-using LORRITOR.Zeus.Core.Contracts.Alerts;
 using WeR.Infrastructure.Entites.Alerts;
 using WeR.Infrastructure.Entites.TimeZone;
 using WeR.Infrastructure.Enums;

@@ -1,5 +1,4 @@
 using System;
-using WeR.Infrastructure.Aspects;
 using WeR.Infrastructure.Entites.Account;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Infrastructure.Ioc;

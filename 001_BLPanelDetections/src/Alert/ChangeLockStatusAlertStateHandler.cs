@@ -1,5 +1,3 @@
-using LORRITOR.Zeus.Core.Contracts.Alerts;
-using WeR.Infrastructure.Entites.EventModel;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Alerts;

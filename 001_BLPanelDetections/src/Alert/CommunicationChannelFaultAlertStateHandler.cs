@@ -51,7 +51,7 @@ public class CommunicationChannelFaultAlertStateHandler : IAlertStateHandler
             // This logger is created per failure and uses a different logical unit from the
             // _logger field.
             Logger logger = new Logger(typeof(CommunicationChannelFaultAlertStateHandler), WeRLogicalUnit.DataAccessTier);
-            logger.ErroException($"m=ShouldRun,err=false to evaluate if communication module issue event should be handled {message}", ex, message.PanelAccount, null, $"{message.ToJsonString()}");
+            logger.ErroException($"m=ShouldRun,err=false to evaluate if communication module issue event should be handled {message}", ex, message.panelAccount, null, $"{message.ToJsonString()}");
             return false;
         }
     }
@@ -70,7 +70,7 @@ public class CommunicationChannelFaultAlertStateHandler : IAlertStateHandler
         {
             // Failures are logged and swallowed. The method always returns Saved, so a failed
             // close never changes the reported event state.
-            _logger.ErroException($"m=HandleEventState,err=fail to handle communication module event {alertMsg}", ex, alertMsg.PanelAccount);
+            _logger.ErroException($"m=HandleEventState,err=fail to handle communication module event {alertMsg}", ex, alertMsg.panelAccount);
         }
 
         return AlertStateHandlerExtResult.GetNewInstace(EventState.Saved);

@@ -47,7 +47,7 @@ public class DestinationUnreachableAlertStateHandler : IAlertStateHandler
         catch (Exception ex)
         {
             Logger logger = new Logger(typeof(DestinationUnreachableAlertStateHandler), WeRLogicalUnit.DataAccessTier);
-            logger.ErroException($"m=ShouldRun,err=false to evaluate if communication module issue event should be handled {message}", ex, message.PanelAccount, null, $"{message.ToJsonString()}");
+            logger.ErroException($"m=ShouldRun,err=false to evaluate if communication module issue event should be handled {message}", ex, message.panelAccount, null, $"{message.ToJsonString()}");
             return false;
         }
     }
@@ -65,7 +65,7 @@ public class DestinationUnreachableAlertStateHandler : IAlertStateHandler
         catch (Exception ex)
         {
             // Errors are swallowed and the result is always Saved.
-            _logger.ErroException($"m=HandleEventState,err=fail to handle communication module event {alertMsg}", ex, alertMsg.PanelAccount);
+            _logger.ErroException($"m=HandleEventState,err=fail to handle communication module event {alertMsg}", ex, alertMsg.panelAccount);
         }
 
         return AlertStateHandlerExtResult.GetNewInstace(EventState.Saved);

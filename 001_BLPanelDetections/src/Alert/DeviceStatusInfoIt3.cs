@@ -1,10 +1,8 @@
 namespace BL.PanelDetections.Alert;
 
 using System;
-using LORRITOR.Bumblebee.AlertProcessor;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using LORRITOR.Bumblebee.Event;
 using WeR.Infrastructure.Enums;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.Model.AdlEventModel;
-using WeR.Infrastructure.Model.AdlEventModel.Base;
 using PostSharp.Aspects;
 
 

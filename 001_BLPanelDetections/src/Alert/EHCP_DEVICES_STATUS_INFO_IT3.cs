@@ -34,7 +34,7 @@ namespace BL.PanelDetections.Alert
             for (int i = 1; i < _eventData.Length; i = i + deveiceInfoLenght)
             {
                 var deviceData = _eventData.Substring(i, deveiceInfoLenght);
-                DeviceStatusList.Add(MapProperties(deviceData));
+                DeviceStatusList.Add(new DeviceStatusInfoIt3(deviceData));
             }
         }
 

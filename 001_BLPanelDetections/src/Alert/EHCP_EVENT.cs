@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using ADLResources;
-using BL.Service.Alert;
 using LORRITOR.Bumblebee.Events;
 using log4net;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.Model.AdlMessages;
 using PostSharp.Aspects;
-using WeR.Infrastructure.ClaimModels;
 namespace BL.PanelDetections.Alert
 {
     [Serializable]

@@ -1,4 +1,3 @@
-using WeR.Infrastructure.Interfaces.AdlLog;
 using System.Collections.Generic;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Interfaces.AdlEventModel;

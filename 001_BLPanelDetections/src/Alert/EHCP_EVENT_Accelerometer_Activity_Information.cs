@@ -1,5 +1,3 @@
-using LORRITOR.Zeus.Core.Logger.Data;
-using PostSharp.Patterns.Diagnostics.Custom.Arguments;
 using System;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using WeR.Infrastructure.Data.Entities.AdlEvents;
 using WeR.Infrastructure.Entites.TimeZone;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.AdlEventModel;

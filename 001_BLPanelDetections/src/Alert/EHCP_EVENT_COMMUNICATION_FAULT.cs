@@ -1,11 +1,9 @@
 using System;
 
 using WeR.Infrastructure.Enums;
-using BL.PanelDetections.Alert._BaseClasses;
 using System.ComponentModel.DataAnnotations;
 using WeR.Infrastructure.Utility.AOP;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.Loggers;
 
 namespace BL.PanelDetections.Alert
 {

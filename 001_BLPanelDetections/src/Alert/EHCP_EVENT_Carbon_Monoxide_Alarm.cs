@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using BL.PanelDetections.Alert;
-using LORRITOR.Bumblebee.Events.Alert;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.AdlEventModel;

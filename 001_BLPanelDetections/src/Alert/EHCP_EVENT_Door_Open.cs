@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using WeR.Infrastructure.Log;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Enums;

@@ -1,17 +1,12 @@
-using BL.PanelDetections.Repositories;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using SerializableAttribute = System.SerializableAttribute;
 using DataContractAttribute = System.Runtime.Serialization.DataContractAttribute;
-using LORRITOR.Zeus.Core.Model.Interfaces;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Enums;
-using static WeR.Infrastructure.Constants.ThirdPartyIntegrationMessageField;
-using WeR.Infrastructure.Interfaces.AdlExternalDispatch;
-using BL.PanelDetections.BusinessClasses.Common;
 
 namespace BL.PanelDetections.Alert
 {

@@ -1,8 +1,6 @@
 using System;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.Model.AdlEventModel;
-using WeR.Infrastructure.Model.AdlEventModel.Base;
 using PostSharp.Aspects;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using LORRITOR.Bumblebee.Events.Alert;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using System.Runtime.Serialization;

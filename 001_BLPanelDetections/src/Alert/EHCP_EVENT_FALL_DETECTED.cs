@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using WeR.DataAccess.Convertors;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Infrastructure.Ioc;

@@ -4,15 +4,6 @@ using WeR.Infrastructure;
 using WeR.Infrastructure.Interfaces;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Reports;
-using PostSharp.Extensibility;
-using BL.PanelDetections.Settings;
-using BL.PanelDetections.Housekeeping;
-using BL.PanelDetections.Common.Exceptions;
-using BL.PanelDetections.TelemetryParsing;
-using BL.PanelDetections.DetectionEventsModule;
-using BL.PanelDetections.NotificationDetectionModule;
-using BL.PanelDetections.Telemetries.DB;
-using BL.PanelDetections.Constants;
 using System.Linq.Expressions;
 
 namespace BL.PanelDetections.Alert

@@ -1,10 +1,7 @@
 using System;
 
-using PostSharp.Patterns.Diagnostics.Custom.Arguments;
 
-using LORRITOR.Zeus.Core.Logger.Data;
 using WeR.Infrastructure.Enums.AdlEventModel;
-using WeR.Infrastructure.Converters;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Parsing;
 

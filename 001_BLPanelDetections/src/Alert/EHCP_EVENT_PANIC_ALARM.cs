@@ -1,7 +1,7 @@
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Infrastructure.Ioc;
-using WeR.Infrastructure.Interfaces.AdlLog;
 using System.Collections.Generic;
+using LORRITOR.Bumblebee.Common.Types;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using System;
 

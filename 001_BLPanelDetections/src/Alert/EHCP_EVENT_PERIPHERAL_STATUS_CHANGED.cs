@@ -1,19 +1,11 @@
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Infrastructure.Ioc;
-using BL.PanelDetections.Alert._BaseClasses;
 using LORRITOR.Bumblebee.Events;
-using BL.PanelDetections.Alert.DataPlatform;
-using WeR.Infrastructure.Infrastructure.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using WeR.Infrastructure.Enums.EventGroups;
-using WeR.Infrastructure.QueuedTaskManagers.Tasks;
-using BL.PanelDetections.Entities;
 using WeR.Infrastructure.Utility.AOP;
-using BL.PanelDetections.V8Archetypes;
-using WeR.Infrastructure.Loggers;
 
 namespace BL.PanelDetections.Alert
 {

@@ -3,7 +3,6 @@ using System;
 using System.Data.SqlClient;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Enums.AdlEventModel;
-using static ServiceBroker.Infrastructure.AuditServices.Audit;
 namespace BL.PanelDetections.Alert
 {
     /// <summary>

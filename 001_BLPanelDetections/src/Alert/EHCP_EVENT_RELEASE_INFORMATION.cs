@@ -2,8 +2,6 @@ using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using DEVICE_TYPE = WeR.Infrastructure.Enums.AdlEventModel.DEVICE_TYPE;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.Interfaces.ParserModels;
-using WeR.Infrastructure.Interfaces.PanelInformation;
 using System.Collections.Generic;
 using WeR.Infrastructure.Infrastructure.Ioc;
 

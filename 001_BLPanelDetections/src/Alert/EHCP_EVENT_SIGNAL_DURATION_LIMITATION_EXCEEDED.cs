@@ -1,5 +1,4 @@
 using System;
-using WeR.DataAccess;
 using WeR.Infrastructure;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Interfaces;

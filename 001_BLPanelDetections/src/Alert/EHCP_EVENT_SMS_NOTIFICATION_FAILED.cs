@@ -1,14 +1,7 @@
 using System;
 using System.Runtime.Serialization.Formatters.Binary;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.Entities;
-using SB.Infrastructure.Serializer.Json;
-using LORRITOR.Bumblebee.Data;
-using WeR.Core;
-using BL.PanelDetections.WeCore;
 using PostSharp.Aspects;
-using PostSharp.Aspects.Advices;
-using PostSharp.Extensibility;
 
 
 namespace BL.PanelDetections.Alert

@@ -1,5 +1,4 @@
 using System;
-using ADLResources.Attributes;
 using WeR.Infrastructure.Attributes;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 

@@ -1,8 +1,6 @@
 using System;
-using ADLResources.Attributes;
 using WeR.Infrastructure.Attributes;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.SerializableObjects;
 
 namespace BL.PanelDetections.Alert
 {

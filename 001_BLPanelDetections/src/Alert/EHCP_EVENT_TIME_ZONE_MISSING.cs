@@ -1,6 +1,5 @@
 using System;
 using BL.PanelDetections.Alert;
-using LORRITOR.Bumblebee.Events.Alert;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;

@@ -1,24 +1,8 @@
-using SBCore = ServiceBroker.SBCore;
-using LogEvents = WeR.Infrastructure.Diagnostics.LogEvents;
 using System;
 using System.Data.SqlClient;
-using WeR.Infrastructure.Constants;
-using WeR.Infrastructure.Datasources;
-using WeR.Infrastructure.Exceptions;
-using WeR.Infrastructure.Class.GlobalVariables;
-using WeR.Infrastructure.Helpers;
 using WeR.Infrastructure.Interfaces;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.Interfaces.Users;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
-using WeR.Infrastructure.Model;
-using WeR.Infrastructure.Model.AdlEventModel;
-using WeR.Infrastructure.Model.Users;
-using WeR.Infrastructure.Model.Policies.Adl.Rules;
-using WeR.Infrastructure.Model.Policies.Adl;
-using WeR.Infrastructure.Aspects;
-using WeR.Infrastructure.Log;
-using WeR.Infrastructure.Constants.Bumblebee;
 using LORRITOR.Bumblebee.Events;
 namespace BL.PanelDetections.Alert
 {

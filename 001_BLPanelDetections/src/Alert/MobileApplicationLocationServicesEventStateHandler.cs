@@ -39,7 +39,7 @@ namespace BL.PanelDetections.Alert
             {
                 // Only ON closes the open location-services-off alerts; any other status,
                 // including a value added to the enum later, falls through to a new alert.
-                AlertStateHandlerHelper.HandleCloseEvents(alertMsg, closeAlertTypeId: E_AlertType.EHS_MOBILE_APPLICATION_LOCATION_SERVICES_OFF);
+                AlertStateHandlerHelper.HandleCloseEvents(alertMsg, eventToClose: null, eAlertTypeToClose: E_AlertType.EHS_MOBILE_APPLICATION_LOCATION_SERVICES_OFF);
                 return AlertStateHandlerExtResult.GetNewInstace(WeR.Infrastructure.Enums.EventState.EventClosed);
             }
             else

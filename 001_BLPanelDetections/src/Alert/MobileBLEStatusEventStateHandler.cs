@@ -39,7 +39,7 @@ namespace BL.PanelDetections.Alert
             {
                 // Only On closes open Bluetooth-off alerts; every other Bluetooth status is
                 // treated as a new alert.
-                AlertStateHandlerHelper.HandleCloseEvents(alertMsg, closeAlertTypeId: E_AlertType.EHS_MOBILE_BLE_OFF);
+                AlertStateHandlerHelper.HandleCloseEvents(alertMsg, eventToClose: null, eAlertTypeToClose: E_AlertType.EHS_MOBILE_BLE_OFF);
                 return AlertStateHandlerExtResult.GetNewInstace(WeR.Infrastructure.Enums.EventState.EventClosed);
             }
             else

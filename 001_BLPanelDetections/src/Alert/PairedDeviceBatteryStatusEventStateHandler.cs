@@ -39,7 +39,7 @@ namespace BL.PanelDetections.Alert
             {
                 // The close target is EHS_PAIRED_DEVICE_BATTERY_OK as written, and only an OK
                 // status closes; any other battery status becomes a new alert.
-                AlertStateHandlerHelper.HandleCloseEvents(alertMsg, closeAlertTypeId: E_AlertType.EHS_PAIRED_DEVICE_BATTERY_OK);
+                AlertStateHandlerHelper.HandleCloseEvents(alertMsg, eventToClose: null, eAlertTypeToClose: E_AlertType.EHS_PAIRED_DEVICE_BATTERY_OK);
                 return AlertStateHandlerExtResult.GetNewInstace(WeR.Infrastructure.Enums.EventState.EventClosed);
             }
             else

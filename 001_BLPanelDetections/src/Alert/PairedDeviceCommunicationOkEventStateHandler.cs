@@ -34,7 +34,7 @@ namespace BL.PanelDetections.Alert
         {
             // No payload is read here: the event kind alone means communication was restored, so
             // every matching event closes and this handler never returns a new event.
-            AlertStateHandlerHelper.HandleCloseEvents(alertMsg, closeAlertTypeId: E_AlertType.EHS_PAIRED_DEVICE_COMMUNICATION_OK);
+            AlertStateHandlerHelper.HandleCloseEvents(alertMsg, eventToClose: null, eAlertTypeToClose: E_AlertType.EHS_PAIRED_DEVICE_COMMUNICATION_OK);
             return AlertStateHandlerExtResult.GetNewInstace(WeR.Infrastructure.Enums.EventState.EventClosed);
         }
         #endregion

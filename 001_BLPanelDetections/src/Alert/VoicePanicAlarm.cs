@@ -1,5 +1,4 @@
 using System;
-using WeR.Logging;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Enums;
 using System.Globalization;

@@ -1,7 +1,6 @@
 using System;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.AdlEventModel;
-using WeR.Models.Panel_Detections_Models;
 
 namespace BL.PanelDetections.ParsingMessageConsumer
 {

@@ -5,7 +5,6 @@ using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.Interfaces.AdlEventModel.ActivityType;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Logging;
 using WeR.Infrastructure.Logging.Entites;

@@ -1,5 +1,4 @@
 using ADLResources;
-using ADLResources.Infrastructure;
 using LORRITOR.Bumblebee.Events;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel;

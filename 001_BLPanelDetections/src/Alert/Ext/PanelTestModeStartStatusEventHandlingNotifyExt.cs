@@ -1,7 +1,5 @@
 using System;
 using LORRITOR.Zeus.Core.Model;
-using LORRITOR.Zeus.Core.Model.Events.Alert;
-using WeR.Infrastructure.Attributes.AOP;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using ServiceBroker.Infrastructure.Attributes.Metrics;
 using ServiceBroker.Infrastructure.Cache;

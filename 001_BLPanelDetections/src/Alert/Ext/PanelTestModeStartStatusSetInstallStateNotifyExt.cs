@@ -1,8 +1,5 @@
 using LORRITOR.Zeus.Core.Model;
-using LORRITOR.Zeus.Core.Model.Events.Alert;
 using ServiceBroker.Infrastructure.Attributes.Metrics;
-using WeR.DataAccess;
-using WeR.Infrastructure.Attributes.AOP;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Entites.Account;
 using WeR.Infrastructure.Interfaces.AdlEventModel;

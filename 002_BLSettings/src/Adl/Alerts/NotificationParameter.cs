@@ -2,11 +2,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System;
 using System.Runtime.Serialization;
-using WeR.Infrastructure.AOP;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Logging.Entites;
-using WeR.Infrastructure.Uow;
 
 namespace BL.Settings.Adl.Alerts
 {

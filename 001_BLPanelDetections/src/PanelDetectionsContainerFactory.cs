@@ -1,0 +1,54 @@
+using BL.PanelDetections.Alert;
+using BL.PanelDetections.Alert.Ext;
+using BL.Settings.Adl.Alerts;
+using LORRITOR.Zeus.Core.Model.Ioc;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
+using WeR.Infrastructure.Interfaces.Alerts;
+using WeR.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.Parsing;
+
+namespace BL.PanelDetections
+{
+    /// <summary>
+    /// The panel detections part's registrations. Handlers and extensions that are resolved as a
+    /// set are registered under their class names, since the container hands out only named
+    /// registrations from ResolveAll.
+    /// </summary>
+    public class PanelDetectionsContainerFactory : IContainerFactory
+    {
+        public void Register(IIocManager iocManager)
+        {
+            iocManager.RegisterType<IAlertAttributeCollection, AlertAttributeCollection>();
+            iocManager.RegisterType<INotificationParameter, NotificationParameter>();
+            iocManager.RegisterType<IAlertAccountDetails, AlertAccountDetails>();
+            iocManager.RegisterType<IAlertPanelDetails, AlertPanelDetails>();
+            iocManager.RegisterType<ICorePanelInformation, CorePanelInformation>();
+            iocManager.RegisterType<IExistingAlertAttributes, ExistingAlertAttributes>();
+            iocManager.RegisterType<IEventMessageParserFactory, EventMessageParserFactory>();
+            iocManager.RegisterType<IAlertHandler, AlertHandler>();
+            iocManager.RegisterType<IExistingEventsHandler, ExistingEventsHandler>();
+            iocManager.RegisterType<IAlertMsgEventUploaderFilter, AlertMsgEventUploaderFilter>();
+
+            iocManager.RegisterType<IExistingEventUpdater, EventLocationUpdater>(nameof(EventLocationUpdater));
+            iocManager.RegisterType<IDeleteAccountUpdater, AffiliatedDeleteAccountUpdater>(nameof(AffiliatedDeleteAccountUpdater));
+
+            iocManager.RegisterType<IAlertStateHandler, WakeAndWellAlertStateHandler>(nameof(WakeAndWellAlertStateHandler));
+            iocManager.RegisterType<IAlertStateHandler, ChangeLockStatusAlertStateHandler>(nameof(ChangeLockStatusAlertStateHandler));
+            iocManager.RegisterType<IAlertStateHandler, PairedDeviceCommunicationOkEventStateHandler>(nameof(PairedDeviceCommunicationOkEventStateHandler));
+            iocManager.RegisterType<IAlertStateHandler, PairedDeviceBatteryStatusEventStateHandler>(nameof(PairedDeviceBatteryStatusEventStateHandler));
+            iocManager.RegisterType<IAlertStateHandler, MobileBLEStatusEventStateHandler>(nameof(MobileBLEStatusEventStateHandler));
+            iocManager.RegisterType<IAlertStateHandler, MobileApplicationLocationServicesEventStateHandler>(nameof(MobileApplicationLocationServicesEventStateHandler));
+            iocManager.RegisterType<IAlertStateHandler, PairedDeviceKeepAliveEventStateHandler>(nameof(PairedDeviceKeepAliveEventStateHandler));
+            iocManager.RegisterType<IAlertStateHandler, DestinationUnreachableAlertStateHandler>(nameof(DestinationUnreachableAlertStateHandler));
+            iocManager.RegisterType<IAlertStateHandler, CommunicationChannelFaultAlertStateHandler>(nameof(CommunicationChannelFaultAlertStateHandler));
+
+            iocManager.RegisterType<IAdlEventHandlingNotifyExt, DeviceDetectionTestResultEventHandlingNotifyExt>(nameof(DeviceDetectionTestResultEventHandlingNotifyExt));
+            iocManager.RegisterType<IAdlEventHandlingNotifyExt, GsmCommunicationStatusInformationEventHandlingNotifyExt>(nameof(GsmCommunicationStatusInformationEventHandlingNotifyExt));
+            iocManager.RegisterType<IAdlEventHandlingNotifyExt, PanelTestModeStartStatusEventHandlingNotifyExt>(nameof(PanelTestModeStartStatusEventHandlingNotifyExt));
+            iocManager.RegisterType<IAdlEventHandlingNotifyExt, PanelTestModeEndStatusEventHandlingNotifyExt>(nameof(PanelTestModeEndStatusEventHandlingNotifyExt));
+            iocManager.RegisterType<IAdlEventHandlingNotifyExt, PanelTestModeStartStatusSetInstallStateNotifyExt>(nameof(PanelTestModeStartStatusSetInstallStateNotifyExt));
+            iocManager.RegisterType<IAdlEventHandlingNotifyExt, PanelTestModeEndStatusSetInstallStateNotifyExt>(nameof(PanelTestModeEndStatusSetInstallStateNotifyExt));
+        }
+    }
+}

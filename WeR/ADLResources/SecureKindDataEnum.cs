@@ -1,0 +1,10 @@
+namespace ADLResources
+{
+    /// <summary>
+    /// The kind of secured data a model member holds.
+    /// </summary>
+    public enum SecureKindDataEnum
+    {
+        Attribute
+    }
+}

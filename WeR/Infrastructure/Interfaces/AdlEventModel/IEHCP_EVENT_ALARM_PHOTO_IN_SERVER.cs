@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.Interfaces.AdlEventModel
+{
+    /// <summary>
+    /// The EHCP_EVENT_ALARM_PHOTO_IN_SERVER panel event.
+    /// </summary>
+    public interface IEHCP_EVENT_ALARM_PHOTO_IN_SERVER : IEHCP_EVENT_PHOTO_IN_SERVER
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.Interfaces.AdlEventModel
+{
+    /// <summary>
+    /// The EHCP_EVENT_Window_Open panel event.
+    /// </summary>
+    public interface IEHCP_EVENT_Window_Open : IEHCP_EVENT_MESSAGE, IEHCP_Event_AttributeKeeper
+    {
+    }
+}

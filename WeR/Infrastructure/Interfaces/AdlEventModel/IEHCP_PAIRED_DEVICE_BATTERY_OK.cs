@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.Interfaces.AdlEventModel
+{
+    /// <summary>
+    /// The EHCP_PAIRED_DEVICE_BATTERY_OK panel event.
+    /// </summary>
+    public interface IEHCP_PAIRED_DEVICE_BATTERY_OK : IEHCP_EVENT_MESSAGE
+    {
+    }
+}

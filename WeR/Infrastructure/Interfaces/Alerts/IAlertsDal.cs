@@ -1,0 +1,27 @@
+using System;
+using WeR.Infrastructure.Entites.Alerts;
+using WeR.Infrastructure.Entites.TimeZone;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
+
+namespace WeR.Infrastructure.Interfaces.Alerts
+{
+    /// <summary>
+    /// Data access for stored alerts.
+    /// </summary>
+    public interface IAlertsDal
+    {
+        /// <summary>
+        /// Closes the account's open events that match the filter, stamped with the panel's time.
+        /// </summary>
+        CloseEventsFilterValidatorResults CloseEvents(int accountNumber, CloseEventsFilterParametersDto closeEventsFilterParameters, string closingUserName, string overrideRequesterName, TimeInfo timeInfo);
+
+        /// <returns>null when no alert has the raw id</returns>
+        IExistingAlertAttributes GetExistingAlertMsgByRawId(Guid alertRawId);
+
+        /// <returns>null when no alert has the id</returns>
+        IExistingAlertAttributes GetExistingAlertMsgByAlertId(int alertStatusId);
+
+        /// <summary> Replaces the alert's location attributes with the given ones. </summary>
+        bool UpdateLocationAttributes(Guid alertRawId, IAlertAttributeCollection alertAttributes);
+    }
+}

@@ -1,0 +1,21 @@
+using WeR.Infrastructure.Entites.Account;
+
+namespace WeR.Infrastructure.Interfaces.Panel
+{
+    /// <summary>
+    /// Data access for panels and their accounts.
+    /// </summary>
+    public interface IPanelsDataManagerAdl
+    {
+        /// <returns>null when no panel has the account</returns>
+        UserAccount GetUserAccount(string panelAccount);
+
+        /// <returns>null when the panel has no sensitivity set</returns>
+        decimal? GetPanelAbnormalActivitySensitivity(int panelId);
+
+        /// <returns>null when the panel has no install state</returns>
+        AdlExpressInstallStatusEnum? GetPanelInstallState(int panelId);
+
+        void UpdatePanelInstallState(int panelId, AdlExpressInstallStatusEnum installState);
+    }
+}

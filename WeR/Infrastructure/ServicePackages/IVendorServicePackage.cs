@@ -1,0 +1,10 @@
+namespace WeR.Infrastructure.ServicePackages
+{
+    /// <summary>
+    /// A service package a vendor sells. Implementations are serializable, because an alert
+    /// message carries its account's package when it is serialized.
+    /// </summary>
+    public interface IVendorServicePackage
+    {
+    }
+}
