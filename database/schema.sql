@@ -13,7 +13,17 @@ CREATE TABLE CpTbl (
     MajorSoftwareVersion NVARCHAR(10),
     MinorSoftwareVersion NVARCHAR(10),
     MicroSoftwareVersion NVARCHAR(10),
-    ControlPanelServicePackageId INT
+    ControlPanelServicePackageId INT,
+    -- The panel's account as GetUserAccount gives it, its vendor and ADL settings
+    -- (IPanelsDataManagerAdl, IVendorsDal, IServicePackageDataAccess).
+    VendorId INT,
+    DeviceType INT,
+    ServicePackageCode NVARCHAR(50),
+    ServiceProviderAccountNumber NVARCHAR(50),
+    PanelSerialNumber NVARCHAR(50),
+    ServiceProviderSerialNumber NVARCHAR(50),
+    AbnormalActivitySensitivity DECIMAL(5, 2),
+    InstallState INT
 );
 
 -- Panel user settings (ParserDbCls.IsBypass).
@@ -65,6 +75,53 @@ CREATE TABLE EmfitDataTbl (
 -- Stored real-time alerts, as AlertHandler.AddAlertRtProc hands them on (spIsEventExists).
 CREATE TABLE AlertRtProcTbl (
     iCpId INT,
+    iDevId INT,
+    dTime DATETIME,
+    dLogTime DATETIME,
+    iType NVARCHAR(50),
+    iParam1 INT,
+    iParam2 INT,
+    iParam3 INT,
+    iParam4 INT,
+    iParam5 INT,
+    iState INT,
     originalMsg NVARCHAR(1024),
-    panelUtcTime DATETIME
+    panelUtcTime DATETIME,
+    serverUtcTime DATETIME
+);
+
+-- Stored ADL alerts of a panel (IAlertsDal): the event code (EHCP_EVENT), the alert type
+-- (E_AlertType), and how and when the alert was closed.
+CREATE TABLE AlertTbl (
+    AlertId INTEGER PRIMARY KEY,
+    AlertRawId NVARCHAR(36),
+    CpId INT,
+    EventCode INT,
+    AlertTypeId INT,
+    IsClosed BIT NOT NULL DEFAULT 0,
+    ClosedTime DATETIME,
+    ClosedUtcTime DATETIME,
+    ClosedBy NVARCHAR(50),
+    OverrideRequesterName NVARCHAR(50),
+    HandlingConclusion INT
+);
+
+-- The attributes of stored alerts (AlertAttributeTypeEnum keys).
+CREATE TABLE AlertAttributeTbl (
+    AlertId INT,
+    AttributeType INT,
+    Value NVARCHAR(255)
+);
+
+-- The mobile phones paired with a panel (IDevicesDataManagerAdl).
+CREATE TABLE MobilePhoneTbl (
+    CpId INT,
+    PhoneNumberInLocalFormat NVARCHAR(20)
+);
+
+-- A vendor's pool of accounts to hand out (IAccountsDataAccess).
+CREATE TABLE AvailableAccountsTbl (
+    VendorId INT,
+    Account NVARCHAR(50),
+    IsFree BIT
 );

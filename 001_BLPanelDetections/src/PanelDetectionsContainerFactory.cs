@@ -2,11 +2,15 @@ using BL.PanelDetections.Alert;
 using BL.PanelDetections.Alert.Ext;
 using BL.Settings.Adl.Alerts;
 using LORRITOR.Zeus.Core.Model.Ioc;
+using WeR.DataAccess;
+using WeR.Infrastructure.Interfaces.Account;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Parsing;
+using WeR.Infrastructure.Interfaces.Vendors;
+using WeR.Infrastructure.ServicePackages;
 
 namespace BL.PanelDetections
 {
@@ -29,6 +33,14 @@ namespace BL.PanelDetections
             iocManager.RegisterType<IAlertHandler, AlertHandler>();
             iocManager.RegisterType<IExistingEventsHandler, ExistingEventsHandler>();
             iocManager.RegisterType<IAlertMsgEventUploaderFilter, AlertMsgEventUploaderFilter>();
+
+            iocManager.RegisterType<IPanelsDataManagerAdl, PanelsDataManagerAdl>();
+            iocManager.RegisterType<IDevicesDataManagerAdl, DevicesDataManagerAdl>();
+            iocManager.RegisterType<IAlertHadlerDataManagerAdl, AlertHadlerDataManagerAdl>();
+            iocManager.RegisterType<IAlertsDal, AlertsDal>();
+            iocManager.RegisterType<IVendorsDal, VendorsDal>();
+            iocManager.RegisterType<IServicePackageDataAccess, ServicePackageDataAccess>();
+            iocManager.RegisterType<IAccountsDataAccess, AccountsDataAccess>();
 
             iocManager.RegisterType<IExistingEventUpdater, EventLocationUpdater>(nameof(EventLocationUpdater));
             iocManager.RegisterType<IDeleteAccountUpdater, AffiliatedDeleteAccountUpdater>(nameof(AffiliatedDeleteAccountUpdater));

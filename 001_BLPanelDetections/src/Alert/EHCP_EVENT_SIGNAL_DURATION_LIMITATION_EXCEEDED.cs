@@ -1,4 +1,5 @@
 using System;
+using WeR.DataAccess;
 using WeR.Infrastructure;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Interfaces;

@@ -6,5 +6,7 @@ namespace WeR.Infrastructure.ServicePackages
     /// </summary>
     public interface IVendorServicePackage
     {
+        int VendorId { get; }
+        string PackageCode { get; }
     }
 }

@@ -1,5 +1,6 @@
 using LORRITOR.Zeus.Core.Model;
 using ServiceBroker.Infrastructure.Attributes.Metrics;
+using WeR.DataAccess;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Entites.Account;
 using WeR.Infrastructure.Interfaces.AdlEventModel;

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using WeR.Infrastructure.Entites.Alerts;
+using WeR.Infrastructure.Entites.TimeZone;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
+using WeR.Infrastructure.Interfaces.Alerts;
+
+namespace WeR.DataAccess
+{
+    public class AlertsDal : DataAccessBase, IAlertsDal
+    {
+        /// <summary> The attributes that give where a mobile alert was raised. </summary>
+        private static readonly AlertAttributeTypeEnum[] LocationAttributeTypes =
+        {
+            AlertAttributeTypeEnum.Latitude,
+            AlertAttributeTypeEnum.Longitude,
+            AlertAttributeTypeEnum.HorizontalAccuracy,
+            AlertAttributeTypeEnum.GPSTimeStamp,
+            AlertAttributeTypeEnum.LocationIssuedAt
+        };
+
+        public CloseEventsFilterValidatorResults CloseEvents(int accountNumber, CloseEventsFilterParametersDto closeEventsFilterParameters, string closingUserName, string overrideRequesterName, TimeInfo timeInfo)
+        {
+            var parameters = new List<(string Name, object Value)>
+            {
+                ("@accountNumber", accountNumber),
+                ("@closedTime", timeInfo.PanelTime),
+                ("@closedUtcTime", timeInfo.PanelUtcTime),
+                ("@closedBy", closingUserName),
+                ("@overrideRequesterName", overrideRequesterName),
+                ("@handlingConclusion", (int)closeEventsFilterParameters.HandlingConclusion)
+            };
+            var commandText = "UPDATE AlertTbl SET IsClosed = 1, ClosedTime = @closedTime, ClosedUtcTime = @closedUtcTime, ClosedBy = @closedBy, " +
+                "OverrideRequesterName = @overrideRequesterName, HandlingConclusion = @handlingConclusion " +
+                "WHERE IsClosed = 0 AND CpId IN (SELECT CpId FROM CpTbl WHERE CAST(Account AS INTEGER) = @accountNumber)";
+            commandText += InFilter("EventCode", "@eventCode", closeEventsFilterParameters.FilterEventCodes, parameters);
+            commandText += InFilter("AlertTypeId", "@alertTypeId", closeEventsFilterParameters.FilterEAlertTypeIds, parameters);
+            for (var i = 0; i < closeEventsFilterParameters.FilterAttirbutes.Count; i++)
+            {
+                commandText += $" AND EXISTS (SELECT 1 FROM AlertAttributeTbl WHERE AlertAttributeTbl.AlertId = AlertTbl.AlertId AND AttributeType = @attributeType{i} AND Value = @attributeValue{i})";
+                parameters.Add(($"@attributeType{i}", (int)closeEventsFilterParameters.FilterAttirbutes[i].Type));
+                parameters.Add(($"@attributeValue{i}", closeEventsFilterParameters.FilterAttirbutes[i].Value));
+            }
+
+            var results = new CloseEventsFilterValidatorResults();
+            if (ExecuteNonQuery(commandText, parameters.ToArray()) == 0)
+            {
+                results.ValidationResults.Add($"No open event of account {accountNumber} matches the filter");
+            }
+
+            return results;
+        }
+
+        public IExistingAlertAttributes GetExistingAlertMsgByRawId(Guid alertRawId)
+        {
+            return GetExistingAlert("AlertRawId = @alertRawId", ("@alertRawId", alertRawId.ToString()));
+        }
+
+        public IExistingAlertAttributes GetExistingAlertMsgByAlertId(int alertStatusId)
+        {
+            return GetExistingAlert("AlertId = @alertId", ("@alertId", alertStatusId));
+        }
+
+        public bool UpdateLocationAttributes(Guid alertRawId, IAlertAttributeCollection alertAttributes)
+        {
+            var alertId = ExecuteScalar("SELECT AlertId FROM AlertTbl WHERE AlertRawId = @alertRawId", ("@alertRawId", alertRawId.ToString()));
+            if (alertId == null)
+            {
+                return false;
+            }
+
+            foreach (var attribute in alertAttributes.Where(o => LocationAttributeTypes.Contains(o.Key)))
+            {
+                ExecuteNonQuery("DELETE FROM AlertAttributeTbl WHERE AlertId = @alertId AND AttributeType = @attributeType",
+                    ("@alertId", alertId), ("@attributeType", (int)attribute.Key));
+                ExecuteNonQuery("INSERT INTO AlertAttributeTbl (AlertId, AttributeType, Value) VALUES (@alertId, @attributeType, @value)",
+                    ("@alertId", alertId), ("@attributeType", (int)attribute.Key), ("@value", attribute.Value));
+            }
+
+            return true;
+        }
+
+        private static string InFilter(string column, string parameterName, List<int> values, List<(string Name, object Value)> parameters)
+        {
+            if (values.Count == 0)
+            {
+                return string.Empty;
+            }
+
+            parameters.AddRange(values.Select((value, i) => ($"{parameterName}{i}", (object)value)));
+            return $" AND {column} IN ({string.Join(", ", values.Select((value, i) => $"{parameterName}{i}"))})";
+        }
+
+        private static IExistingAlertAttributes GetExistingAlert(string condition, (string Name, object Value) parameter)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT AlertTbl.AlertRawId, AlertAttributeTbl.AttributeType, AlertAttributeTbl.Value FROM AlertTbl " +
+                "LEFT JOIN AlertAttributeTbl ON AlertAttributeTbl.AlertId = AlertTbl.AlertId WHERE AlertTbl." + condition,
+                parameter).ExecuteReader();
+            try
+            {
+                IExistingAlertAttributes existingAlert = null;
+                while (reader.Read())
+                {
+                    if (existingAlert == null)
+                    {
+                        existingAlert = IocManager.Instance.Resolve<IExistingAlertAttributes>();
+                        existingAlert.AlertRawId = Guid.Parse(reader.GetString(0));
+                    }
+
+                    if (!reader.IsDBNull(1))
+                    {
+                        var attribute = IocManager.Instance.Resolve<INotificationParameter>();
+                        attribute.Key = (AlertAttributeTypeEnum)reader.GetInt32(1);
+                        attribute.Value = reader.IsDBNull(2) ? null : reader.GetString(2);
+                        existingAlert.AlertAttributes.Add(attribute);
+                    }
+                }
+
+                return existingAlert;
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using WeR.Infrastructure.Interfaces.Panel;
+
+namespace WeR.DataAccess
+{
+    public class DevicesDataManagerAdl : DataAccessBase, IDevicesDataManagerAdl
+    {
+        public int GetPanelId(string panelAccount)
+        {
+            var value = ExecuteScalar("SELECT CpId FROM CpTbl WHERE Account = @account", ("@account", panelAccount));
+            return value == null ? 0 : Convert.ToInt32(value);
+        }
+
+        public List<string> GetMobilePhoneNumbersInLocalFormat(string panelAccount)
+        {
+            var phoneNumbers = new List<string>();
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT PhoneNumberInLocalFormat FROM MobilePhoneTbl INNER JOIN CpTbl ON CpTbl.CpId = MobilePhoneTbl.CpId WHERE CpTbl.Account = @account",
+                ("@account", panelAccount)).ExecuteReader();
+            while (reader.Read())
+            {
+                phoneNumbers.Add(reader.GetString(0));
+            }
+
+            reader.Close();
+            return phoneNumbers;
+        }
+    }
+}

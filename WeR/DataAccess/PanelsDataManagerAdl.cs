@@ -1,0 +1,55 @@
+using System;
+using WeR.Infrastructure.Entites.Account;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Interfaces.Panel;
+
+namespace WeR.DataAccess
+{
+    public class PanelsDataManagerAdl : DataAccessBase, IPanelsDataManagerAdl
+    {
+        public UserAccount GetUserAccount(string panelAccount)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT DeviceType, ServicePackageCode, ServiceProviderAccountNumber, PanelSerialNumber, ServiceProviderSerialNumber FROM CpTbl WHERE Account = @account",
+                ("@account", panelAccount)).ExecuteReader();
+            try
+            {
+                if (!reader.Read())
+                {
+                    return null;
+                }
+
+                return new UserAccount
+                {
+                    DeviceType = reader.IsDBNull(0) ? null : (PanelDeviceTypes)reader.GetInt32(0),
+                    ServicePackageCode = reader.IsDBNull(1) ? null : reader.GetString(1),
+                    ServiceProviderAccountNumber = reader.IsDBNull(2) ? null : reader.GetString(2),
+                    PanelSerialNumber = reader.IsDBNull(3) ? null : reader.GetString(3),
+                    ServiceProviderSerialNumber = reader.IsDBNull(4) ? null : reader.GetString(4)
+                };
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
+
+        public decimal? GetPanelAbnormalActivitySensitivity(int panelId)
+        {
+            var value = ExecuteScalar("SELECT AbnormalActivitySensitivity FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId));
+            return value == null ? null : Convert.ToDecimal(value);
+        }
+
+        public AdlExpressInstallStatusEnum? GetPanelInstallState(int panelId)
+        {
+            var value = ExecuteScalar("SELECT InstallState FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId));
+            return value == null ? null : (AdlExpressInstallStatusEnum)Convert.ToInt32(value);
+        }
+
+        public void UpdatePanelInstallState(int panelId, AdlExpressInstallStatusEnum installState)
+        {
+            ExecuteNonQuery("UPDATE CpTbl SET InstallState = @installState WHERE CpId = @panelId", ("@installState", (int)installState), ("@panelId", panelId));
+        }
+    }
+}
