@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using WeR.Infrastructure.Entites.ADL;
 using WeR.Infrastructure.Interfaces.Panel;
@@ -6,6 +7,28 @@ namespace WeR.DataAccess
 {
     public class DevicesDataManagerAdl : DataAccessBase, IDevicesDataManagerAdl
     {
+        public int GetPanelId(string panelAccount)
+        {
+            var value = ExecuteScalar("SELECT CpId FROM CpTbl WHERE Account = @account", ("@account", panelAccount));
+            return value == null ? 0 : Convert.ToInt32(value);
+        }
+
+        public List<string> GetMobilePhoneNumbersInLocalFormat(string panelAccount)
+        {
+            var phoneNumbers = new List<string>();
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT PhoneNumberInLocalFormat FROM MobilePhoneTbl INNER JOIN CpTbl ON CpTbl.CpId = MobilePhoneTbl.CpId WHERE CpTbl.Account = @account",
+                ("@account", panelAccount)).ExecuteReader();
+            while (reader.Read())
+            {
+                phoneNumbers.Add(reader.GetString(0));
+            }
+
+            reader.Close();
+            return phoneNumbers;
+        }
+
         public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId)
         {
             var devices = new List<AdlDevice>();

@@ -6,14 +6,12 @@ using LORRITOR.Zeus.Core.Model.Ioc;
 using WeR.DataAccess;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.Api;
-using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Policies;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using WeR.Infrastructure.Interfaces.Resources;
 using WeR.Infrastructure.Interfaces.Settings.Adl;
 using WeR.Infrastructure.Interfaces.Task;
 using WeR.Infrastructure.Interfaces.Vendors;
-using WeR.Infrastructure.ServicePackages;
 using WeR.Infrastructure.SystemParameters;
 
 namespace BL.Settings.Adl
@@ -39,7 +37,6 @@ namespace BL.Settings.Adl
             iocManager.RegisterType<IAdlCloseEventsValidator, AdlCloseEventsValidator>();
             iocManager.RegisterType<IItemsFilter, ItemsFilter>();
             iocManager.RegisterType<INotificationLocation, NotificationLocation>();
-            iocManager.RegisterType<INotificationParameter, NotificationParameter>();
             iocManager.RegisterType<INotificationSenderInformation, NotificationSenderInformation>();
             iocManager.RegisterType<IUserNotification, UserNotification>();
 
@@ -82,12 +79,8 @@ namespace BL.Settings.Adl
             iocManager.RegisterType<IAdlRulesDataAccess, AdlRulesDataAccess>();
             iocManager.RegisterType<IAdlTaskHandler, AdlTaskHandler>();
             iocManager.RegisterType<IConfigurationPoliciesDataAccess, ConfigurationPoliciesDataAccess>();
-            iocManager.RegisterType<IServicePackageDataAccess, ServicePackageDataAccess>();
             iocManager.RegisterType<IADLUserDataAccess, ADLUserDataAccess>();
             iocManager.RegisterType<IResourceLocalizedDataAccess, ResourceLocalizedDataAccess>();
-            iocManager.RegisterType<IPanelsDataManagerAdl, PanelsDataManagerAdl>();
-            iocManager.RegisterType<IDevicesDataManagerAdl, DevicesDataManagerAdl>();
-            iocManager.RegisterType<IAlertsDal, AlertsDal>();
             iocManager.RegisterType<ISystemParametersManager, SystemParametersManager>();
         }
     }

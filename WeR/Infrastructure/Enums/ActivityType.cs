@@ -1,8 +1,8 @@
 namespace WeR.Infrastructure.Enums
 {
     /// <summary>
-    /// The activity a detector reports; the event uploader reads the same numbers as its
-    /// ActivityTypes.
+    /// The activity a device reports, as the panel sends it in two decimal digits; the event
+    /// uploader reads the same numbers as its ActivityTypes.
     /// </summary>
     public enum ActivityType
     {

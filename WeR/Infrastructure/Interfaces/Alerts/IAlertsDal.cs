@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using WeR.Infrastructure.Entites.Alerts;
 using WeR.Infrastructure.Entites.TimeZone;
 using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
 
 namespace WeR.Infrastructure.Interfaces.Alerts
 {
@@ -23,5 +24,14 @@ namespace WeR.Infrastructure.Interfaces.Alerts
 
         /// <summary> The user's notifications, newest first, in the groups given (all when none), one page of them. </summary>
         List<IUserNotification> GetNotifications(int userId, List<string> notificationGroupsFilter, IItemsFilter itemsFilter);
+
+        /// <returns>null when no alert has the raw id</returns>
+        IExistingAlertAttributes GetExistingAlertMsgByRawId(Guid alertRawId);
+
+        /// <returns>null when no alert has the id</returns>
+        IExistingAlertAttributes GetExistingAlertMsgByAlertId(int alertStatusId);
+
+        /// <summary> Replaces the alert's location attributes with the given ones. </summary>
+        bool UpdateLocationAttributes(Guid alertRawId, IAlertAttributeCollection alertAttributes);
     }
 }

@@ -9,5 +9,10 @@ namespace WeR.Infrastructure.Interfaces.Panel
     public interface IDevicesDataManagerAdl
     {
         IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId);
+
+        /// <returns>0 when no panel has the account</returns>
+        int GetPanelId(string panelAccount);
+
+        List<string> GetMobilePhoneNumbersInLocalFormat(string panelAccount);
     }
 }

@@ -16,5 +16,16 @@ namespace WeR.Infrastructure.Interfaces.Panel
 
         /// <returns>null when no panel has the account</returns>
         PanelHardwareServicePackage GetPanelHardwareServicePackageId(string accountIdentifier);
+
+        /// <returns>null when no panel has the account</returns>
+        UserAccount GetUserAccount(string panelAccount);
+
+        /// <returns>null when the panel has no sensitivity set</returns>
+        decimal? GetPanelAbnormalActivitySensitivity(int panelId);
+
+        /// <returns>null when the panel has no install state</returns>
+        AdlExpressInstallStatusEnum? GetPanelInstallState(int panelId);
+
+        void UpdatePanelInstallState(int panelId, AdlExpressInstallStatusEnum installState);
     }
 }

@@ -3,6 +3,9 @@ using WeR.Infrastructure.Enums.Adl;
 
 namespace WeR.Infrastructure.Interfaces.Policies.Adl.Rules
 {
+    /// <summary>
+    /// The period an ADL rule covers.
+    /// </summary>
     public interface IAdlRulePeriod : IAdlRuleSystemId
     {
         int Id { get; set; }
