@@ -28,17 +28,10 @@ internal static class AdlDatabase
         return Interlocked.Increment(ref _lastNumber);
     }
 
+    /// <summary> The first column of the first row, if any. </summary>
     public static object Execute(string commandText, params (string Name, object Value)[] parameters)
     {
-        using var connection = new SqlConnection(Environment.GetEnvironmentVariable("ConnectionString"));
-        connection.Open();
-        using var command = new SqlCommand(commandText, connection);
-        foreach (var parameter in parameters)
-        {
-            command.Parameters.AddWithValue(parameter.Name, parameter.Value ?? DBNull.Value);
-        }
-
-        return command.ExecuteScalar();
+        return Column(commandText, parameters).FirstOrDefault();
     }
 
     /// <summary> The first column of each row. </summary>

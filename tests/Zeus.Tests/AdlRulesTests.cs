@@ -75,12 +75,12 @@ public sealed class AdlRulesTests : IDisposable
     // Defaults go to a Regular panel without rules and periods, and to a Commercial one; a Regular
     // panel's own rules are saved back; no other package gets defaults.
     [Theory]
-    [InlineData(PanelServicePackages.Regular, false, new[] { "Porte ouverte" })]
-    [InlineData(PanelServicePackages.Regular, true, new[] { "Own rule" })]
-    [InlineData(PanelServicePackages.Commercial, false, new[] { "Porte ouverte" })]
-    [InlineData(PanelServicePackages.CommercialPremium, true, new[] { "Own rule" })]
-    [InlineData(PanelServicePackages.Pro, false, new string[0])]
-    public void DefaultRulesAreSetToAPanelThatHasNone(PanelServicePackages package, bool hasRules, string[] expectedNames)
+    [InlineData(PanelServicePackages.Regular, false, new[] { "Porte ouverte" }, true)]
+    [InlineData(PanelServicePackages.Regular, true, new[] { "Own rule" }, true)]
+    [InlineData(PanelServicePackages.Commercial, false, new[] { "Porte ouverte" }, true)]
+    [InlineData(PanelServicePackages.CommercialPremium, true, new[] { "Own rule" }, false)]
+    [InlineData(PanelServicePackages.Pro, false, new string[0], false)]
+    public void DefaultRulesAreSetToAPanelThatHasNone(PanelServicePackages package, bool hasRules, string[] expectedNames, bool published)
     {
         var panel = AdlDatabase.AddPanel(package);
         var periodId = Guid.NewGuid();
@@ -106,7 +106,7 @@ public sealed class AdlRulesTests : IDisposable
 
         var saved = _handler.GetRulesForAccount(panel.Account, panel.PanelId);
         Assert.Equal(expectedNames, saved.Rules.Select(o => o.Name));
-        Assert.Equal(expectedNames.Length == 1 && (!hasRules || package == PanelServicePackages.Regular), _pushConfigFileGeneration.Consumer.Next(TimeSpan.FromSeconds(2)) != null);
+        Assert.Equal(published, _pushConfigFileGeneration.Consumer.Next(TimeSpan.FromSeconds(2)) != null);
     }
 
     [Fact]

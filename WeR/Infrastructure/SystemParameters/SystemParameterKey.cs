@@ -1,7 +1,7 @@
 namespace WeR.Infrastructure.SystemParameters
 {
     /// <summary>
-    /// Names a system parameter: who it is for (a vendor, subscriber… or the default), the caller
+    /// Names a system parameter: who it is for (a vendor, a subscriber or the default), the caller
     /// that reads it and the parameter itself.
     /// </summary>
     public class SystemParameterKey

@@ -2,7 +2,7 @@ namespace WeR.Infrastructure.Enums.Adl
 {
     /// <summary>
     /// The logical type of an ADL rule. One rule kind goes by three names: the one its rule class
-    /// reports, the RuleFactory one (AdlRule…) and the config-file one; the three share a value.
+    /// reports, the RuleFactory one (AdlRule...) and the config-file one; the three share a value.
     /// </summary>
     public enum AdlRuleTypeEnum
     {
