@@ -23,7 +23,21 @@ CREATE TABLE CpTbl (
     PanelSerialNumber NVARCHAR(50),
     ServiceProviderSerialNumber NVARCHAR(50),
     AbnormalActivitySensitivity DECIMAL(5, 2),
-    InstallState INT
+    InstallState INT,
+    -- What the parser keeps of a panel (IPanelsDataManagerAdl): its time zone (TimeZoneTbl) and
+    -- whether it takes time-zone commands, its build numbers, when its last message and activity
+    -- file came, where the last raw activity was, and how many hours without the activity tracker
+    -- worn raise an alert.
+    TimeZoneId INT,
+    TimeZoneSupport BIT,
+    BuildVersion INT,
+    SubVersion INT,
+    SubBuildVersion INT,
+    LastMessageReceivedUtc DATETIME,
+    LastActivityFileReceivedUtc DATETIME,
+    LastLocationActivity INT,
+    LastLocationTime DATETIME,
+    EpaComplianceNotificationInHours INT
 );
 
 -- Panel user settings (ParserDbCls.IsBypass).
@@ -132,7 +146,8 @@ CREATE TABLE AvailableAccountsTbl (
 -- Vendors, with the password policy each names (ConfigurationPoliciesDataAccess).
 CREATE TABLE VendorTbl (
     VendorId INT,
-    PasswordPolicy NVARCHAR(50)
+    PasswordPolicy NVARCHAR(50),
+    PanelTimeZoneChangeInterval INT
 );
 
 -- A vendor's service packages, with the rules and user policies each names.
@@ -242,10 +257,20 @@ CREATE TABLE AdlTaskTbl (
     Created DATETIME
 );
 
--- A panel's devices (DevicesDataManagerAdl).
+-- A panel's devices (DevicesDataManagerAdl): DeviceId is the device's number on the panel, Id the
+-- device row; the family (DeviceFamilyTypes), identifier, activity and base type, label and the
+-- battery state the alerts report.
 CREATE TABLE AdlDeviceTbl (
+    Id INTEGER PRIMARY KEY,
     CpId INT,
-    DeviceId INT
+    DeviceId INT,
+    DeviceFamily INT,
+    DeviceIdentifier NVARCHAR(50),
+    ActivityType INT,
+    BaseDeviceType INT,
+    Label NVARCHAR(100),
+    BatteryStatus INT,
+    BatteryStatusUpdatedUtc DATETIME
 );
 
 -- An account's users and the role each holds (AdlUserRolesEnum) (ADLUserDataAccess).
@@ -290,4 +315,160 @@ CREATE TABLE UserNotificationTbl (
     HorizontalAccuracy FLOAT,
     SenderType NVARCHAR(50),
     SenderId NVARCHAR(50)
+);
+
+-- Parsed activity files (Parser): the detections bulk-copied into the gate of analysed activities,
+-- of raw (not analysed) activities and of the bed sensors, and the periods of activity (PoSA).
+CREATE TABLE ActivitiesGate01 (
+    CpId INT,
+    [DateTime] DATETIME,
+    ActvtDevId INT,
+    ActvtSigId INT,
+    ActvtParam2 NVARCHAR(50),
+    iDevRoomId INT,
+    ActvtGroupId INT,
+    DateTimeUtc DATETIME,
+    FileId INT,
+    isSupervisory BIT
+);
+
+CREATE TABLE RawActivities (
+    CpId INT,
+    [DateTime] DATETIME,
+    ActvtDevId INT,
+    ActvtSigId INT,
+    ActvtParam2 NVARCHAR(50),
+    iDevRoomId INT,
+    ActvtGroupId INT,
+    DateTimeUtc DATETIME,
+    FileId INT,
+    isSupervisory BIT
+);
+
+CREATE TABLE BedSensorActivitiesGate01 (
+    CpId INT,
+    [DateTime] DATETIME,
+    ActvtDevId INT,
+    ActvtSigId INT,
+    ActvtParam2 NVARCHAR(50),
+    iDevRoomId INT,
+    ActvtGroupId INT,
+    DateTimeUtc DATETIME,
+    FileId INT,
+    isSupervisory BIT
+);
+
+CREATE TABLE PoSAGate01 (
+    CpId INT,
+    DeviceId INT,
+    Started DATETIME,
+    Ended DATETIME,
+    Duration FLOAT,
+    ActivityTypeId INT,
+    StatusId INT,
+    Sequence INT,
+    StartedUtc DATETIME,
+    EndedUtc DATETIME,
+    StartFileId INT,
+    EndFileId INT
+);
+
+-- The activity files a panel sent, by name (PanelsDataManagerAdl.SavePanelFileDetails).
+CREATE TABLE PanelFileTbl (
+    FileId INTEGER PRIMARY KEY,
+    CpId INT,
+    Account NVARCHAR(50),
+    FileName NVARCHAR(100),
+    Content VARBINARY(8000),
+    CreatedUtc DATETIME
+);
+
+-- Periods in which a panel's data was lost (DataLostPeriodTypes); open while Ended is NULL.
+CREATE TABLE PanelDataLostPeriodTbl (
+    Id INTEGER PRIMARY KEY,
+    CpId INT,
+    Started DATETIME,
+    StartedUtc DATETIME,
+    Ended DATETIME,
+    EndedUtc DATETIME,
+    Duration FLOAT,
+    RowType INT
+);
+
+-- Periods in which the resident was out of home (OutOfHomeStatusTypes); open while Ended is NULL.
+CREATE TABLE PanelOutOfHomeTbl (
+    Id INTEGER PRIMARY KEY,
+    CpId INT,
+    DeviceId INT,
+    Started DATETIME,
+    StartedUtc DATETIME,
+    Ended DATETIME,
+    EndedUtc DATETIME,
+    Duration FLOAT,
+    StatusId INT
+);
+
+-- A panel's production information, as its installation tool reports it.
+CREATE TABLE PanelProductionInformationTbl (
+    Account NVARCHAR(50),
+    SerialNumber NVARCHAR(50),
+    PcbRevision INT,
+    BomRevision NVARCHAR(10),
+    SupportIndication INT,
+    RadioFrequency INT,
+    ProductionLine INT,
+    ProductionWeek INT,
+    ProductionYear INT
+);
+
+-- Attributes of a panel's devices (PanelInformationRecordAttributeTypeEnum), such as versions.
+CREATE TABLE DeviceAttributeTbl (
+    CpId INT,
+    DeviceFamily INT,
+    DeviceNumber INT,
+    AttributeType INT,
+    Value NVARCHAR(100)
+);
+
+-- Steps per hour of a device (ResidentHourlyStepRecordDataAccess), counted over MinutePartOfHour.
+CREATE TABLE ResidentHourlyStepTbl (
+    Id INTEGER PRIMARY KEY,
+    CpId INT,
+    DeviceNumber INT,
+    DeviceFamily INT,
+    DailyHour DATETIME,
+    MinutePartOfHour INT,
+    StepCount INT,
+    PanelTime DATETIME,
+    PanelUTCTime DATETIME,
+    ServerTime DATETIME,
+    ServerUTCTime DATETIME
+);
+
+-- Whether the activity tracker was worn in each hour (ResidentHourlyEpaComplianceRecordsDataAccess).
+CREATE TABLE ResidentHourlyEpaComplianceTbl (
+    Id INTEGER PRIMARY KEY,
+    DeviceId INT,
+    DailyHour DATETIME,
+    Worn BIT,
+    AlertRaised DATETIME,
+    CreatedUTC DATETIME,
+    UpdatedUTC DATETIME
+);
+
+-- Time zones as panels number them, with their Olson names (SettingsDataManager), the zones a
+-- vendor offers, and the panels of patients (TimeZoneServiceDataAccess, AdlProDayStoryReportDataAccess).
+CREATE TABLE TimeZoneTbl (
+    TimeZoneId INT,
+    OlsonName NVARCHAR(50)
+);
+
+CREATE TABLE VendorTimeZoneTbl (
+    VendorId INT,
+    TimeZoneId INT
+);
+
+CREATE TABLE PatientTbl (
+    PatientId INT,
+    CpId INT
 );

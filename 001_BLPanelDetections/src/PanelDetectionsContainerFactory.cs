@@ -1,12 +1,23 @@
 using BL.PanelDetections.Alert;
 using BL.PanelDetections.Alert.Ext;
+using BL.PanelDetections.DataLost;
+using BL.PanelDetections.HourlySteps;
+using BL.PanelDetections.OutOfHome;
+using BL.PanelDetections.PanelDataFile;
+using BL.PanelDetections.ParsingMessageConsumer;
 using BL.Settings.Adl.Alerts;
 using LORRITOR.Zeus.Core.Model.Ioc;
+using ServiceBroker.Infrastructure.Interfaces.Consumer;
 using WeR.DataAccess;
+using WeR.Infrastructure.Entites.Device;
+using WeR.Infrastructure.Entites.Panel;
 using WeR.Infrastructure.Interfaces.Account;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
 using WeR.Infrastructure.Interfaces.Alerts;
+using WeR.Infrastructure.Interfaces.Device;
+using WeR.Infrastructure.Interfaces.Helpers;
+using WeR.Infrastructure.Interfaces.Notifies;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Parsing;
 using WeR.Infrastructure.Interfaces.Vendors;
@@ -61,6 +72,24 @@ namespace BL.PanelDetections
             iocManager.RegisterType<IAdlEventHandlingNotifyExt, PanelTestModeEndStatusEventHandlingNotifyExt>(nameof(PanelTestModeEndStatusEventHandlingNotifyExt));
             iocManager.RegisterType<IAdlEventHandlingNotifyExt, PanelTestModeStartStatusSetInstallStateNotifyExt>(nameof(PanelTestModeStartStatusSetInstallStateNotifyExt));
             iocManager.RegisterType<IAdlEventHandlingNotifyExt, PanelTestModeEndStatusSetInstallStateNotifyExt>(nameof(PanelTestModeEndStatusSetInstallStateNotifyExt));
+
+            iocManager.RegisterType<IServiceBrokerMessageConsumer, ParserMessageConsumer>(ParserMessageConsumer.RegistrationName);
+            iocManager.RegisterType<IOOHBlock, OOHBlock>();
+            iocManager.RegisterType<IDeviceState, DeviceState>();
+            iocManager.RegisterType<IDeviceLabelManager, DeviceLabelManager>();
+            iocManager.RegisterType<IDeviceAttributeHandler, DeviceAttributeHandler>();
+            iocManager.RegisterType<INotifyPanelMessageArrivedHandler, NotifyPanelMessageArrivedHandler>();
+            iocManager.RegisterType<IDataLostHanlder, DataLostHandler>();
+            iocManager.RegisterType<IDataLostPeriod, DataLostPeriod>();
+            iocManager.RegisterType<IOutOfHomeHanlder, OutOfHomeHandler>();
+            iocManager.RegisterType<IPanelDataFileHandler, PanelDataFileHandler>();
+            iocManager.RegisterType<IResidentHourlyStepRecordHandler, ResidentHourlyStepRecordHandler>();
+            iocManager.RegisterType<IResidentHourlyStep, ResidentHourlyStep>();
+            iocManager.RegisterType<IResidentHourlyEpaComplianceRecordsHandler, ResidentHourlyEpaComplianceRecordsHandler>();
+            iocManager.RegisterType<IResidentHourlyEpaComplianceRecord, ResidentHourlyEpaComplianceRecord>();
+            iocManager.RegisterType<IResidentHourlyStepRecordDataAccess, ResidentHourlyStepRecordDataAccess>();
+            iocManager.RegisterType<IResidentHourlyEpaComplianceRecordsDataAccess, ResidentHourlyEpaComplianceRecordsDataAccess>();
+            iocManager.RegisterType<IDateTimeProviderDataAccess, DateTimeProviderDataAccess>();
         }
     }
 }

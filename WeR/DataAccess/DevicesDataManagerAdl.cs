@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using WeR.Infrastructure.Entites.ADL;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.AdlEventModel;
+using WeR.Infrastructure.Interfaces.Device;
 using WeR.Infrastructure.Interfaces.Panel;
 
 namespace WeR.DataAccess
@@ -38,6 +42,77 @@ namespace WeR.DataAccess
             while (reader.Read())
             {
                 devices.Add(new AdlDevice { DeviceId = reader.GetInt32(0) });
+            }
+
+            reader.Close();
+            return devices;
+        }
+
+        public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId, AdlDevicesFilter filter)
+        {
+            var families = filter.DeviceFamilyTypes.Select((family, index) => ("@family" + index, (object)family)).ToArray();
+            return ReadDevices("INNER JOIN CpTbl ON CpTbl.CpId = AdlDeviceTbl.CpId WHERE CpTbl.Account = @account AND AdlDeviceTbl.DeviceFamily IN (" +
+                string.Join(", ", families.Select(family => family.Item1)) + ")", families.Append(("@account", (object)accountIdentifier)).ToArray());
+        }
+
+        public AdlDevice GetDeviceByPanelDeviceNumberFamily(int panelId, int deviceFamily, int deviceNumber)
+        {
+            return ReadDevices("WHERE CpId = @panelId AND DeviceFamily = @deviceFamily AND DeviceId = @deviceNumber",
+                ("@panelId", panelId), ("@deviceFamily", deviceFamily), ("@deviceNumber", deviceNumber)).FirstOrDefault();
+        }
+
+        public void SaveDeviceState(IDeviceState deviceState)
+        {
+            if (deviceState.BatteryStatus.Value != null)
+            {
+                ExecuteNonQuery("UPDATE AdlDeviceTbl SET BatteryStatus = @batteryStatus, BatteryStatusUpdatedUtc = @updatedUtc WHERE Id = @id",
+                    ("@batteryStatus", (int)deviceState.BatteryStatus.Value), ("@updatedUtc", deviceState.UpdatedUtc), ("@id", deviceState.DeviceId));
+            }
+        }
+
+        public void SaveDeviceAttributeData(int panelId, int deviceFamily, int deviceNumber, PanelInformationRecordAttributeTypeEnum attributeType, string value)
+        {
+            var key = new (string Name, object Value)[] { ("@panelId", panelId), ("@deviceFamily", deviceFamily), ("@deviceNumber", deviceNumber), ("@attributeType", (int)attributeType), ("@value", value) };
+            const string Where = "WHERE CpId = @panelId AND DeviceFamily = @deviceFamily AND DeviceNumber = @deviceNumber AND AttributeType = @attributeType";
+            if (ExecuteNonQuery("UPDATE DeviceAttributeTbl SET Value = @value " + Where, key) == 0)
+            {
+                ExecuteNonQuery("INSERT INTO DeviceAttributeTbl (CpId, DeviceFamily, DeviceNumber, AttributeType, Value) VALUES (@panelId, @deviceFamily, @deviceNumber, @attributeType, @value)", key);
+            }
+        }
+
+        public void UpdateProductionInformation(string panelAccount, string serialNumber, int pcbRevision, string bomRevision, SupportIndicators supportIndication, int radioFrequency, int productionLine, int productionWeek, int productionYear)
+        {
+            var values = new (string Name, object Value)[]
+            {
+                ("@account", panelAccount), ("@serialNumber", serialNumber), ("@pcbRevision", pcbRevision), ("@bomRevision", bomRevision), ("@supportIndication", (int)supportIndication),
+                ("@radioFrequency", radioFrequency), ("@productionLine", productionLine), ("@productionWeek", productionWeek), ("@productionYear", productionYear)
+            };
+            if (ExecuteNonQuery("UPDATE PanelProductionInformationTbl SET SerialNumber = @serialNumber, PcbRevision = @pcbRevision, BomRevision = @bomRevision, SupportIndication = @supportIndication, " +
+                    "RadioFrequency = @radioFrequency, ProductionLine = @productionLine, ProductionWeek = @productionWeek, ProductionYear = @productionYear WHERE Account = @account", values) == 0)
+            {
+                ExecuteNonQuery("INSERT INTO PanelProductionInformationTbl (Account, SerialNumber, PcbRevision, BomRevision, SupportIndication, RadioFrequency, ProductionLine, ProductionWeek, ProductionYear) " +
+                    "VALUES (@account, @serialNumber, @pcbRevision, @bomRevision, @supportIndication, @radioFrequency, @productionLine, @productionWeek, @productionYear)", values);
+            }
+        }
+
+        private static List<AdlDevice> ReadDevices(string condition, params (string Name, object Value)[] parameters)
+        {
+            var devices = new List<AdlDevice>();
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT AdlDeviceTbl.Id, AdlDeviceTbl.DeviceId, AdlDeviceTbl.DeviceIdentifier, AdlDeviceTbl.Label, AdlDeviceTbl.ActivityType, AdlDeviceTbl.BaseDeviceType FROM AdlDeviceTbl " + condition,
+                parameters).ExecuteReader();
+            while (reader.Read())
+            {
+                devices.Add(new AdlDevice
+                {
+                    Id = reader.GetInt32(0),
+                    DeviceId = reader.GetInt32(1),
+                    DeviceIdentifier = reader.IsDBNull(2) ? null : reader.GetString(2),
+                    Label = reader.IsDBNull(3) ? null : reader.GetString(3),
+                    ActivityType = reader.IsDBNull(4) ? null : (ActvtTypes)reader.GetInt32(4),
+                    BaseDeviceType = reader.IsDBNull(5) ? null : (DEVICE_TYPE)reader.GetInt32(5)
+                });
             }
 
             reader.Close();

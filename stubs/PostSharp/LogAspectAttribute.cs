@@ -7,5 +7,13 @@ namespace PostSharp.Aspects
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public class LogAspectAttribute : Attribute
     {
+        public LogAspectAttribute()
+        {
+        }
+
+        /// <summary> What the woven aspect logs: the call, its arguments, its return value. </summary>
+        public LogAspectAttribute(bool logCall, bool logArguments, bool logReturnValue)
+        {
+        }
     }
 }

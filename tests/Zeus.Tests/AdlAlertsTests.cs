@@ -169,5 +169,11 @@ public class AdlAlertsTests
             PanelIds.Add(panelId);
             return new TimeInfo { PanelTime = PanelTime };
         }
+
+        public TimeInfo HandleEventTimeZone(int? offsetFromUtc, DateTime time) => throw new NotSupportedException();
+
+        public int? GetDateTimeOffset(string hexVal) => throw new NotSupportedException();
+
+        public WeR.Infrastructure.Entites.PanelTimeZoneData GetPanelTimeZoneService(int panelId) => throw new NotSupportedException();
     }
 }

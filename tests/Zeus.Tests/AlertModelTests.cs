@@ -174,5 +174,11 @@ public class AlertModelTests
     private class PanelClock : ITimeZoneEventHandler
     {
         public TimeInfo HandleEventTimeZone(int panelId) => new() { PanelTime = PanelTime, PanelUtcTime = PanelTime.AddHours(-1) };
+
+        public TimeInfo HandleEventTimeZone(int? offsetFromUtc, DateTime time) => throw new NotSupportedException();
+
+        public int? GetDateTimeOffset(string hexVal) => throw new NotSupportedException();
+
+        public WeR.Infrastructure.Entites.PanelTimeZoneData GetPanelTimeZoneService(int panelId) => throw new NotSupportedException();
     }
 }

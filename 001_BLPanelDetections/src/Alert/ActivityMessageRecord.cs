@@ -125,13 +125,14 @@ namespace BL.PanelDetections.Alert
         public IOOHBlock OutOfHomeBlock { get; set; }
 
         /// <summary>
-        /// Internal, so records are created inside this assembly. PosaBlock and OutOfHomeBlock
-        /// start non-null; the out-of-home block comes from the IoC container, which must have
+        /// Internal, so records are created inside this assembly. PosaBlock, AnalyzeBlock and
+        /// OutOfHomeBlock start non-null; the out-of-home block comes from the IoC container, which must have
         /// IOOHBlock registered before the first record is built.
         /// </summary>
         internal ActivityMessageRecord()
         {
             PosaBlock = new PoSABlock();
+            AnalyzeBlock = new Analyze();
             OutOfHomeBlock = IocManager.Instance.Resolve<IOOHBlock>();
         }
 

@@ -1,5 +1,4 @@
 using System;
-using WeR.Infrastructure.Data;
 using PostSharp.Aspects;
 using PostSharp.Patterns.Diagnostics;
 using WeR.Infrastructure.Interfaces.Panel;

@@ -11,6 +11,8 @@ using WeR.Infrastructure.Interfaces.Panel;
 
 namespace BL.PanelDetections.HourlySteps
 {
+    using Aspects = WeR.Infrastructure.Aspects.Logging.Aspects;
+
     public class ResidentHourlyStepRecordHandler : IResidentHourlyStepRecordHandler
     {
         private const int _timeWindowInHours = 24;

@@ -2,7 +2,6 @@ using PostSharp.Aspects;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeR.Infrastructure.CommandBroker;
 using WeR.Infrastructure.Entites.TimeZone;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.TimeZone;

@@ -1,6 +1,5 @@
 using System;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Extensibility;
 using WeR.Infrastructure.Interfaces.Panel;
 
 

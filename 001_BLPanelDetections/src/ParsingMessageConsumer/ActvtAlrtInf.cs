@@ -1,9 +1,4 @@
 using System.Net;
-using PostSharp.Serialization;
-using ServiceBroker.Common.Messaging;
-using BL.PanelDetections.Common;
-using BL.PanelDetections.Model;
-using LORRITOR.BumbleBee.Models;
 using WeR.Infrastructure;
 
 namespace BL.PanelDetections.ParsingMessageConsumer

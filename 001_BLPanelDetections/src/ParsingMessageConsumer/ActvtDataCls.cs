@@ -1,7 +1,5 @@
 using System;
-using WeR.Infrastructure.BrokeredServices.Services;
 using WeR.DataAccess;
-using ADL.PanelActivityFeed.Dtl;
 
 namespace BL.PanelDetections.ParsingMessageConsumer
 {

@@ -1,7 +1,5 @@
-using LogLevel = WeR.Infrastructure.Logging.Entites.LogLevel;
 using WeR.Infrastructure.Logging.Entites;
 using WeR.Infrastructure.Logging;
-using BL.PanelDetections.Parsing.Panel;
 
 namespace BL.PanelDetections.ParsingMessageConsumer
 {

@@ -8,7 +8,7 @@ internal class ExpressADL(Parse<ActivityMessageRecord> baseParser) : ADLDecorato
 {
     public override ActivityMessageRecord? ParseBytes(byte[] allBytes)
     {
-        return base.ParseBytes(allBytes);
+        return baseParser.ParseBytes(allBytes);
     }
 
     internal void HandlePosaMessage()

@@ -1,21 +1,16 @@
 using BL.PanelDetections.Alert;
-using CuteFastEntities.FromRaltatorBroker;
-using LORRITOR.Bumblebee.Monitoring;
+using LORRITOR.Bumblebee.Common.Types;
 using LORRITOR.TimeZone;
 using LORRITOR.Zeus.Core.Model;
-using nsClsPanel;
 using System.Data;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using WeR.Infrastructure.Entites;
 using WeR.Infrastructure.Entites.ADL;
-using WeR.Infrastructure.Entites.DTO;
 using WeR.Infrastructure.Entites.Panel;
-using WeR.Infrastructure.Entites.PanelInformation;
 using WeR.Infrastructure.Entites.TimeZone;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.AdlEventModel;
-using WeR.Infrastructure.Enums.Configuration;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Alerts;
@@ -27,7 +22,6 @@ using WeR.Infrastructure.Interfaces.TimeZone;
 using WeR.Infrastructure.Logging;
 using WeR.Infrastructure.Logging.Entites;
 using static WeR.Infrastructure.Enums.AdlEventModel.DeviceTypeExtention;
-using TimeZone = WeR.Infrastructure.Entites.TimeZone.TimeZone;
 
 namespace BL.PanelDetections.ParsingMessageConsumer;
 
@@ -1014,7 +1008,7 @@ public class ParseV1Alerts : Parse<IAlertMsg>
             if (string.IsNullOrWhiteSpace(eventMsg.SpecificEvent.DeviceIdentifier)
                 && eventMsg.SpecificEvent.deviceNumber != 0)
             {
-                var deviceFamily = GetDeviceFamily(eventMsg.DeviceType);
+                var deviceFamily = eventMsg.DeviceType.GetDeviceFamily();
                 var deviceInfo = _devicesDataManagerAdl.GetDevices(
                         eventMsg.panelAccount,
                         eventMsg.PanelId,
@@ -1274,7 +1268,7 @@ public class ParseV1Alerts : Parse<IAlertMsg>
 
         foreach (var field in type.GetFields())
         {
-            var attribute = Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DescriptionAttribute))
+            var attribute = System.Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DescriptionAttribute))
                 as System.ComponentModel.DescriptionAttribute;
             if (attribute != null)
             {

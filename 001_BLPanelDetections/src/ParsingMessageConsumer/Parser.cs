@@ -1,9 +1,7 @@
 using BL.PanelDetections.Alert;
-using BL.PanelDetections.EventMessageConsumer;
 using BL.PanelDetections.PostponedEventConsumer;
 using LORRITOR.TimeZone;
 using LORRITOR.Zeus.Core.Model.Enums;
-using PostSharp.Extensibility;
 using ServiceBroker.Infrastructure;
 using ServiceBroker.Infrastructure.Cache;
 using ServiceBroker.Infrastructure.Interfaces;
@@ -39,7 +37,6 @@ using WeR.Infrastructure.Interfaces.Vendors;
 using WeR.Infrastructure.Logging;
 using WeR.Infrastructure.Logging.Entites;
 using WeR.Infrastructure.PayloadPublisher;
-using BL.PanelDetections.Infrastructure;
 
 namespace BL.PanelDetections.ParsingMessageConsumer
 {
@@ -362,15 +359,15 @@ namespace BL.PanelDetections.ParsingMessageConsumer
 
                         DateTime localTimeForUtcStamp = default(DateTime);
 
-                        // Without a panel time zone, local time is the server's current local
-                        // time, not a conversion of the record's UTC stamp.
+                        // Without a panel time zone, local time is the record's UTC stamp moved
+                        // by the file's offset from UTC, as for the activity records.
                         if (activityMessageRecord.TimeZoneId != null)
                         {
                             localTimeForUtcStamp = TimeZoneService.UTCtoLocal(temp.UtcDateTime, activityMessageRecord.TimeZoneId.Value);
                         }
                         else
                         {
-                            localTimeForUtcStamp = DateTimeService.Get(DateTimeProviderTypeEnum.Local).Value;
+                            localTimeForUtcStamp = temp.UtcDateTime.AddMinutes(activityMessageRecord.TimeZoneOffset);
                         }
 
                         temp.LocalDateTime = localTimeForUtcStamp;
@@ -503,7 +500,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 IServerMessage message = this._serverMessageBuilder.Build(alertMessagePayload);
 
                 // This blocks on the publish result. The result itself is not checked.
-                bool pubSuccess = publisher.Publish(message).Result;
+                var pubSuccess = publisher.Publish(message).Result;
             }
         }
 
@@ -904,22 +901,22 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 {
                     handler.HandleOutOfHomeStart(
                         oohBlock.PanelId,
-                        illegalOffset: 0,
-                        outOfHomeTime: oohBlock.OutOfHomeTime.Value,
-                        outOfHomeUtcTime: oohBlock.OutOfHomeUtcTime.Value,
-                        illegalOohExtended: false,
-                        illegalOohExtensionValue: null);
+                        deviceNumber: 0,
+                        startTime: oohBlock.OutOfHomeTime.Value,
+                        startTimeUtc: oohBlock.OutOfHomeUtcTime.Value,
+                        isOverride: false,
+                        minutesDelta: null);
                 }
                 else
                 {
                     handler.HandleOutOfHomeEnd(
                         oohBlock.PanelId,
-                        outOfHomeStatus: false,
-                        outOfHomeTime: oohBlock.OutOfHomeTime.Value,
-                        outOfHomeUtcTime: oohBlock.OutOfHomeUtcTime.Value,
-                        outOfHomeExtensionEndTime: null,
-                        illegalOutOfHomeExtended: false,
-                        illegalOutOfHomeExtensionValue: null);
+                        isRestored: false,
+                        endTime: oohBlock.OutOfHomeTime.Value,
+                        endTimeUtc: oohBlock.OutOfHomeUtcTime.Value,
+                        minutesDelta: null,
+                        isOverride: false,
+                        timezoneOffSet: null);
                 }
             }
         }
@@ -1032,7 +1029,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
 
                                     IServerMessage message = this._serverMessageBuilder.Build(pushConfigStatePayload);
 
-                                    Boolean pubSuccess = publisher.Publish(message).Result;
+                                    var pubSuccess = publisher.Publish(message).Result;
                                 }
                             }
                             else if (((EHCP_EVENT_FILE_DOWNLOAD_RESULT)alertMsg.SpecificEvent).result != FileDownloadResultCode.CONFIGURATION_LOAD_FAILED_DUE_TO_FIRMWARE_MISMATCH) // Here we check that the file failed but not because of firmware mismatch
@@ -1049,7 +1046,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
 
                                     IServerMessage errMessage = this._serverMessageBuilder.Build(pushConfigStatePayload);
 
-                                    Boolean pubSuccess = publisher.Publish(errMessage).Result;
+                                    var pubSuccess = publisher.Publish(errMessage).Result;
                                 }
                             }
                         }

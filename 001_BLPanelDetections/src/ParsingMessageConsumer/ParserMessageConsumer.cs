@@ -147,7 +147,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
         {
             try
             {
-                _parser.Parse(message.Data);
+                _parser.Parse(message.Data, false);
                 return MessageConsumerResponse.CreateOk();
             }
             catch (Exception ex)

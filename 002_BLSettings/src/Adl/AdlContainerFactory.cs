@@ -2,6 +2,7 @@ using BL.Settings.Adl.Alerts;
 using BL.Settings.Adl.Alerts.CloseEvents;
 using BL.Settings.Adl.Rules;
 using BL.Settings.Adl.Rules.Validators;
+using BL.Settings.TimeZone;
 using LORRITOR.Zeus.Core.Model.Ioc;
 using WeR.DataAccess;
 using WeR.Infrastructure.Interfaces.Alerts;
@@ -10,8 +11,12 @@ using WeR.Infrastructure.Interfaces.Policies;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using WeR.Infrastructure.Interfaces.Resources;
 using WeR.Infrastructure.Interfaces.Settings.Adl;
+using WeR.Infrastructure.Interfaces.Reports.ADLProDayStory;
 using WeR.Infrastructure.Interfaces.Task;
+using WeR.Infrastructure.Interfaces.TimeZone;
 using WeR.Infrastructure.Interfaces.Vendors;
+using WeR.Infrastructure.PayloadPublisher;
+using WeR.Infrastructure.Settings;
 using WeR.Infrastructure.SystemParameters;
 
 namespace BL.Settings.Adl
@@ -82,6 +87,12 @@ namespace BL.Settings.Adl
             iocManager.RegisterType<IADLUserDataAccess, ADLUserDataAccess>();
             iocManager.RegisterType<IResourceLocalizedDataAccess, ResourceLocalizedDataAccess>();
             iocManager.RegisterType<ISystemParametersManager, SystemParametersManager>();
+
+            iocManager.RegisterType<ITimeZoneEventHandler, TimeZoneEventHandler>();
+            iocManager.RegisterType<IPayloadPublisher, BL.Settings.PayloadPublisher.PayloadPublisher>();
+            iocManager.RegisterType<ITimeZoneServiceDataAccess, TimeZoneServiceDataAccess>();
+            iocManager.RegisterType<IAdlProDayStoryReportDataAccess, AdlProDayStoryReportDataAccess>();
+            iocManager.RegisterType<ISettingsDataManager, SettingsDataManager>();
         }
     }
 }

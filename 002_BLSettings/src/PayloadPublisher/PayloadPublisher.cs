@@ -3,11 +3,9 @@ namespace BL.Settings.PayloadPublisher
     using System;
 
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop;
-    using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Exception;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.ExecutionTime;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.HandleLogException;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.Parameters;
-    using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.Traing;
     using ServiceBroker.Infrastructure.Cache;
     using ServiceBroker.Infrastructure.Interfaces;
     using ServiceBroker.Infrastructure.Interfaces.Payloads;

@@ -11,7 +11,11 @@ namespace LORRITOR.Zeus.Core.Model.Enums
 
         OutOfHomeCompleteStartRestored = 3,
 
-        OutOfHomeCompleteEndRestored = 4
+        OutOfHomeCompleteEndRestored = 4,
+
+        Open = OutOfHomeCreated,
+
+        Closed = OutOfHomeComplete
     }
 
 

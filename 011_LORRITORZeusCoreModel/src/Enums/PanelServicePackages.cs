@@ -14,7 +14,8 @@ namespace LORRITOR.Zeus.Core.Model.Enums
         None = 0,
         Regular = 10,
         Commercial = 11,
-        CommercialPremium = 12
+        CommercialPremium = 12,
+        VisionPanel = 20
     }
 
     public static class PanelServicePackagesExt

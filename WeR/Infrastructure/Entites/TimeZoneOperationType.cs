@@ -1,11 +1,13 @@
 namespace WeR.Infrastructure.Entites
 {
     /// <summary>
-    /// Whether a zone's next switch enters or leaves daylight saving.
+    /// Whether a zone's next switch enters or leaves daylight saving; WinterSummerTime for a zone
+    /// whose daylight saving is in force.
     /// </summary>
     public enum TimeZoneOperationType
     {
         ENTER_DST,
-        EXIT_DST
+        EXIT_DST,
+        WinterSummerTime
     }
 }

@@ -8,5 +8,8 @@ namespace WeR.Infrastructure.SystemParameters
         /// The stored parameters that match the key; a blank part of the key matches any value.
         /// </summary>
         IEnumerable<SystemParameterData> LoadDefenition(SystemParameterData systemParameterData);
+
+        /// <returns>false, and value left at its default, when the parameter is not stored</returns>
+        bool Get<T>(SystemParameterKey key, out T value);
     }
 }

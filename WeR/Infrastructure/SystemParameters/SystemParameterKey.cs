@@ -8,6 +8,17 @@ namespace WeR.Infrastructure.SystemParameters
     {
         public const string CallerIdentifierDefault = "default";
 
+        public SystemParameterKey()
+        {
+        }
+
+        public SystemParameterKey(string parameterKey, string callerName = CallerIdentifierDefault, string callerIdentifier = CallerIdentifierDefault)
+        {
+            ParameterKey = parameterKey;
+            CallerName = callerName;
+            CallerIdentifier = callerIdentifier;
+        }
+
         public string CallerIdentifier { get; set; }
 
         public string CallerName { get; set; }

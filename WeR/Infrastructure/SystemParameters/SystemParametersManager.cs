@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using WeR.DataAccess;
 
 namespace WeR.Infrastructure.SystemParameters
@@ -27,6 +29,13 @@ namespace WeR.Infrastructure.SystemParameters
 
             reader.Close();
             return parameters;
+        }
+
+        public bool Get<T>(SystemParameterKey key, out T value)
+        {
+            var parameter = LoadDefenition(new SystemParameterData { SystemParameterKey = key }).FirstOrDefault();
+            value = parameter?.Value == null ? default : (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(parameter.Value);
+            return parameter != null;
         }
     }
 }

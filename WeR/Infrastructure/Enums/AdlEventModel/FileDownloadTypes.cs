@@ -1,10 +1,14 @@
+using System.ComponentModel;
+
 namespace WeR.Infrastructure.Enums.AdlEventModel
 {
     /// <summary>
-    /// The kind of a file downloaded to a panel or device.
+    /// The kind of a file downloaded to a panel or device. A kind that the panel names by a
+    /// two-character code in its download result carries the code as its Description.
     /// </summary>
     public enum FileDownloadTypes
     {
+        [Description("CF")]
         CONFIGURATION_FILE,
         CP,
         EP,

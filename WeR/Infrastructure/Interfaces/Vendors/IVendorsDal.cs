@@ -7,5 +7,8 @@ namespace WeR.Infrastructure.Interfaces.Vendors
     {
         /// <returns>0 when no vendor holds the account</returns>
         int GetVendorIdByAccountId(string accountId);
+
+        /// <returns>the vendor's settings; unset ones keep their defaults</returns>
+        IVendorSettings GetVendorSettings(int vendorId);
     }
 }
