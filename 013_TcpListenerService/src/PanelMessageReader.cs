@@ -11,14 +11,17 @@ namespace TcpListenerService;
 
 /// <summary>
 /// Cuts what a panel sends into its messages and hands each to the parser's queue: an alert runs
-/// from "EHCP" to its closing '!'; an activity file is an upload whose header ends with an empty
-/// line and gives the length of the file after it in "Content-Length:".
+/// from "EHCP" to its closing '!' and the four checksum characters after it (the parser counts
+/// them: a resent alert differs from the first sending in its last five characters, and the
+/// low-activity rules end five characters before the end); an activity file is an upload whose
+/// header ends with an empty line and gives the length of the file after it in "Content-Length:".
 /// </summary>
 public class PanelMessageReader
 {
     public const string ParserLogicUnit = "ADLParser";
     private const string AlertStart = "EHCP";
     private const char AlertEnd = '!';
+    private const int AlertChecksumLength = 4;
     private const string UploadHeaderEnd = "\r\n\r\n";
     private const int MaxPendingLength = 1024 * 1024;
     private static readonly Regex ContentLength = new(@"Content-Length: *(\d+)", RegexOptions.IgnoreCase);
@@ -60,7 +63,7 @@ public class PanelMessageReader
     private static int FindAlertEnd(string text, int start)
     {
         var alertEnd = text.IndexOf(AlertEnd, start);
-        return alertEnd < 0 ? -1 : alertEnd + 1;
+        return alertEnd < 0 || alertEnd + 1 + AlertChecksumLength > text.Length ? -1 : alertEnd + 1 + AlertChecksumLength;
     }
 
     /// <summary> The end of the upload, or -1 while its header or file is not all here. </summary>

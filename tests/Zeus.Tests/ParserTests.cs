@@ -6,6 +6,7 @@ using LORRITOR.Zeus.Core.Model.Enums;
 using ServiceBroker.Infrastructure.Enums;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
+using ServiceBroker.Infrastructure.Messages.Payloads;
 using Unity;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Infrastructure.Ioc;
@@ -17,37 +18,64 @@ namespace Zeus.Tests;
 
 /// <summary>
 /// The parser's jobs through ParserMessageConsumer.HandleMessage, with panel messages made here:
-/// what each job stores, and what it publishes (seen on a test service of the logic unit).
+/// what each job stores, and what it publishes (seen on a test service of the logic unit; every
+/// alert publishes its real-time alert).
 /// </summary>
 [Collection(ServiceBrokerFileCollection.Name)]
-public class ParserTests
+public sealed class ParserTests : IDisposable
 {
     static ParserTests()
     {
-        RuntimeHelpers.RunClassConstructor(typeof(DatabaseTests).TypeHandle);
-        Environment.SetEnvironmentVariable("PanelDetectionsConnectionString", Environment.GetEnvironmentVariable("ConnectionString"));
-        ProgramContainer.Instance.GetType();
-        NotificationRulesStandIn.RegisterWhereMissing();
+        ParserDatabase.Prepare();
     }
 
     private readonly ParserMessageConsumer _consumer = new(null, null, null, null);
+    private readonly BrokerTestService _realTimeAlerts = new("Parser");
 
     [Fact]
     public void RawDataReportStoresHourlyStepsAndComplianceAndPublishesTheRealTimeAlert()
     {
-        var account = AdlDatabase.NextNumber().ToString("D8");
-        var panelId = Convert.ToInt32(AdlDatabase.Execute("INSERT INTO CpTbl (Account, EpaComplianceNotificationInHours) VALUES (@account, 8); SELECT SCOPE_IDENTITY()", ("@account", account)));
+        var (account, panelId) = ParserDatabase.AddPanel("EpaComplianceNotificationInHours", 8);
         var deviceId = Convert.ToInt32(AdlDatabase.Execute("INSERT INTO AdlDeviceTbl (CpId, DeviceId, DeviceFamily) VALUES (@panelId, 1, 1); SELECT SCOPE_IDENTITY()", ("@panelId", panelId)));
-        var alert = Alert(account, "078", "240301083000", "VR", "A", "IRD", "001" + "FFF000" + "0320" + "00C8" + "0064");
-        using var realTimeAlerts = new BrokerTestService("Parser");
+        var alert = Alert(account, "IRD", "001" + "FFF000" + "0320" + "00C8" + "0064");
 
         var response = _consumer.HandleMessage(Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes(alert)));
 
         Assert.Equal(MessageConsumerResponseTypes.Ok, response.ResponseType);
-        var published = Assert.IsAssignableFrom<IAlertRtProcServerMessagePayload>(realTimeAlerts.Consumer.Next());
+        var published = Assert.IsAssignableFrom<IAlertRtProcServerMessagePayload>(_realTimeAlerts.Consumer.Next());
         Assert.Equal((panelId, 1, "EHCPV", alert, new DateTime(2024, 3, 1, 10, 30, 0)), (published.iCpId, published.iDevId, published.iType, published.originalMsg, published.dTime));
         Assert.Equal(25L, AdlDatabase.Execute("SELECT COUNT(*) FROM ResidentHourlyStepTbl WHERE CpId = @panelId", ("@panelId", panelId)));
         Assert.Equal(24L, AdlDatabase.Execute("SELECT COUNT(*) FROM ResidentHourlyEpaComplianceTbl WHERE DeviceId = @deviceId", ("@deviceId", deviceId)));
+    }
+
+    [Theory]
+    [InlineData("00", 4)]
+    [InlineData("05", 3)]
+    public void ConfigurationFileDownloadResultPublishesThePushConfigState(string result, int pushConfigState)
+    {
+        var (account, _) = ParserDatabase.AddPanel();
+        using var pushConfigStates = new BrokerTestService("PushConfigState");
+
+        _consumer.HandleMessage(Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes(Alert(account, "IRS", "CF" + "99" + result + "0000002A"))));
+
+        var published = Assert.IsAssignableFrom<IPushConfigPanelStateServerMessagePayload>(pushConfigStates.Consumer.Next());
+        Assert.Equal((account, pushConfigState, 42), (published.PanelAccount, published.PushConfigState, published.ConfigurationSetId));
+    }
+
+    [Fact]
+    public void TimeZoneRequestPublishesTheModifyTimeZoneCommand()
+    {
+        var (account, panelId) = ParserDatabase.AddPanel("TimeZoneId", ParserDatabase.RomeTimeZoneId);
+        var vendorId = AdlDatabase.NextNumber();
+        AdlDatabase.Execute("UPDATE CpTbl SET VendorId = @vendorId WHERE CpId = @panelId", ("@vendorId", vendorId), ("@panelId", panelId));
+        AdlDatabase.Execute("INSERT INTO VendorTbl (VendorId, PanelTimeZoneChangeInterval) VALUES (@vendorId, 15)", ("@vendorId", vendorId));
+        using var panelCommands = new BrokerTestService("PanelCommands");
+
+        _consumer.HandleMessage(Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes(Alert(account, "TZC", ParserDatabase.RomeTimeZoneId.ToString("X4")))));
+
+        var published = Assert.IsAssignableFrom<IModifyPanelTimeZoneDataCommandPayload>(panelCommands.Consumer.Next());
+        Assert.Equal((account, panelId, 15, "Europe/Rome"), (published.PanelAccount, published.PanelId, published.PanelTimeZoneChangeInterval, published.TimeZone.Name));
+        Assert.Equal(true, AdlDatabase.Execute("SELECT TimeZoneSupport FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId)));
     }
 
     [Fact]
@@ -56,9 +84,8 @@ public class ParserTests
         var account = AdlDatabase.NextNumber().ToString("D8");
         var activities = new byte[] { 1, 8, 5, 0, 3, 0x45, 1, 8, 50, 30, 4, 0x06 };
         var outOfHome = new byte[] { 24, 3, 1, 8, 10, 0, 1, 24, 3, 1, 8, 40, 0, 0 };
-        var file = ActivityFile(account, "0", activities, outOfHome);
 
-        var response = _consumer.HandleMessage(Payload<IActivitiesByteServerMessagePayload>(file));
+        var response = _consumer.HandleMessage(Payload<IActivitiesByteServerMessagePayload>(ActivityFile(account, "0", activities, outOfHome)));
 
         Assert.Equal(MessageConsumerResponseTypes.Ok, response.ResponseType);
         var panelId = Convert.ToInt32(AdlDatabase.Execute("SELECT CpId FROM CpTbl WHERE Account = @account", ("@account", account)));
@@ -70,16 +97,51 @@ public class ParserTests
             Rows("SELECT StartedUtc, EndedUtc, Duration, StatusId FROM PanelOutOfHomeTbl WHERE CpId = @panelId", ("@panelId", panelId)));
     }
 
-    /// <summary>
-    /// An EHCP alert: the header (length, device type 12, model 01, protocol 01, counter, ack, account,
-    /// UTC offset in hex minutes, panel time, E), then after '#' the dual communication status and
-    /// eleven characters, the event family and device type, six characters, the start flag, the
-    /// event code and its data.
-    /// </summary>
-    private static string Alert(string account, string offsetFromUtc, string time, string deviceType, string flag, string code, string data)
+    [Fact]
+    public void StructuredActivitiesAreStoredInTheirOrder()
     {
-        var body = "120101" + "00A" + "1" + account + offsetFromUtc + time + "E" + "#" + "X00000000000" + "I" + deviceType + "000000" + flag + code + data + "!";
-        return "EHCP" + (body.Length + 7).ToString("X3") + body;
+        var (account, panelId) = ParserDatabase.AddPanel();
+        var payload = ProgramContainer.Instance.Resolve<IServerMessagePayloadFactory>().Build<IActivitiesServerMessagePayload>();
+        payload.PanelSerial = account;
+        payload.Activities.Add(Activity(2, new DateTime(2024, 3, 1, 9, 0, 0), 3, 7));
+        payload.Activities.Add(Activity(1, new DateTime(2024, 3, 1, 8, 0, 0), 0, 2));
+
+        var response = _consumer.HandleMessage(payload);
+
+        Assert.Equal(MessageConsumerResponseTypes.Ok, response.ResponseType);
+        Assert.Equal(
+            new[] { new object[] { new DateTime(2024, 3, 1, 8, 0, 0), 102, 2 }, new object[] { new DateTime(2024, 3, 1, 9, 0, 0), 3, 7 } },
+            Rows("SELECT [DateTime], ActvtDevId, iDevRoomId FROM ActivitiesGate01 WHERE CpId = @panelId ORDER BY [DateTime]", ("@panelId", panelId)));
+    }
+
+    [Fact]
+    public void MalformedMessagesAreAnsweredAndTheNextOneIsParsed()
+    {
+        var (account, panelId) = ParserDatabase.AddPanel();
+
+        var malformedAlert = _consumer.HandleMessage(Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes("EHCP not an alert!")));
+        var malformedFile = _consumer.HandleMessage(Payload<IActivitiesByteServerMessagePayload>(Encoding.ASCII.GetBytes("PUT home/log/x HTTP/1.1\r\nContent-Length: 4\r\n\r\nEHCA")));
+        _consumer.HandleMessage(Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes(Alert(account, "IVR", "VP" + "01" + "1" + "03" + "07" + "2" + "015" + "02" + "003" + "1" + "02" + "05" + "1" + "0000000A"))));
+
+        Assert.Equal((MessageConsumerResponseTypes.Ok, MessageConsumerResponseTypes.Ok), (malformedAlert.ResponseType, malformedFile.ResponseType));
+        Assert.Equal("03.07.02", AdlDatabase.Execute("SELECT Value FROM DeviceAttributeTbl WHERE CpId = @panelId AND DeviceNumber = 1", ("@panelId", panelId)));
+    }
+
+    public void Dispose()
+    {
+        _realTimeAlerts.Dispose();
+    }
+
+    /// <summary>
+    /// An EHCP alert of a panel at UTC offset +120 minutes (078), at 08:30 UTC: the header (length,
+    /// device type 12, model 01, protocol 01, counter, ack, account, offset, time, E), then after '#'
+    /// the dual communication status and eleven characters, the event family and device type, six
+    /// characters, the start flag, the event code and its data, '!' and the checksum.
+    /// </summary>
+    private static string Alert(string account, string code, string data)
+    {
+        var body = "120101" + "00A" + "1" + account + "078" + "240301083000" + "E" + "#" + "X00000000000" + "I" + "VR" + "000000" + "A" + code + data + "!";
+        return "EHCP" + (body.Length + 7).ToString("X3") + body + "5A3C";
     }
 
     /// <summary>
@@ -88,7 +150,7 @@ public class ParserTests
     /// version, lost-file flag, the first and last activity times and the 6-byte activity records,
     /// the analyze flags, and the out-of-home state, its time and its 7-byte records.
     /// </summary>
-    private static byte[] ActivityFile(string account, string previousFileLost, byte[] activities, byte[] outOfHome)
+    internal static byte[] ActivityFile(string account, string previousFileLost, byte[] activities, byte[] outOfHome)
     {
         var file = new List<byte>();
         file.AddRange(Encoding.ASCII.GetBytes("EHCA001" + "VER00000008" + "12010002" + "SEI00000018" + account + "20240301093000" + "1A" + "TTR00000003001" + "SFV00000009010203001"
@@ -100,7 +162,12 @@ public class ParserTests
         return upload.Concat(file).ToArray();
     }
 
-    private static List<object[]> Rows(string commandText, params (string Name, object Value)[] parameters)
+    private static IActivitiesServerMessagePayloadSingleActivity Activity(int order, DateTime time, int deviceType, int panelDevice)
+    {
+        return new ActivitiesServerMessagePayloadSingleActivity { Order = order, ActivityDate = time, DeviceTypeId = deviceType, PanelDeviceId = panelDevice };
+    }
+
+    internal static List<object[]> Rows(string commandText, params (string Name, object Value)[] parameters)
     {
         using var connection = new SqlConnection(Environment.GetEnvironmentVariable("ConnectionString"));
         connection.Open();
@@ -127,6 +194,36 @@ public class ParserTests
         payload.Data = data;
         return payload;
     }
+}
+
+/// <summary>
+/// The database of the parser tests: DatabaseTests' file (its class constructor runs first), with
+/// the bulk copies pointed at it too, and a time zone (TimeZoneService reads the zones once, when
+/// first used). The program's registrations are made, with the notification rules standing in.
+/// </summary>
+internal static class ParserDatabase
+{
+    public const int RomeTimeZoneId = 0x1A;
+
+    static ParserDatabase()
+    {
+        RuntimeHelpers.RunClassConstructor(typeof(DatabaseTests).TypeHandle);
+        Environment.SetEnvironmentVariable("PanelDetectionsConnectionString", Environment.GetEnvironmentVariable("ConnectionString"));
+        AdlDatabase.Execute("INSERT INTO TimeZoneTbl (TimeZoneId, OlsonName) VALUES (@id, 'Europe/Rome')", ("@id", RomeTimeZoneId));
+        NotificationRulesStandIn.RegisterWhereMissing(ProgramContainer.Instance);
+    }
+
+    public static void Prepare()
+    {
+    }
+
+    /// <summary> A panel of a new account, with one more column of CpTbl set if given. </summary>
+    public static (string Account, int PanelId) AddPanel(string column = "VendorId", object value = null)
+    {
+        var account = AdlDatabase.NextNumber().ToString("D8");
+        var panelId = Convert.ToInt32(AdlDatabase.Execute($"INSERT INTO CpTbl (Account, {column}) VALUES (@account, @value); SELECT SCOPE_IDENTITY()", ("@account", account), ("@value", value)));
+        return (account, panelId);
+    }
 
     /// <summary>
     /// The notification rules (INotificationEventHandler and the postponing settings) are not in the
@@ -135,9 +232,8 @@ public class ParserTests
     /// </summary>
     private sealed class NotificationRulesStandIn : INotificationEventHandler, INotificationEventParameters, INotificationEventSendValidator
     {
-        public static void RegisterWhereMissing()
+        public static void RegisterWhereMissing(LORRITOR.Zeus.Core.Model.Ioc.IIocManager container)
         {
-            var container = IocManager.Instance;
             try
             {
                 container.Resolve<INotificationEventHandler>();

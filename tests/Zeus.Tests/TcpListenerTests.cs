@@ -10,7 +10,7 @@ namespace Zeus.Tests;
 [Collection(ServiceBrokerFileCollection.Name)]
 public sealed class TcpListenerTests : IDisposable
 {
-    private const string Alert = "EHCP0490101010010000012345678000240101120000E#0#000000000000P01000000000AUPR!";
+    private const string Alert = "EHCP0490101010010000012345678000240101120000E#0#000000000000P01000000000AUPR!3C7E";
     private readonly BrokerTestService _parserQueue = new(PanelMessageReader.ParserLogicUnit);
     private readonly TcpListenerTcpServer _server = new(IPAddress.Loopback, 0, 2);
 

@@ -116,6 +116,7 @@ public class ParseV1Alerts : Parse<IAlertMsg>
         eventMsg.PanelTime = timeInfo.PanelTime;
         eventMsg.ServerUtcTime = timeInfo.ServerUtcTime;
         eventMsg.ServerTime = timeInfo.ServerTime;
+        eventMsg.CreateDate = timeInfo.PanelTime;
 
         eventMsg.SpecificEvent = new EHCP_EVENT_MESSAGE();
         // Device number 0 is the placeholder. The device-identifier lookup later skips it.
@@ -596,8 +597,8 @@ public class ParseV1Alerts : Parse<IAlertMsg>
                     message.activiyPeriodEndTimeMinutes = int.Parse(specificEventString.Substring(7, 2)) * 15;
 
                     List<ActvtReportRules> lstActvtReportRules; // CB activity report rules to grade
-                    // The grade lookup uses eventMsg.PanelId and CreateDate as they stand at this
-                    // point. Nothing in this method assigns them.
+                    // The grade is looked up for the panel and the panel time of the alert
+                    // (CreateDate).
                     var lowActivtyAlertGrades = new AlertInfoCls().GetAlertInfo(eventMsg.PanelId, eventMsg.CreateDate, out lstActvtReportRules);
 
                     message.Grade = lowActivtyAlertGrades.dTtlGrade;
