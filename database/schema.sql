@@ -291,3 +291,48 @@ CREATE TABLE UserNotificationTbl (
     SenderType NVARCHAR(50),
     SenderId NVARCHAR(50)
 );
+
+-- What a panel's configuration file needs (002 ConfigFileGeneration): the panel's reporting
+-- intervals in minutes (PanelsDataManagerAdl.GetPanelDataFromDb), its devices' activity and
+-- family (DevicesDataManagerAdl; a device's Id is its rowid) and their associations.
+ALTER TABLE CpTbl ADD COLUMN ActivityReportInterval INT;
+ALTER TABLE CpTbl ADD COLUMN PeriodicTestPeriod INT;
+ALTER TABLE AdlDeviceTbl ADD COLUMN ActivityType INT;
+ALTER TABLE AdlDeviceTbl ADD COLUMN DeviceFamily INT;
+
+CREATE TABLE AdlDeviceAssociationTbl (
+    CpId INT,
+    DeviceId INT,
+    AssociationType INT,
+    RelatedDeviceId INT
+);
+
+-- Security zone settings of a panel's devices, by the device's rowid in AdlDeviceTbl.
+CREATE TABLE AdlDefaultSecurityZoneTbl (
+    CpId INT,
+    DeviceRowId INT,
+    ClearPossibleFall BIT
+);
+
+-- A panel's calculated rules (RuleType PossibleFall or LowActivity) and their periods
+-- (AdlRulesDataAccess.GetRulesForOldAnalytics).
+CREATE TABLE AdlAnalyticsPeriodTbl (
+    CpId INT,
+    PeriodId INT,
+    Name NVARCHAR(100),
+    Is24Hours BIT,
+    StartTime DATETIME,
+    EndTime DATETIME,
+    ExternalId NVARCHAR(36)
+);
+
+CREATE TABLE AdlAnalyticsRuleTbl (
+    CpId INT,
+    RuleType NVARCHAR(20),
+    PeriodId INT,
+    PeriodExternalId NVARCHAR(36),
+    IsGroup BIT,
+    GroupDeviceId INT,
+    DurationValue INT,
+    NumOfDetectionsValue INT
+);

@@ -124,6 +124,54 @@ namespace WeR.DataAccess
             return Convert.ToInt32(configurationSet.ExecuteScalar());
         }
 
+        /// <summary>
+        /// The calculated rules (AdlAnalyticsRuleTbl; RuleType names the rule's kind, PossibleFall or
+        /// LowActivity) and their periods (AdlAnalyticsPeriodTbl) of the panel.
+        /// </summary>
+        public AdlAccountRulesAnalyticsDto GetRulesForOldAnalytics(int panelId)
+        {
+            var analyticsRules = new AdlAccountRulesAnalyticsDto { PanelId = panelId };
+            using var connection = OpenConnection();
+            using (var command = CreateCommand(connection, "SELECT PeriodId, Name, Is24Hours, StartTime, EndTime, ExternalId FROM AdlAnalyticsPeriodTbl WHERE CpId = @panelId", ("@panelId", panelId)))
+            {
+                var reader = command.ExecuteReader();
+                while (reader.Read())
+                {
+                    analyticsRules.Periods.Add(new AdlAccountRulesAnalyticsPeriodDto
+                    {
+                        PeriodId = reader.GetInt32(0),
+                        Name = reader.IsDBNull(1) ? null : reader.GetString(1),
+                        Is24Hours = reader.GetBoolean(2),
+                        StartTime = reader.GetDateTime(3),
+                        EndTime = reader.GetDateTime(4),
+                        ExternalId = Guid.Parse(reader.GetString(5))
+                    });
+                }
+
+                reader.Close();
+            }
+
+            using (var command = CreateCommand(connection, "SELECT RuleType, PeriodId, PeriodExternalId, IsGroup, GroupDeviceId, DurationValue, NumOfDetectionsValue FROM AdlAnalyticsRuleTbl WHERE CpId = @panelId", ("@panelId", panelId)))
+            {
+                var reader = command.ExecuteReader();
+                while (reader.Read())
+                {
+                    AdlAccountRulesAnalyticsRuleDto rule = reader.GetString(0) == "PossibleFall"
+                        ? new AdlAccountRulesAnalyticsRulePossibleFallDto { DurationValue = reader.GetInt32(5) }
+                        : new AdlAccountRulesAnalyticsRuleLowActivityDto { NumOfDetectionsValue = reader.GetInt32(6) };
+                    rule.PeriodId = reader.GetInt32(1);
+                    rule.PeriodExternalId = Guid.Parse(reader.GetString(2));
+                    rule.IsGroup = reader.GetBoolean(3);
+                    rule.GroupDeviceId = reader.GetInt32(4);
+                    analyticsRules.Rules.Add(rule);
+                }
+
+                reader.Close();
+            }
+
+            return analyticsRules;
+        }
+
         private static IAdlAccountRules CreateAccountRules(string accountIdentifier, int panelId)
         {
             var accountRules = IocManager.Instance.Resolve<IAdlAccountRules>();

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using WeR.Infrastructure.Entites.ADL;
+using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.Adl;
 using WeR.Infrastructure.Interfaces.Panel;
 
 namespace WeR.DataAccess
@@ -27,6 +30,53 @@ namespace WeR.DataAccess
 
             reader.Close();
             return phoneNumbers;
+        }
+
+        public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId, AdlDevicesFilter filter)
+        {
+            var devices = new List<AdlDevice>();
+            using var connection = OpenConnection();
+            using (var command = CreateCommand(connection, "SELECT rowid, DeviceId, ActivityType, DeviceFamily FROM AdlDeviceTbl WHERE CpId = @panelId", ("@panelId", panelId)))
+            {
+                var reader = command.ExecuteReader();
+                while (reader.Read())
+                {
+                    var deviceFamily = reader.IsDBNull(3) ? 0 : reader.GetInt32(3);
+                    if (filter.DeviceFamilyTypes.Contains(deviceFamily))
+                    {
+                        devices.Add(new AdlDevice
+                        {
+                            Id = reader.GetInt32(0),
+                            DeviceId = reader.GetInt32(1),
+                            ActivityType = reader.IsDBNull(2) ? ActvtTypes.Unknown : (ActvtTypes)reader.GetInt32(2),
+                            DeviceFamily = deviceFamily
+                        });
+                    }
+                }
+
+                reader.Close();
+            }
+
+            using (var command = CreateCommand(connection, "SELECT DeviceId, AssociationType, RelatedDeviceId FROM AdlDeviceAssociationTbl WHERE CpId = @panelId", ("@panelId", panelId)))
+            {
+                var reader = command.ExecuteReader();
+                while (reader.Read())
+                {
+                    var deviceId = reader.GetInt32(0);
+                    foreach (var device in devices.Where(o => o.DeviceId == deviceId))
+                    {
+                        device.DeviceAssociations.Add(new AdlDeviceAssociation
+                        {
+                            AssociationType = (DeviceAssociationTypes)reader.GetInt32(1),
+                            RelatedDevice = new AdlDevice { DeviceId = reader.GetInt32(2) }
+                        });
+                    }
+                }
+
+                reader.Close();
+            }
+
+            return devices;
         }
 
         public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId)

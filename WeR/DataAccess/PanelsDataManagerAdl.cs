@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using LORRITOR.Zeus.Core.Model.Enums;
 using WeR.Infrastructure.Entites.Account;
 using WeR.Infrastructure.Entites.Panel;
@@ -86,6 +87,42 @@ namespace WeR.DataAccess
         {
             var value = ExecuteScalar("SELECT CpId FROM CpTbl WHERE Account = @account", ("@account", accountIdentifier));
             return value == null ? null : Convert.ToInt32(value);
+        }
+
+        public PanelServicePackages GetPanelServicePackage(int panelId)
+        {
+            var value = ExecuteScalar("SELECT ControlPanelServicePackageId FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId));
+            return value == null ? PanelServicePackages.None : (PanelServicePackages)Convert.ToInt32(value);
+        }
+
+        public List<IDefaultSecurityZone> GetDefaultSecurityZone(string panelId)
+        {
+            var securityZones = new List<IDefaultSecurityZone>();
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection, "SELECT DeviceRowId, ClearPossibleFall FROM AdlDefaultSecurityZoneTbl WHERE CpId = @panelId", ("@panelId", panelId)).ExecuteReader();
+            while (reader.Read())
+            {
+                securityZones.Add(new AdlDefaultSecurityZone { DbRowId = reader.GetInt32(0), ClearPossibleFall = reader.GetBoolean(1) });
+            }
+
+            reader.Close();
+            return securityZones;
+        }
+
+        public IPanelData GetPanelDataFromDb(int panelId)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection, "SELECT ActivityReportInterval, PeriodicTestPeriod FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId)).ExecuteReader();
+            try
+            {
+                return reader.Read()
+                    ? new AdlPanelData { ActivityReportInterval = reader.IsDBNull(0) ? null : reader.GetInt32(0), PeriodicTestPeriod = reader.IsDBNull(1) ? null : reader.GetInt32(1) }
+                    : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public PanelHardwareServicePackage GetPanelHardwareServicePackageId(string accountIdentifier)

@@ -14,7 +14,11 @@ namespace LORRITOR.Zeus.Core.Model.Enums
         None = 0,
         Regular = 10,
         Commercial = 11,
-        CommercialPremium = 12
+        CommercialPremium = 12,
+        WeGuard2 = 20,
+        NewHttp = 21,
+        LocalHistoryNewHttp = 22,
+        Public = 23
     }
 
     public static class PanelServicePackagesExt

@@ -13,5 +13,19 @@ namespace WeR.Infrastructure.Enums
             var display = field?.GetCustomAttribute<DisplayAttribute>();
             return display?.GetName() ?? value.ToString();
         }
+
+        /// <returns>the activity type with this display string (any letter case), Unknown when none has it</returns>
+        public static ActvtTypes GetEnumValueFromDisplayString(this string displayString)
+        {
+            foreach (ActvtTypes activityType in Enum.GetValues(typeof(ActvtTypes)))
+            {
+                if (string.Equals(activityType.GetDisplayString(), displayString, StringComparison.OrdinalIgnoreCase))
+                {
+                    return activityType;
+                }
+            }
+
+            return ActvtTypes.Unknown;
+        }
     }
 }

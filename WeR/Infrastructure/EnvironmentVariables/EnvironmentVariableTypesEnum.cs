@@ -17,6 +17,10 @@ namespace WeR.Infrastructure.EnvironmentVariables
         TcpListenerPort,
         TcpListenerSslPort,
         TcpListenerCertificate,
-        TcpListenerConnectionTimeout
+        TcpListenerConnectionTimeout,
+        FtpServerAddress,
+        FtpServerPort,
+        FtpServerUserName,
+        FtpServerPassword
     }
 }

@@ -7,6 +7,7 @@ namespace WeR.Infrastructure.JsonEntities
     {
         ADL_RULE_VALIDATION_ERROR,
         PanelNotExist,
-        NonExistingAccount
+        NonExistingAccount,
+        Ok
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using WeR.Infrastructure.Entites.ConfigFileGeneration;
 using WeR.Infrastructure.Enums.Adl;
-using WeR.Infrastructure.GenericMetadata;
 using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
 using WeR.Infrastructure.Interfaces.Helpers;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using BL.Settings.Adl.ConfigFileGeneration.PeriodIdMapper;
-using BL.Settings.Adl.ConfigFileGeneration.RuleConfigFileIds;
 using PostSharp.Patterns.Diagnostics;
 using WeR.Infrastructure.Entites.ConfigFileGeneration;
 using WeR.Infrastructure.Enums.Adl;

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
-using WeR.Infrastructure.Interfaces.Device;
 using WeR.Infrastructure.Interfaces.Helpers;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using WeR.Infrastructure.Logging;
@@ -12,9 +11,8 @@ using WeR.Infrastructure.Logging.Entites;
 using WeR.Infrastructure.Entites.ADL;
 using WeR.Infrastructure.Entites.ConfigFileGeneration;
 using WeR.Infrastructure.Enums.Adl;
-using WeR.Infrastructure.Utilities.Adl;
 
-[Advice(typeof(LoggingAdvice<AdlConfigFileBuilderBase<TFileBodyType>>), AdviceType = LoggingAdviceType.LogWithCallerAndTimeMeasurement)]
+[Advice(typeof(LoggingAdvice<>), AdviceType = LoggingAdviceType.LogWithCallerAndTimeMeasurement)]
 public abstract partial class AdlConfigFileBuilderBase<TFileBodyType> : IAdlConfigFileBuilder
     where TFileBodyType : AdlConfigFileBodyBase
 {

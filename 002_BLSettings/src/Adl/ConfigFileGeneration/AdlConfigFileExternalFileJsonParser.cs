@@ -73,15 +73,17 @@ public class AdlConfigFileExternalFileJsonParser : IAdlConfigFileExternalFileJso
 
         try
         {
-            // Any deserialization failure is mapped to InvalidSyntaxOrEmptyFile. The raw text is
-            // kept on the result alongside the parsed fields.
+            // Any deserialization failure is mapped to InvalidSyntaxOrEmptyFile, but a refusal that
+            // already carries its code (thrown by an item's deserialization hook, and wrapped by the
+            // reflection that called it) keeps it. The raw text is kept on the result alongside the
+            // parsed fields.
             var jsonObj = JsonConvert.DeserializeObject<ConfigFileExternalFileJsonFileData>(fileData);
             jsonObj.RawData = fileData;
             return jsonObj;
         }
         catch (Exception e)
         {
-            throw new ConfigFileExternalFileException(e)
+            throw e.GetBaseException() as ConfigFileExternalFileException ?? new ConfigFileExternalFileException(e)
             {
                 ExternalFileParserResponseCodes = AdlConfigFileExternalFileParserResponseCodesEnum.InvalidSyntaxOrEmptyFile
             };
@@ -187,6 +189,7 @@ public class AdlConfigFileExternalFileJsonParser : IAdlConfigFileExternalFileJso
         if (rule is IAdlRuleDuration ruleDuration)
         {
             ruleDuration.DurationValue = ruleFromConfig.DurationValue;
+            ruleDuration.DurationUnits = ruleFromConfig.DurationUnits;
         }
 
         if (rule is IAdlRuleGroupDevice ruleGroupDevice)
@@ -205,6 +208,7 @@ public class AdlConfigFileExternalFileJsonParser : IAdlConfigFileExternalFileJso
         if (rule is IAdlRuleDelay ruleDelay)
         {
             ruleDelay.DelayValue = ruleFromConfig.DelayValue;
+            ruleDelay.DelayUnits = ruleFromConfig.DelayUnits;
         }
 
         if (rule is IAdlRuleBaseWithPeriod ruleWithPeriod)
@@ -304,7 +308,7 @@ public class AdlConfigFileExternalFileJsonParser : IAdlConfigFileExternalFileJso
                 ActivityType = device.ActivityType,
                 DeviceFamily = (int)device.DeviceFamily,
                 DeviceId = device.DeviceId,
-                ClearPossibleFall = !device.ClearPossibleFall,
+                ClearPossibleFall = device.ClearPossibleFall,
                 Bypass = device.Bypass,
                 BypassExtremeTemperature = device.BypassExtremeTemperature,
                 EnableLeds = device.EnableLeds,
@@ -317,12 +321,15 @@ public class AdlConfigFileExternalFileJsonParser : IAdlConfigFileExternalFileJso
                 SafetyStandard = device.SafetyStandard,
             };
 
+            if (device.AssociatedDeviceId.HasValue)
+                adlConfigFileDataDevice.DeviceAssociations.Add(new AdlConfigFileDataDeviceAssociation() { AssociationType = DeviceAssociationTypes.WALK_OPTION, RelatedDeviceId = device.AssociatedDeviceId.Value });
+
             initDataExternalFile.Devices.Add(adlConfigFileDataDevice);
         }
-        // The newly built devices never set DeviceAssociations, so this loop only affects devices
-        // that were already in the list before this parse.
+        // Each device keeps only its associations with other devices of the file.
         foreach (var item in initDataExternalFile.Devices.Where(o => o.DeviceAssociations != null && o.DeviceAssociations.Any()))
         {
+            var validAssociations = new List<AdlConfigFileDataDeviceAssociation>();
             // Self-associations, where RelatedDeviceId equals the host's DeviceId, are skipped.
             foreach (var association in item.DeviceAssociations.Where(o => o.RelatedDeviceId != item.DeviceId))
             {
@@ -338,10 +345,9 @@ public class AdlConfigFileExternalFileJsonParser : IAdlConfigFileExternalFileJso
                     RelatedDeviceId = association.RelatedDeviceId,
                     AssociationType = association.AssociationType
                 };
-                // The new association is added to the same DeviceAssociations collection that the
-                // inner loop is enumerating.
-                item.DeviceAssociations.Add(assoc);
+                validAssociations.Add(assoc);
             }
+            item.DeviceAssociations = validAssociations;
         }
     }
 

@@ -142,7 +142,6 @@ namespace BL.Settings.Adl.ConfigFileGeneration
                 case AdlConfigFileFieldIdsEnum.Adl_Panel_FixedBlueAmbientLIghtLED_Enable:
                 case AdlConfigFileFieldIdsEnum.Adl_Panel_AmbientLightLedForVoiceAnnouncements_Enable:
                 case AdlConfigFileFieldIdsEnum.Adl_Panel_CellularProviderLock_Enable:
-                case AdlConfigFileFieldIdsEnum.Adl_Panel_LockedCellularProvider_MCCMNC:
                 case AdlConfigFileFieldIdsEnum.Adl_Panel_SwitchCellularProviderAutomatically_Enable:
                     // bool.Parse accepts only "true" or "false", in any letter case and with
                     // surrounding whitespace. Any other text throws FormatException and null
@@ -152,6 +151,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration
                 case AdlConfigFileFieldIdsEnum.Adl_Panel_Remote_Caller_Service_CallNumberPND:
                 case AdlConfigFileFieldIdsEnum.Adl_Panel_Authentication_Password:
                 case AdlConfigFileFieldIdsEnum.Adl_Panel_Account:
+                case AdlConfigFileFieldIdsEnum.Adl_Panel_LockedCellularProvider_MCCMNC:
                     // These values go to the device exactly as written in the file, with no
                     // trimming or conversion.
                     return inputValue;

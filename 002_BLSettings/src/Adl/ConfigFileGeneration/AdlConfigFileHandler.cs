@@ -7,8 +7,11 @@ using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using WeR.Infrastructure.Interfaces.Api;
+using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Utilities.Ftp;
-using static WeR.Infrastructure.Enums.AdlEventModel;
+using WeR.Infrastructure.Enums.AdlEventModel;
+using AdlEventModel = WeR.Infrastructure.Enums.AdlEventModel;
+using JsonEntities = WeR.Infrastructure.JsonEntities;
 using WeR.Infrastructure.Shared.Aspects.Logging;
 using WeR.Infrastructure;
 using WeR.Infrastructure.Shared.Aspects.Exceptions;
@@ -129,7 +132,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration
         {
             string result;
 
-            var rules = _adlRulesHandler.GetRulesForAccount(accountIdentifier);
+            var rules = _adlRulesHandler.GetRulesForAccount(accountIdentifier, IocManager.Instance.Resolve<IPanelsDataManagerAdl>().GetPanelIdByAccountIdentifier(accountIdentifier).Value);
 
             var configFile = CreateConfigFile(rules);
 
@@ -177,7 +180,8 @@ namespace BL.Settings.Adl.ConfigFileGeneration
 
             var configFileFtpUtility = GetConfigFileFtpUtilityInstance();
 
-            configFileFtpUtility.Upload(configFile.FileName, filePath, true);
+            if (!configFileFtpUtility.Upload(configFile.FileName, filePath, true))
+                throw new IOException($"The configuration file {configFile.FileName} was not uploaded");
 
             result = configFile.FileName;
 

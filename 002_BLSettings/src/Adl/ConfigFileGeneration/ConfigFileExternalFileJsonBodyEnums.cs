@@ -34,5 +34,9 @@ public enum ConfigFileExternalFileJsonBodyRuleTypeEnum
     Inactivity,
     SustainedActivity,
     PossibleFall,
-    LowActivity
+    LowActivity,
+    ExcessiveNumOfDetectionsWithPresence,
+    HighNumOfVisitsWithPresence,
+    LowNumOfVisitsWithPresence,
+    LowNumOfDetectionsWithPresence
 }

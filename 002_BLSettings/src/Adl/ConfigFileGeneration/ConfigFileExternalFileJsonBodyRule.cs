@@ -3,15 +3,11 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 using System.Runtime.Serialization;
-using WeR.Generic.Logger;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.Adl;
 using WeR.Infrastructure.Exceptions;
-using WeR.Infrastructure.Generic.Dictionary;
 using WeR.Infrastructure.Interfaces.ConfigurationFileCreation;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
-using WeR.Infrastructure.Serializations;
-using WeR.TimeZone;
 
 namespace BL.Settings.Adl.ConfigFileGeneration
 {

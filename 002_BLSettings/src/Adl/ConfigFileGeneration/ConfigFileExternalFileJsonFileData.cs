@@ -158,7 +158,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration
             var rules = payload.SafeReadChildTokenFromElement("rules");
             if (!IsStringEmptyJson(rules))
             {
-                if (PanelServicePackages == PanelServicePackages.Public)
+                if (PanelServicePackages == PanelServicePackages.Pro)
                 {
                     var objList = JsonConvert.DeserializeObject<List<ConfigFileExternalFileJsonBodyRulePro>>(rules);
                     Rules = objList.OfType<ConfigFileExternalFileJsonBodyRule>().ToList();

@@ -99,6 +99,69 @@ public static class RuleAdlConfigFileExt
                 id = 5;
                 break;
 
+            // ADL rules: low number of detections and possible fall share the analytics engine's
+            // ids of low activity (2) and possible fall (4).
+            case AdlRuleTypeEnum.OpenDoor:
+                id = 1;
+                break;
+            case AdlRuleTypeEnum.LowNumOfDetectionsType:
+                id = 2;
+                break;
+            case AdlRuleTypeEnum.Reported:
+                id = 3;
+                break;
+            case AdlRuleTypeEnum.PossibleFall:
+                id = 4;
+                break;
+            case AdlRuleTypeEnum.VA_TYPE_PRESENCE:
+                id = 5;
+                break;
+            case AdlRuleTypeEnum.ExcessiveNumOfDetections:
+                id = 6;
+                break;
+            case AdlRuleTypeEnum.UnexpectedPresence:
+                id = 7;
+                break;
+            case AdlRuleTypeEnum.HighNumOfVisits:
+                id = 8;
+                break;
+            case AdlRuleTypeEnum.LongStay:
+                id = 9;
+                break;
+            case AdlRuleTypeEnum.ShortStay:
+                id = 10;
+                break;
+            case AdlRuleTypeEnum.ShortStayBedroomBlockadeLogic:
+                id = 11;
+                break;
+            case AdlRuleTypeEnum.LowNumOfVisits:
+                id = 12;
+                break;
+            case AdlRuleTypeEnum.NoActivityDetected:
+                id = 13;
+                break;
+            case AdlRuleTypeEnum.Absent:
+                id = 14;
+                break;
+            case AdlRuleTypeEnum.Inactivity:
+                id = 15;
+                break;
+            case AdlRuleTypeEnum.SustainedActivity:
+                id = 16;
+                break;
+            case AdlRuleTypeEnum.UnexpectedEntryExit:
+                id = 17;
+                break;
+            case AdlRuleTypeEnum.BathroomSafeguard:
+                id = 18;
+                break;
+            case AdlRuleTypeEnum.BedroomSafeguard:
+                id = 19;
+                break;
+            case AdlRuleTypeEnum.NoPossibleMovement:
+                id = 20;
+                break;
+
             // Unlike the activity mapping, an unlisted rule type throws, so a new AdlRuleTypeEnum
             // member fails file generation until it gets an id here.
             default:

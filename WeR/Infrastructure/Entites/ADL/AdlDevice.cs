@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using WeR.Infrastructure.Enums;
+
 namespace WeR.Infrastructure.Entites.ADL
 {
     /// <summary>
@@ -5,6 +8,20 @@ namespace WeR.Infrastructure.Entites.ADL
     /// </summary>
     public class AdlDevice
     {
+        public AdlDevice()
+        {
+            DeviceAssociations = new List<AdlDeviceAssociation>();
+        }
+
+        /// <summary> The device's row in the database. </summary>
+        public int Id { get; set; }
+
         public int DeviceId { get; set; }
+
+        public ActvtTypes ActivityType { get; set; }
+
+        public int DeviceFamily { get; set; }
+
+        public List<AdlDeviceAssociation> DeviceAssociations { get; set; }
     }
 }

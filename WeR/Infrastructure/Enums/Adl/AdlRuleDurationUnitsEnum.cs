@@ -5,5 +5,8 @@ namespace WeR.Infrastructure.Enums.Adl
     /// </summary>
     public enum AdlRuleDurationUnitsEnum
     {
+        Seconds,
+        Minutes,
+        Hours
     }
 }

@@ -10,6 +10,9 @@ namespace WeR.Infrastructure.Interfaces.Panel
     {
         IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId);
 
+        /// <summary> The panel's devices of the filter's families, with their associations. </summary>
+        IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId, AdlDevicesFilter filter);
+
         /// <returns>0 when no panel has the account</returns>
         int GetPanelId(string panelAccount);
 

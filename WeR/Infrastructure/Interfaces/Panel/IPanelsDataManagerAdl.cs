@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using LORRITOR.Zeus.Core.Model.Enums;
 using WeR.Infrastructure.Entites.Account;
 using WeR.Infrastructure.Entites.Panel;
 
@@ -27,5 +29,14 @@ namespace WeR.Infrastructure.Interfaces.Panel
         AdlExpressInstallStatusEnum? GetPanelInstallState(int panelId);
 
         void UpdatePanelInstallState(int panelId, AdlExpressInstallStatusEnum installState);
+
+        /// <returns>None when the panel has no package</returns>
+        PanelServicePackages GetPanelServicePackage(int panelId);
+
+        /// <returns>the security zone settings of the panel's devices that have any</returns>
+        List<IDefaultSecurityZone> GetDefaultSecurityZone(string panelId);
+
+        /// <returns>null when no panel has the id</returns>
+        IPanelData GetPanelDataFromDb(int panelId);
     }
 }

@@ -1,3 +1,5 @@
+using WeR.Infrastructure.Enums;
+
 namespace WeR.Infrastructure.Interfaces.Policies.Adl.Rules
 {
     /// <summary>
@@ -5,5 +7,6 @@ namespace WeR.Infrastructure.Interfaces.Policies.Adl.Rules
     /// </summary>
     public interface IAdlAccountRulesPanelInfo
     {
+        PanelDeviceTypes PanelDeviceType { get; set; }
     }
 }

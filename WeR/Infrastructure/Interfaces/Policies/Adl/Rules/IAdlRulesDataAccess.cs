@@ -9,5 +9,8 @@ namespace WeR.Infrastructure.Interfaces.Policies.Adl.Rules
 
         /// <summary> Stores the rules and periods as the panel's rules; returns the new configuration set id. </summary>
         int SaveRules(IAdlAccountRules accountRules);
+
+        /// <summary> The panel's calculated rules and their periods (the old analytics engine's). </summary>
+        AdlAccountRulesAnalyticsDto GetRulesForOldAnalytics(int panelId);
     }
 }

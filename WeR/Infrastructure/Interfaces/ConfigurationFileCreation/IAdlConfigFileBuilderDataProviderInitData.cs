@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.Interfaces.ConfigurationFileCreation
+{
+    /// <summary>
+    /// The input of a configuration file data provider.
+    /// </summary>
+    public interface IAdlConfigFileBuilderDataProviderInitData
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace WeR.Infrastructure.JsonEntities
+{
+    /// <summary>
+    /// The answer of an API call.
+    /// </summary>
+    public class Result
+    {
+        public ResponseCode Response { get; set; }
+    }
+}

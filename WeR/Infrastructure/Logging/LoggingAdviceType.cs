@@ -1,0 +1,10 @@
+namespace WeR.Infrastructure.Logging
+{
+    /// <summary>
+    /// What a LoggingAdvice logs of a call.
+    /// </summary>
+    public enum LoggingAdviceType
+    {
+        LogWithCallerAndTimeMeasurement
+    }
+}
