@@ -129,10 +129,16 @@ CREATE TABLE AvailableAccountsTbl (
 -- ADL account rules, vendor ADL settings and ADL alerts (the WeR.DataAccess classes behind
 -- BL.Settings.Adl).
 
--- Vendors, with the password policy each names (ConfigurationPoliciesDataAccess).
+-- Vendors, with the password policy each names (ConfigurationPoliciesDataAccess) and their other
+-- settings (VendorsDal); PhoneRegistrationSettings is a JSON document of the PIN code rules, a rule
+-- it leaves out keeps its default.
 CREATE TABLE VendorTbl (
-    VendorId INT,
-    PasswordPolicy NVARCHAR(50)
+    VendorId INTEGER PRIMARY KEY,
+    VendorName NVARCHAR(100),
+    VendorExternalId NVARCHAR(50),
+    PasswordPolicy NVARCHAR(50),
+    PanelTimeZoneChangeInterval INT,
+    PhoneRegistrationSettings NVARCHAR(1000)
 );
 
 -- A vendor's service packages, with the rules and user policies each names.
@@ -252,6 +258,8 @@ CREATE TABLE AdlDeviceTbl (
 CREATE TABLE AdlUserTbl (
     UserId INTEGER PRIMARY KEY,
     Account NVARCHAR(50),
+    -- The vendor of an administrator (UsersHandler).
+    VendorId INT,
     Role INT,
     LanguageId INT,
     UserName NVARCHAR(100),
@@ -290,4 +298,81 @@ CREATE TABLE UserNotificationTbl (
     HorizontalAccuracy FLOAT,
     SenderType NVARCHAR(50),
     SenderId NVARCHAR(50)
+);
+
+-- Phone registration, vendors and settings (the WeR classes behind BL.Settings.TempToken,
+-- BL.Settings.Vendor and BL.Settings.SettingsHandler).
+
+-- A vendor's name in each language.
+CREATE TABLE VendorNameTbl (
+    VendorId INT,
+    LanguageId INT,
+    Name NVARCHAR(100)
+);
+
+-- The statuses a vendor's accounts can hold.
+CREATE TABLE AccountStatusTbl (
+    VendorId INT,
+    KeyId INT,
+    DisplayName NVARCHAR(50),
+    Description NVARCHAR(200),
+    IsDefault BIT
+);
+
+-- The time zones a vendor offers (TimeZoneTbl ids).
+CREATE TABLE VendorTimeZoneTbl (
+    VendorId INT,
+    TimeZoneId INT
+);
+
+-- The alert preferences a vendor's new users of a role (AdlUserRolesEnum) start with, a JSON
+-- document of DefaultUserSettings.
+CREATE TABLE AlertPreferencesDefaultTbl (
+    VendorId INT,
+    Role INT,
+    Preferences NVARCHAR(2000)
+);
+
+-- PIN codes sent to phone numbers to register them, with their wrong tries; IssueTime is UTC.
+CREATE TABLE PhoneNumberRegistrationTbl (
+    Id INTEGER PRIMARY KEY,
+    VendorId INT,
+    PhoneNumber NVARCHAR(20),
+    PinCode NVARCHAR(20),
+    IssueTime DATETIME,
+    RetryCount INT NOT NULL DEFAULT 0,
+    IsUsed BIT NOT NULL DEFAULT 0
+);
+
+-- Session tokens: of an account, or temporary ones of a phone's registration; ExpirationTime is UTC.
+CREATE TABLE UserSessionTokenTbl (
+    Token NVARCHAR(64),
+    Account NVARCHAR(50),
+    PhoneNumberRegistrationId INT,
+    ExpirationTime DATETIME
+);
+
+-- The languages, countries and time zones offered for each panel type (SettingsDataManager): a row
+-- for each panel type; country and time zone names are given in a language.
+CREATE TABLE LanguageTbl (
+    LanguageId INT,
+    CultureName NVARCHAR(20),
+    Name NVARCHAR(50),
+    PanelTypeCode INT
+);
+
+CREATE TABLE CountryTbl (
+    CountryId INT,
+    LanguageId INT,
+    Name NVARCHAR(100),
+    PanelTypeCode INT
+);
+
+CREATE TABLE TimeZoneTbl (
+    TimeZoneId INT,
+    OlsonName NVARCHAR(50),
+    CountryId INT,
+    LanguageId INT,
+    Name NVARCHAR(100),
+    PanelTypeCode INT
 );

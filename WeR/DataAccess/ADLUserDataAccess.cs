@@ -35,5 +35,10 @@ namespace WeR.DataAccess
             reader.Close();
             return limit > 0 ? users.Take(limit).ToList() : users;
         }
+
+        public void DeleteFromUserSessionToken(string token)
+        {
+            ExecuteNonQuery("DELETE FROM UserSessionTokenTbl WHERE Token = @token", ("@token", token));
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WeR.Infrastructure.Entites.ADL;
+using WeR.Infrastructure.Interfaces.Notification;
 using WeR.Infrastructure.Interfaces.Panel;
 
 namespace WeR.DataAccess
@@ -27,6 +28,12 @@ namespace WeR.DataAccess
 
             reader.Close();
             return phoneNumbers;
+        }
+
+        public string GetAccountNumberByMobilePhone(MobilePhoneNumberDto mobilePhone)
+        {
+            return (string)ExecuteScalar("SELECT CpTbl.Account FROM MobilePhoneTbl INNER JOIN CpTbl ON CpTbl.CpId = MobilePhoneTbl.CpId WHERE MobilePhoneTbl.PhoneNumberInLocalFormat = @phoneNumber",
+                ("@phoneNumber", mobilePhone.PhoneNumberInLocalFormat));
         }
 
         public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId)

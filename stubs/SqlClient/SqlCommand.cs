@@ -1,5 +1,5 @@
 // Stand-in for System.Data.SqlClient.SqlCommand: runs the command text on SQLite. Of the T-SQL that
-// the code sends, it maps what SQLite lacks (SCOPE_IDENTITY(), SELECT TOP n); [bracketed] names
+// the code sends, it maps what SQLite lacks (SCOPE_IDENTITY(), GETUTCDATE(), SELECT TOP n); [bracketed] names
 // SQLite takes as they are. A CommandType.StoredProcedure command runs
 // database/procedures/<name>.sql with the command's parameters.
 using System.Text.RegularExpressions;
@@ -88,6 +88,7 @@ namespace System.Data.SqlClient
         private static string MapTransactSql(string text)
         {
             text = Regex.Replace(text, @"\bSCOPE_IDENTITY\(\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"\bGETUTCDATE\(\)", "strftime('%Y-%m-%d %H:%M:%f', 'now')", RegexOptions.IgnoreCase);
 
             var top = TopClause.Match(text);
             if (top.Success)

@@ -4,11 +4,9 @@ namespace BL.Settings.TempToken
     using System.Security.Cryptography;
     using System.Text;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop;
-    using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Exception;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.ExecutionTime;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.HandleLogException;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.Parameters;
-    using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.Traing;
     using WeR.Infrastructure.Infrastructure.Ioc;
     using WeR.Infrastructure.Interfaces.Helpers;
     using WeR.Infrastructure.Interfaces.TempToken;

@@ -29,7 +29,7 @@ namespace BL.Settings.Vendor
         private void ValidateDisplayName(IAccountStatuses accountStatuses)
         {
             var duplicateDisplayNames = accountStatuses
-                .GroupBy(o => o.DisplayName, status => status.DisplayName.ToLower())
+                .GroupBy(o => o.DisplayName.ToLower(), status => status.DisplayName)
                 .Where(x => x.Count() > 1)
                 .Select(n => n.Key).ToList();
             if (duplicateDisplayNames.Any())

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using WeR.Infrastructure.Container.InjectAttribute;
 using WeR.Infrastructure.Interfaces.Api;
 using WeR.Infrastructure.Interfaces.Vendors;
 

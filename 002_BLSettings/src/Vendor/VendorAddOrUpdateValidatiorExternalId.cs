@@ -1,4 +1,3 @@
-using WeR.Infrastructure.Container.InjectAttribute;
 using WeR.Infrastructure.Interfaces.Vendors;
 using WeR.Infrastructure.ServicePackages;
 

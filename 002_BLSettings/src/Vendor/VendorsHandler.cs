@@ -1,4 +1,3 @@
-using PostSharp.Serialization;
 using WeR.Infrastructure.Entites.User;
 using WeR.Infrastructure.Interfaces.Logging;
 using WeR.Infrastructure.Interfaces.Settings;

@@ -14,7 +14,11 @@ namespace LORRITOR.Zeus.Core.Model.Enums
         None = 0,
         Regular = 10,
         Commercial = 11,
-        CommercialPremium = 12
+        CommercialPremium = 12,
+        // The vendor defaults give Security the Pro rules policy and Health the Family one.
+        Security = Pro,
+        Health = Family,
+        TrialAndDemo = 13
     }
 
     public static class PanelServicePackagesExt

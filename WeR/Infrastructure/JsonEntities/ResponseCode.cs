@@ -7,6 +7,12 @@ namespace WeR.Infrastructure.JsonEntities
     {
         ADL_RULE_VALIDATION_ERROR,
         PanelNotExist,
-        NonExistingAccount
+        NonExistingAccount,
+        ValidationError,
+        ServerError_PhoneRegistrationNotFoundByNumber,
+        ServerError_PhoneRegistrationPinCodeIsUsed,
+        ServerError_PhoneRegistrationMaxRetriesReached,
+        UnderMinimumIntervalBetweenRetries,
+        MaxRetryCountExceeded
     }
 }

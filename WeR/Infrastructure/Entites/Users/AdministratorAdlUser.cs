@@ -5,5 +5,7 @@ namespace WeR.Infrastructure.Entites.Users
     public class AdministratorAdlUser : IAdministratorAdlUser
     {
         public int UserId { get; set; }
+
+        public int VendorId { get; set; }
     }
 }

@@ -10,5 +10,10 @@ namespace WeR.Infrastructure.Interfaces.Api
         /// resident comes back as an IResidentAdlUser, and so on for each role.
         /// </summary>
         IEnumerable<IBaseAdlUser> GetUsersForAccount(string accountIdentifier, int limit, List<AdlUserRolesEnum> roles);
+
+        /// <summary>
+        /// Ends the session that the token opened.
+        /// </summary>
+        void DeleteFromUserSessionToken(string token);
     }
 }

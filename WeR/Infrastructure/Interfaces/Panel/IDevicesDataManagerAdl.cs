@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using WeR.Infrastructure.Entites.ADL;
+using WeR.Infrastructure.Interfaces.Notification;
 
 namespace WeR.Infrastructure.Interfaces.Panel
 {
@@ -14,5 +15,8 @@ namespace WeR.Infrastructure.Interfaces.Panel
         int GetPanelId(string panelAccount);
 
         List<string> GetMobilePhoneNumbersInLocalFormat(string panelAccount);
+
+        /// <returns>the account of the panel the phone is paired with, or null</returns>
+        string GetAccountNumberByMobilePhone(MobilePhoneNumberDto mobilePhone);
     }
 }

@@ -1,0 +1,13 @@
+using System;
+
+namespace LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.ExecutionTime
+{
+    /// <summary>
+    /// Logs how long its target runs. PostSharp is not served, so the aspect is not woven and the
+    /// attribute only marks its target.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method)]
+    public class LoggingConsiderExecutionTimeAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace WeR.Infrastructure.Interfaces.Logging
+{
+    /// <summary>
+    /// Logs the calls of its target. PostSharp is not served, so the aspect is not woven and the
+    /// attribute only marks its target.
+    /// </summary>
+    public class LogAttribute : PostSharp.Patterns.Diagnostics.LogAttribute
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace WeR.Infrastructure.Interfaces.Settings.NotificationPreferences
+{
+    /// <summary>
+    /// An event group whose notifications go out over a communication channel.
+    /// </summary>
+    public interface INotificationPreference
+    {
+        int Id { get; set; }
+
+        int CommunicationChannelId { get; set; }
+
+        int EventGroupId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WeR.Infrastructure.Interfaces.Vendors
+{
+    public interface IAccountStatusesAddOrUpdateValidatior
+    {
+        void Validate(IAccountStatuses accountStatuses);
+    }
+}

@@ -1,0 +1,7 @@
+namespace WeR.Infrastructure.Interfaces.Vendors
+{
+    public interface IVendorAddOrUpdateValidatior
+    {
+        void Validate(IVendor vendor);
+    }
+}
