@@ -352,8 +352,8 @@ CREATE TABLE UserSessionTokenTbl (
     ExpirationTime DATETIME
 );
 
--- The languages, countries and time zones offered for each panel type (SettingsDataManager): a row
--- for each panel type; country and time zone names are given in a language.
+-- The languages and countries offered for each panel type (SettingsDataManager): a row for each panel
+-- type; a country's name is given in a language.
 CREATE TABLE LanguageTbl (
     LanguageId INT,
     CultureName NVARCHAR(20),
@@ -368,11 +368,9 @@ CREATE TABLE CountryTbl (
     PanelTypeCode INT
 );
 
+-- Time zones with their Olson names (SettingsDataManager), each of a country.
 CREATE TABLE TimeZoneTbl (
     TimeZoneId INT,
     OlsonName NVARCHAR(50),
-    CountryId INT,
-    LanguageId INT,
-    Name NVARCHAR(100),
-    PanelTypeCode INT
+    CountryId INT
 );

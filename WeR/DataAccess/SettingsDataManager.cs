@@ -6,8 +6,8 @@ using WeR.Infrastructure.Settings;
 namespace WeR.DataAccess
 {
     /// <summary>
-    /// The languages, countries and time zones of each panel type (LanguageTbl, CountryTbl,
-    /// TimeZoneTbl).
+    /// The languages and countries of each panel type (LanguageTbl, CountryTbl) and the countries'
+    /// time zones (TimeZoneTbl).
     /// </summary>
     public class SettingsDataManager : DataAccessBase, ISettingsDataManager
     {
@@ -40,16 +40,19 @@ namespace WeR.DataAccess
             return countries;
         }
 
+        /// <summary>
+        /// The time zones of the countries offered for the panel type (named in the language).
+        /// </summary>
         public IList<TimeZoneData> GetTimeZones(int? languageCode, int? countryId, int panelTypeCode)
         {
-            return ReadTimeZones("SELECT TimeZoneId, OlsonName, Name FROM TimeZoneTbl WHERE PanelTypeCode = @panelTypeCode " +
-                "AND (@languageCode IS NULL OR LanguageId = @languageCode) AND (@countryId IS NULL OR CountryId = @countryId) ORDER BY TimeZoneId",
-                ("@panelTypeCode", panelTypeCode), ("@languageCode", languageCode), ("@countryId", countryId));
+            return ReadTimeZones("SELECT TimeZoneId, OlsonName FROM TimeZoneTbl WHERE (@countryId IS NULL OR CountryId = @countryId) " +
+                "AND CountryId IN (SELECT CountryId FROM CountryTbl WHERE PanelTypeCode = @panelTypeCode AND (@languageCode IS NULL OR LanguageId = @languageCode)) ORDER BY TimeZoneId",
+                ("@countryId", countryId), ("@panelTypeCode", panelTypeCode), ("@languageCode", languageCode));
         }
 
         public IList<TimeZoneData> GetTimeZones()
         {
-            return ReadTimeZones("SELECT DISTINCT TimeZoneId, OlsonName, NULL FROM TimeZoneTbl ORDER BY TimeZoneId");
+            return ReadTimeZones("SELECT TimeZoneId, OlsonName FROM TimeZoneTbl");
         }
 
         private static List<Language> ReadLanguages(string commandText, params (string Name, object Value)[] parameters)
@@ -75,7 +78,7 @@ namespace WeR.DataAccess
             var reader = command.ExecuteReader();
             while (reader.Read())
             {
-                timeZones.Add(new TimeZoneData { TimeZoneId = reader.GetInt32(0), OlsonName = reader.GetString(1), Name = reader.IsDBNull(2) ? null : reader.GetString(2) });
+                timeZones.Add(new TimeZoneData { TimeZoneId = reader.GetInt32(0), OlsonName = reader.GetString(1) });
             }
 
             reader.Close();

@@ -4,13 +4,25 @@ using WeR.Infrastructure.Infrastructure.Ioc;
 namespace WeR.Infrastructure.Interfaces.Helpers
 {
     /// <summary>
-    /// Reads a clock through the registered date-time provider.
+    /// The current time on the clock asked for.
     /// </summary>
     public static class DateTimeService
     {
-        public static DateTime? Get(DateTimeProviderTypeEnum dateTimeProviderType)
+        public static DateTime? Get(DateTimeProviderTypeEnum providerType)
         {
-            return IocManager.Instance.Resolve<IDateTimeProvider>().Get(dateTimeProviderType);
+            switch (providerType)
+            {
+                case DateTimeProviderTypeEnum.Local:
+                    return DateTime.Now;
+                case DateTimeProviderTypeEnum.UTC:
+                    return DateTime.UtcNow;
+                case DateTimeProviderTypeEnum.DatabaseUtcTime:
+                    return IocManager.Instance.Resolve<IDateTimeProviderDataAccess>().GetDbUtcTime();
+                case DateTimeProviderTypeEnum.DatabaseTime:
+                    return IocManager.Instance.Resolve<IDateTimeProviderDataAccess>().GetDbUtcTime().ToLocalTime();
+                default:
+                    return null;
+            }
         }
     }
 }

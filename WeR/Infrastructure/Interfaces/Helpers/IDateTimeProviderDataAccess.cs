@@ -2,9 +2,11 @@ using System;
 
 namespace WeR.Infrastructure.Interfaces.Helpers
 {
+    /// <summary>
+    /// The database's clock.
+    /// </summary>
     public interface IDateTimeProviderDataAccess
     {
-        /// <returns>the database server's clock, in UTC</returns>
         DateTime GetDbUtcTime();
     }
 }

@@ -3,10 +3,10 @@ using System;
 namespace LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.ExecutionTime
 {
     /// <summary>
-    /// Logs how long its target runs. PostSharp is not served, so the aspect is not woven and the
-    /// attribute only marks its target.
+    /// Marks a method whose execution time is logged. PostSharp is not served, so the aspect is not
+    /// woven and the attribute does nothing.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method)]
+    [AttributeUsage(AttributeTargets.Method)]
     public class LoggingConsiderExecutionTimeAttribute : Attribute
     {
     }

@@ -3,10 +3,10 @@ using System;
 namespace LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.HandleLogException
 {
     /// <summary>
-    /// Logs the exceptions its target throws. PostSharp is not served, so the aspect is not woven
-    /// and the attribute only marks its target.
+    /// Marks a method whose exceptions are logged. PostSharp is not served, so the aspect is not
+    /// woven and the attribute does nothing.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method)]
+    [AttributeUsage(AttributeTargets.Method)]
     public class LogTaxHandleExceptionAttribute : Attribute
     {
     }
