@@ -4,6 +4,7 @@ using System.Linq;
 using WeR.Infrastructure.Entites.ADL;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Interfaces.Notification;
 using WeR.Infrastructure.Interfaces.Panel;
 
 namespace WeR.DataAccess
@@ -77,6 +78,12 @@ namespace WeR.DataAccess
             }
 
             return devices;
+        }
+
+        public string GetAccountNumberByMobilePhone(MobilePhoneNumberDto mobilePhone)
+        {
+            return (string)ExecuteScalar("SELECT CpTbl.Account FROM MobilePhoneTbl INNER JOIN CpTbl ON CpTbl.CpId = MobilePhoneTbl.CpId WHERE MobilePhoneTbl.PhoneNumberInLocalFormat = @phoneNumber",
+                ("@phoneNumber", mobilePhone.PhoneNumberInLocalFormat));
         }
 
         public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId)

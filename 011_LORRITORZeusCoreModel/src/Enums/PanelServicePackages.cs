@@ -15,6 +15,10 @@ namespace LORRITOR.Zeus.Core.Model.Enums
         Regular = 10,
         Commercial = 11,
         CommercialPremium = 12,
+        // The vendor defaults give Security the Pro rules policy and Health the Family one.
+        Security = Pro,
+        Health = Family,
+        TrialAndDemo = 13,
         WeGuard2 = 20,
         NewHttp = 21,
         LocalHistoryNewHttp = 22,

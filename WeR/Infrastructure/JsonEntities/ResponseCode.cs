@@ -8,6 +8,12 @@ namespace WeR.Infrastructure.JsonEntities
         ADL_RULE_VALIDATION_ERROR,
         PanelNotExist,
         NonExistingAccount,
+        ValidationError,
+        ServerError_PhoneRegistrationNotFoundByNumber,
+        ServerError_PhoneRegistrationPinCodeIsUsed,
+        ServerError_PhoneRegistrationMaxRetriesReached,
+        UnderMinimumIntervalBetweenRetries,
+        MaxRetryCountExceeded,
         Ok
     }
 }
