@@ -126,6 +126,38 @@ public class ConfigFileTests
         }, body.Split('\n').Take(7));
     }
 
+    // A WeGuard2 (analytics) file: calculated periods from slot 0 and manual ones from slot 6,
+    // calculated rules first, a presence rule once per device of its group.
+    [Fact]
+    public void AnalyticsFileHoldsCalculatedRulesFirstAndAPresenceRulePerDevice()
+    {
+        var panel = AdlDatabase.AddPanel(PanelServicePackages.WeGuard2);
+        var calculatedPeriod = Guid.NewGuid().ToString();
+        AdlDatabase.Execute("UPDATE CpTbl SET ActivityReportInterval = 60 WHERE CpId = @panelId", ("@panelId", panel.PanelId));
+        AdlDatabase.Execute("INSERT INTO AdlDeviceTbl (CpId, DeviceId, ActivityType, DeviceFamily) VALUES (@panelId, 3, @walk, 1)", ("@panelId", panel.PanelId), ("@walk", (int)ActvtTypes.Walk));
+        AdlDatabase.Execute("INSERT INTO AdlAnalyticsPeriodTbl (CpId, PeriodId, Is24Hours, StartTime, EndTime, ExternalId) VALUES (@panelId, 1, 0, @start, @end, @externalId)",
+            ("@panelId", panel.PanelId), ("@start", new DateTime(2000, 1, 1, 6, 0, 0)), ("@end", new DateTime(2000, 1, 1, 9, 0, 0)), ("@externalId", calculatedPeriod));
+        AdlDatabase.Execute("INSERT INTO AdlAnalyticsRuleTbl (CpId, RuleType, PeriodId, PeriodExternalId, IsGroup, GroupDeviceId, DurationValue) VALUES (@panelId, 'PossibleFall', 1, @externalId, 0, 3, 60)",
+            ("@panelId", panel.PanelId), ("@externalId", calculatedPeriod));
+        var rules = _rulesHandler.GetRulesForAccount(panel.Account, panel.PanelId);
+        var presence = (IAdlRulePresence)AddRule(rules, AdlRuleTypeEnum.Presence, AddPeriod(rules));
+        presence.IsGroup = true;
+        presence.GroupDeviceList = new[] { 2, 5 };
+        presence.NumOfDetectionsValue = 4;
+        ProgramContainer.Instance.Resolve<IAdlRulesDataAccess>().SaveRules(rules);
+
+        var (header, body) = DownloadFromFtp(ProgramContainer.Instance.Resolve<IAdlConfigFileHandler>().InitConfigFile(panel.Account));
+
+        Assert.Equal(2, header[0]);
+        var lines = body.Split('\n');
+        Assert.Contains(@"T1.0:0\+0600\+0900", lines);
+        Assert.Contains(@"T1.6:0\+0800\+1200", lines);
+        Assert.Contains(@"R1:20\+0\+21\+4\+22\+C\+14\+3", lines);
+        Assert.Contains(@"R2:20\+6\+21\+5\+15\+4\+16\+2\+17\+1", lines);
+        Assert.Contains(@"R3:20\+6\+21\+5\+15\+4\+16\+5\+17\+1", lines);
+        Assert.Contains(@"R4:12\+0\+13\+0\+14\+0\+15\+0", lines);
+    }
+
     [Fact]
     public void ExternalFileImportsIntoAccountRulesAndFileData()
     {
