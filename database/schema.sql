@@ -250,8 +250,11 @@ CREATE TABLE AdlTaskTbl (
 
 -- A panel's devices (DevicesDataManagerAdl).
 CREATE TABLE AdlDeviceTbl (
+    Id INTEGER PRIMARY KEY,
     CpId INT,
-    DeviceId INT
+    DeviceId INT,
+    DeviceFamily INT,
+    ActivityType INT
 );
 
 -- An account's users and the role each holds (AdlUserRolesEnum) (ADLUserDataAccess).
@@ -376,12 +379,10 @@ CREATE TABLE TimeZoneTbl (
 );
 
 -- What a panel's configuration file needs (002 ConfigFileGeneration): the panel's reporting
--- intervals in minutes (PanelsDataManagerAdl.GetPanelDataFromDb), its devices' activity and
--- family (DevicesDataManagerAdl; a device's Id is its rowid) and their associations.
+-- intervals in minutes (PanelsDataManagerAdl.GetPanelDataFromDb) and its devices' associations
+-- (DevicesDataManagerAdl).
 ALTER TABLE CpTbl ADD COLUMN ActivityReportInterval INT;
 ALTER TABLE CpTbl ADD COLUMN PeriodicTestPeriod INT;
-ALTER TABLE AdlDeviceTbl ADD COLUMN ActivityType INT;
-ALTER TABLE AdlDeviceTbl ADD COLUMN DeviceFamily INT;
 
 CREATE TABLE AdlDeviceAssociationTbl (
     CpId INT,
@@ -390,7 +391,7 @@ CREATE TABLE AdlDeviceAssociationTbl (
     RelatedDeviceId INT
 );
 
--- Security zone settings of a panel's devices, by the device's rowid in AdlDeviceTbl.
+-- Security zone settings of a panel's devices, by the device's Id in AdlDeviceTbl.
 CREATE TABLE AdlDefaultSecurityZoneTbl (
     CpId INT,
     DeviceRowId INT,

@@ -35,30 +35,32 @@ namespace WeR.DataAccess
 
         public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId, AdlDevicesFilter filter)
         {
+            var families = filter.DeviceFamilyTypes.Select((family, index) => ("@family" + index, (object)family)).ToArray();
             var devices = new List<AdlDevice>();
             using var connection = OpenConnection();
-            using (var command = CreateCommand(connection, "SELECT rowid, DeviceId, ActivityType, DeviceFamily FROM AdlDeviceTbl WHERE CpId = @panelId", ("@panelId", panelId)))
+            using (var command = CreateCommand(connection,
+                       "SELECT AdlDeviceTbl.Id, AdlDeviceTbl.DeviceId, AdlDeviceTbl.ActivityType, AdlDeviceTbl.DeviceFamily FROM AdlDeviceTbl INNER JOIN CpTbl ON CpTbl.CpId = AdlDeviceTbl.CpId " +
+                       "WHERE CpTbl.Account = @account AND AdlDeviceTbl.DeviceFamily IN (" + string.Join(", ", families.Select(family => family.Item1)) + ")",
+                       families.Append(("@account", (object)accountIdentifier)).ToArray()))
             {
                 var reader = command.ExecuteReader();
                 while (reader.Read())
                 {
-                    var deviceFamily = reader.IsDBNull(3) ? 0 : reader.GetInt32(3);
-                    if (filter.DeviceFamilyTypes.Contains(deviceFamily))
+                    devices.Add(new AdlDevice
                     {
-                        devices.Add(new AdlDevice
-                        {
-                            Id = reader.GetInt32(0),
-                            DeviceId = reader.GetInt32(1),
-                            ActivityType = reader.IsDBNull(2) ? ActvtTypes.Unknown : (ActvtTypes)reader.GetInt32(2),
-                            DeviceFamily = deviceFamily
-                        });
-                    }
+                        Id = reader.GetInt32(0),
+                        DeviceId = reader.GetInt32(1),
+                        ActivityType = reader.IsDBNull(2) ? ActvtTypes.Unknown : (ActvtTypes)reader.GetInt32(2),
+                        DeviceFamily = reader.GetInt32(3)
+                    });
                 }
 
                 reader.Close();
             }
 
-            using (var command = CreateCommand(connection, "SELECT DeviceId, AssociationType, RelatedDeviceId FROM AdlDeviceAssociationTbl WHERE CpId = @panelId", ("@panelId", panelId)))
+            using (var command = CreateCommand(connection,
+                       "SELECT AdlDeviceAssociationTbl.DeviceId, AssociationType, RelatedDeviceId FROM AdlDeviceAssociationTbl INNER JOIN CpTbl ON CpTbl.CpId = AdlDeviceAssociationTbl.CpId WHERE CpTbl.Account = @account",
+                       ("@account", accountIdentifier)))
             {
                 var reader = command.ExecuteReader();
                 while (reader.Read())

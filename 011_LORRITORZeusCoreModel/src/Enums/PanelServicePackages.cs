@@ -19,10 +19,10 @@ namespace LORRITOR.Zeus.Core.Model.Enums
         Security = Pro,
         Health = Family,
         TrialAndDemo = 13,
-        WeGuard2 = 20,
-        NewHttp = 21,
-        LocalHistoryNewHttp = 22,
-        Public = 23
+        WeGuard2 = 30,
+        NewHttp = 31,
+        LocalHistoryNewHttp = 32,
+        Public = 33
     }
 
     public static class PanelServicePackagesExt
