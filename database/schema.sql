@@ -125,3 +125,39 @@ CREATE TABLE AvailableAccountsTbl (
     Account NVARCHAR(50),
     IsFree BIT
 );
+
+-- Event uploader subscribers and their plug-in chain (EupSubscriberManagerCache): the full type
+-- names of the formatter, the transmitter and each filter.
+CREATE TABLE EupSubscriberTbl (
+    SubscriberId INT,
+    FormatterType NVARCHAR(200),
+    TransmitterType NVARCHAR(200)
+);
+
+CREATE TABLE EupSubscriberFilterTbl (
+    SubscriberId INT,
+    FilterType NVARCHAR(200)
+);
+
+-- The event uploader subscribers of each panel (EupPanelCache).
+CREATE TABLE EupPanelSubscriberTbl (
+    CpId INT,
+    SubscriberId INT
+);
+
+-- A panel's devices by number and family (1 ADL, 2 safety) (IPanelsDataManagerAdl.GetDeviceDetails).
+CREATE TABLE PanelDeviceTbl (
+    CpId INT,
+    DeviceNumber INT,
+    DeviceFamily INT,
+    DeviceIdentifier NVARCHAR(50),
+    DeviceLabel NVARCHAR(100)
+);
+
+-- System parameters (SystemParametersManager).
+CREATE TABLE SystemParameterTbl (
+    CallerIdentifier NVARCHAR(50),
+    CallerName NVARCHAR(100),
+    ParameterKey NVARCHAR(100),
+    Value NVARCHAR(1000)
+);

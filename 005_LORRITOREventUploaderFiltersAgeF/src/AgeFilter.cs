@@ -42,7 +42,7 @@ namespace LORRITOR.EventUploader.Filters.AgeFilter
         {
             // Throws if Data is not valid JSON.
             var myData = JObject.Parse(message.Data);
-            DateTime a = myData.ExtractServerUTCTime();
+            DateTime a = JsonHelper.ExtractServerUTCTime(myData);
             DateTime b = _dateTimeProvider.Get(DateTimeProviderTypeEnum.UtcNow).Value;
 
             // Passes only while the server time plus the configured age is strictly later than

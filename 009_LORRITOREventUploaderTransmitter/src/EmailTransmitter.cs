@@ -134,20 +134,21 @@ namespace LORRITOR.EventUploader.Transmitters.Email
                         SystemParameterKey = systemParameterKey
                     };
                     var systemParameterDataResults = _systemParametersDataManager.LoadDefenition(systemParameterData).ToList();
-                    _mailParameters = new MailTransmitterParameters();
+                    var mailParameters = new MailTransmitterParameters();
                     // Keys are matched ignoring case. DisplayName is optional and stays null when
                     // absent.
                     var displayName = systemParameterDataResults.FirstOrDefault(o => o.SystemParameterKey.ParameterKey.Equals(ConfigurationKeyDisplayName, StringComparison.InvariantCultureIgnoreCase));
                     if (displayName != null)
                     {
-                        _mailParameters.DisplayName = displayName.Value;
+                        mailParameters.DisplayName = displayName.Value;
                     }
 
                     // To and Subject are required. First throws when either key is missing, and
-                    // Transmit reports that as a TransmitterException.
-                    _mailParameters.To = systemParameterDataResults.First(o => o.SystemParameterKey.ParameterKey.Equals(ConfigurationKeyTo, StringComparison.InvariantCultureIgnoreCase)).Value;
-                    _mailParameters.Subject = systemParameterDataResults.First(o => o.SystemParameterKey.ParameterKey.Equals(ConfigurationKeySubject, StringComparison.InvariantCultureIgnoreCase)).Value;
-                    return _mailParameters;
+                    // Transmit reports that as a TransmitterException; nothing is kept, so the next
+                    // call reads them again.
+                    mailParameters.To = systemParameterDataResults.First(o => o.SystemParameterKey.ParameterKey.Equals(ConfigurationKeyTo, StringComparison.InvariantCultureIgnoreCase)).Value;
+                    mailParameters.Subject = systemParameterDataResults.First(o => o.SystemParameterKey.ParameterKey.Equals(ConfigurationKeySubject, StringComparison.InvariantCultureIgnoreCase)).Value;
+                    return _mailParameters = mailParameters;
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using WeR.Infrastructure.Entites.Account;
+using WeR.Infrastructure.Entites.Panel;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Interfaces.Panel;
 
@@ -50,6 +51,23 @@ namespace WeR.DataAccess
         public void UpdatePanelInstallState(int panelId, AdlExpressInstallStatusEnum installState)
         {
             ExecuteNonQuery("UPDATE CpTbl SET InstallState = @installState WHERE CpId = @panelId", ("@installState", (int)installState), ("@panelId", panelId));
+        }
+
+        public IDeviceDetails GetDeviceDetails(int panelId, int deviceNumber, int deviceFamily, string deviceIdentifier)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT DeviceLabel FROM PanelDeviceTbl WHERE CpId = @panelId AND DeviceNumber = @deviceNumber AND DeviceFamily = @deviceFamily " +
+                "AND (@deviceIdentifier IS NULL OR DeviceIdentifier = @deviceIdentifier)",
+                ("@panelId", panelId), ("@deviceNumber", deviceNumber), ("@deviceFamily", deviceFamily), ("@deviceIdentifier", deviceIdentifier)).ExecuteReader();
+            try
+            {
+                return reader.Read() ? new DeviceDetails { DeviceLabel = reader.IsDBNull(0) ? null : reader.GetString(0) } : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
     }
 }

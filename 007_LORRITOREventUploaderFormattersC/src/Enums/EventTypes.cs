@@ -172,6 +172,9 @@ namespace LORRITOR.EventUploader.Formatters.Common.Model.Enums
         Unexpected_Entry_or_Exit = 2201,
 
         /// <example>10000</example>
-        Heart_Beat = 10000
+        Heart_Beat = 10000,
+
+        /// <summary>The alarm that the Valreza formatter forwards: the emergency panic alarm.</summary>
+        Covenant = Emergency_Panic_Alarm
     }
 }

@@ -22,6 +22,7 @@ namespace LORRITOR.EventUploader.Formatters.Common.Model.Enums
         VoicePanicDetector = 68,
         ActivePendantEmergencyButton = 69,
         GasSensor = 15,
-        FallDetector = 79
+        FallDetector = 79,
+        NA = -1
     }
 }

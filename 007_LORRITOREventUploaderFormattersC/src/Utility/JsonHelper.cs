@@ -8,8 +8,6 @@ using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Extenders;
 using WeR.Infrastructure.Infrastructure.Ioc;
-using WeR.Infrastructure.Infrastructure.Panel;
-using WeR.Infrastructure.Interfaces.PanelInformation;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Reports;
 using WeR.Infrastructure.Logging;

@@ -42,6 +42,7 @@ namespace ServiceBroker.Infrastructure.Messages
             new(ServerMessageTypes.FtpManagerJob, typeof(IFtpManagerJobServerMessagePayload), typeof(FtpManagerJobServerMessagePayload)),
             new(ServerMessageTypes.PanelCommandManager, typeof(IPanelCommandManagerServerMessagePayload), typeof(PanelCommandManagerServerMessagePayload)),
             new(ServerMessageTypes.PostponedEvent, typeof(IPostponedServerMessagePayload), typeof(PostponedServerMessagePayload)),
+            new(ServerMessageTypes.EupInternalSubscriberManager, typeof(IEupSubscriberManagerInternalServerMessagePayload), typeof(EupSubscriberManagerInternalServerMessagePayload)),
         };
 
         public static RuntimeTypeModel Model { get; } = BuildModel();

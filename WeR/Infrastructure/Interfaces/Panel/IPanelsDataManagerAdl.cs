@@ -17,5 +17,9 @@ namespace WeR.Infrastructure.Interfaces.Panel
         AdlExpressInstallStatusEnum? GetPanelInstallState(int panelId);
 
         void UpdatePanelInstallState(int panelId, AdlExpressInstallStatusEnum installState);
+
+        /// <param name="deviceIdentifier">null for any identifier</param>
+        /// <returns>null when the panel has no such device</returns>
+        IDeviceDetails GetDeviceDetails(int panelId, int deviceNumber, int deviceFamily, string deviceIdentifier);
     }
 }

@@ -1,3 +1,5 @@
+using Newtonsoft.Json.Linq;
+
 namespace WeR.Infrastructure.Interfaces.Reports
 {
     /// <summary>
@@ -5,5 +7,7 @@ namespace WeR.Infrastructure.Interfaces.Reports
     /// </summary>
     public interface IResidentLowActivityReport
     {
+        /// <summary> Fills the report from its JSON. </summary>
+        void ParseJson(JToken json);
     }
 }

@@ -1,0 +1,10 @@
+using System;
+
+namespace WeR.Infrastructure.Interfaces.Helpers
+{
+    public interface IDateTimeProvider
+    {
+        /// <returns>the time of the given clock, or null when this provider does not read it</returns>
+        DateTime? Get(DateTimeProviderTypeEnum dateTimeProviderType);
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace WeR.Infrastructure.SystemParameters
+{
+    public interface ISystemParametersManager
+    {
+        /// <summary>
+        /// The stored parameters that match the key; a blank part of the key matches any value.
+        /// </summary>
+        IEnumerable<SystemParameterData> LoadDefenition(SystemParameterData systemParameterData);
+
+        /// <returns>false, with the default of T, when no value is stored under the key</returns>
+        bool Get<T>(SystemParameterKey systemParameterKey, out T value);
+
+        /// <summary>
+        /// Reads the parameter of the caller identifier, else of the default identifier; with neither
+        /// stored, the value is left as it was.
+        /// </summary>
+        void GetSystemParameterValueBySpecificCallerIdentifierOrDefault(string callerIdentifier, string callerName, string parameterKey, ref int value);
+
+        /// <summary>
+        /// Reads the parameter of the caller identifier, else of the default identifier, else null.
+        /// </summary>
+        void GetSystemParameterValueBySpecificCallerIdentifierOrDefault(string callerIdentifier, string callerName, string parameterKey, out string value);
+    }
+}
