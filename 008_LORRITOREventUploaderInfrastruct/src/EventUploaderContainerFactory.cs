@@ -22,7 +22,6 @@ public class EventUploaderContainerFactory : IContainerFactory
         iocManager.RegisterType<IServiceBrokerMessageConsumer, EupHealthCareMessageConsumer>(EupHealthCareMessageConsumer.RegistrationName);
         iocManager.RegisterType<IServiceBrokerMessageConsumer, EupSubscriberManagerMessageConsumer>(EupSubscriberManagerMessageConsumer.RegistrationName);
 
-        iocManager.RegisterType<ISystemParametersManager, SystemParametersManager>();
         iocManager.RegisterType<ISystemParametersDataManager, SystemParametersManager>();
         iocManager.RegisterType<IDateTimeProvider, DateTimeProvider>();
         iocManager.RegisterType<IEmailSender, EmailSender>();

@@ -54,6 +54,77 @@ namespace WeR.DataAccess
             return results;
         }
 
+        public void SetNotificationsStatus(int userId, List<UserNotificationStatus> notifications)
+        {
+            foreach (var notification in notifications)
+            {
+                ExecuteNonQuery("UPDATE UserNotificationTbl SET Status = @status, Updated = @updated WHERE NotificationId = @notificationId AND UserId = @userId",
+                    ("@status", notification.Status.ToString()), ("@updated", DateTime.UtcNow), ("@notificationId", notification.NotificationId), ("@userId", userId));
+            }
+        }
+
+        public void SetAllNotificationsStatus(int userId, DateTime? timestampOlderThan, int? notificationIdOlderThan, UserNotificationStatusTypes status)
+        {
+            ExecuteNonQuery("UPDATE UserNotificationTbl SET Status = @status, Updated = @updated WHERE UserId = @userId " +
+                "AND (@timestampOlderThan IS NULL OR Created < @timestampOlderThan) AND (@notificationIdOlderThan IS NULL OR NotificationId < @notificationIdOlderThan)",
+                ("@status", status.ToString()), ("@updated", DateTime.UtcNow), ("@userId", userId),
+                ("@timestampOlderThan", timestampOlderThan), ("@notificationIdOlderThan", notificationIdOlderThan));
+        }
+
+        /// <summary> A missing filter pages as a new ItemsFilter does. </summary>
+        public List<IUserNotification> GetNotifications(int userId, List<string> notificationGroupsFilter, IItemsFilter itemsFilter)
+        {
+            itemsFilter ??= IocManager.Instance.Resolve<IItemsFilter>();
+            var notifications = new List<IUserNotification>();
+            using var connection = OpenConnection();
+            using var command = CreateCommand(connection,
+                "SELECT UserNotificationTbl.NotificationId, UserNotificationTbl.UserId, Status, UserNotificationTbl.Account, NotificationGroup, NotificationType, Created, Updated, " +
+                "Longitude, Latitude, HorizontalAccuracy, SenderType, SenderId, UserName, Email FROM UserNotificationTbl " +
+                "LEFT JOIN AdlUserTbl ON AdlUserTbl.UserId = UserNotificationTbl.UserId " +
+                "WHERE UserNotificationTbl.UserId = @userId ORDER BY Created DESC, UserNotificationTbl.NotificationId DESC",
+                ("@userId", userId));
+            var reader = command.ExecuteReader();
+            while (reader.Read())
+            {
+                var notificationGroup = reader.IsDBNull(4) ? null : reader.GetString(4);
+                if (notificationGroupsFilter != null && notificationGroupsFilter.Any() && !notificationGroupsFilter.Contains(notificationGroup))
+                {
+                    continue;
+                }
+
+                var notification = IocManager.Instance.Resolve<IUserNotification>();
+                notification.NotificationId = reader.GetInt32(0);
+                notification.UserId = reader.GetInt32(1);
+                notification.Status = reader.IsDBNull(2) ? null : reader.GetString(2);
+                notification.Account = reader.IsDBNull(3) ? null : reader.GetString(3);
+                notification.NotificationGroup = notificationGroup;
+                notification.NotificationType = reader.IsDBNull(5) ? null : reader.GetString(5);
+                notification.Created = reader.GetDateTime(6);
+                notification.Updated = reader.IsDBNull(7) ? notification.Created : reader.GetDateTime(7);
+                if (!reader.IsDBNull(8) && !reader.IsDBNull(9))
+                {
+                    notification.Location = IocManager.Instance.Resolve<INotificationLocation>();
+                    notification.Location.Longitude = (float)reader.GetDouble(8);
+                    notification.Location.Latitude = (float)reader.GetDouble(9);
+                    notification.Location.HorizontalAccuracy = reader.IsDBNull(10) ? 0 : (float)reader.GetDouble(10);
+                }
+
+                if (!reader.IsDBNull(11))
+                {
+                    notification.SenderInformation = IocManager.Instance.Resolve<INotificationSenderInformation>();
+                    notification.SenderInformation.SenderType = reader.GetString(11);
+                    notification.SenderInformation.Id = reader.IsDBNull(12) ? null : reader.GetString(12);
+                }
+
+                notification.UserName = reader.IsDBNull(13) ? null : reader.GetString(13);
+                notification.Email = reader.IsDBNull(14) ? null : reader.GetString(14);
+                notifications.Add(notification);
+            }
+
+            reader.Close();
+            return notifications.Skip(itemsFilter.Skip).Take(itemsFilter.Take).ToList();
+        }
+
         public IExistingAlertAttributes GetExistingAlertMsgByRawId(Guid alertRawId)
         {
             return GetExistingAlert("AlertRawId = @alertRawId", ("@alertRawId", alertRawId.ToString()));

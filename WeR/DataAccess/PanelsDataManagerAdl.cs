@@ -1,4 +1,5 @@
 using System;
+using LORRITOR.Zeus.Core.Model.Enums;
 using WeR.Infrastructure.Entites.Account;
 using WeR.Infrastructure.Entites.Panel;
 using WeR.Infrastructure.Enums;
@@ -51,6 +52,56 @@ namespace WeR.DataAccess
         public void UpdatePanelInstallState(int panelId, AdlExpressInstallStatusEnum installState)
         {
             ExecuteNonQuery("UPDATE CpTbl SET InstallState = @installState WHERE CpId = @panelId", ("@installState", (int)installState), ("@panelId", panelId));
+        }
+
+        public UserAccount GetUserAccount(int panelId)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT DeviceType, ServicePackageCode, ServiceProviderAccountNumber, PanelSerialNumber, ServiceProviderSerialNumber FROM CpTbl WHERE CpId = @panelId",
+                ("@panelId", panelId)).ExecuteReader();
+            try
+            {
+                if (!reader.Read())
+                {
+                    return null;
+                }
+
+                return new UserAccount
+                {
+                    DeviceType = reader.IsDBNull(0) ? null : (PanelDeviceTypes)reader.GetInt32(0),
+                    ServicePackageCode = reader.IsDBNull(1) ? null : reader.GetString(1),
+                    ServiceProviderAccountNumber = reader.IsDBNull(2) ? null : reader.GetString(2),
+                    PanelSerialNumber = reader.IsDBNull(3) ? null : reader.GetString(3),
+                    ServiceProviderSerialNumber = reader.IsDBNull(4) ? null : reader.GetString(4)
+                };
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
+
+        public int? GetPanelIdByAccountIdentifier(string accountIdentifier)
+        {
+            var value = ExecuteScalar("SELECT CpId FROM CpTbl WHERE Account = @account", ("@account", accountIdentifier));
+            return value == null ? null : Convert.ToInt32(value);
+        }
+
+        public PanelHardwareServicePackage GetPanelHardwareServicePackageId(string accountIdentifier)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection, "SELECT ControlPanelServicePackageId FROM CpTbl WHERE Account = @account", ("@account", accountIdentifier)).ExecuteReader();
+            try
+            {
+                return reader.Read()
+                    ? new PanelHardwareServicePackage { Account = accountIdentifier, PanelServicePackage = reader.IsDBNull(0) ? PanelServicePackages.None : (PanelServicePackages)reader.GetInt32(0) }
+                    : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public IDeviceDetails GetDeviceDetails(int panelId, int deviceNumber, int deviceFamily, string deviceIdentifier)

@@ -21,5 +21,19 @@ namespace WeR.DataAccess
                 reader.Close();
             }
         }
+
+        public IVendorServicePackages GetPackages(int vendorId)
+        {
+            var packages = new VendorServicePackages();
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection, "SELECT PackageCode FROM ServicePackageTbl WHERE VendorId = @vendorId ORDER BY PackageCode", ("@vendorId", vendorId)).ExecuteReader();
+            while (reader.Read())
+            {
+                packages.Add(new VendorServicePackage { VendorId = vendorId, PackageCode = reader.GetString(0) });
+            }
+
+            reader.Close();
+            return packages;
+        }
     }
 }

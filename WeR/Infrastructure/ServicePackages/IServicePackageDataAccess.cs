@@ -7,5 +7,7 @@ namespace WeR.Infrastructure.ServicePackages
     {
         /// <returns>null when the account has no package</returns>
         IVendorServicePackage GetPackageForAccount(string accountId);
+
+        IVendorServicePackages GetPackages(int vendorId);
     }
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using WeR.Infrastructure.Entites.Alerts;
 using WeR.Infrastructure.Entites.TimeZone;
+using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 
 namespace WeR.Infrastructure.Interfaces.Alerts
@@ -14,6 +16,14 @@ namespace WeR.Infrastructure.Interfaces.Alerts
         /// Closes the account's open events that match the filter, stamped with the panel's time.
         /// </summary>
         CloseEventsFilterValidatorResults CloseEvents(int accountNumber, CloseEventsFilterParametersDto closeEventsFilterParameters, string closingUserName, string overrideRequesterName, TimeInfo timeInfo);
+
+        void SetNotificationsStatus(int userId, List<UserNotificationStatus> notifications);
+
+        /// <summary> Sets the status of the user's notifications older than either bound given (all when neither is). </summary>
+        void SetAllNotificationsStatus(int userId, DateTime? timestampOlderThan, int? notificationIdOlderThan, UserNotificationStatusTypes status);
+
+        /// <summary> The user's notifications, newest first, in the groups given (all when none), one page of them. </summary>
+        List<IUserNotification> GetNotifications(int userId, List<string> notificationGroupsFilter, IItemsFilter itemsFilter);
 
         /// <returns>null when no alert has the raw id</returns>
         IExistingAlertAttributes GetExistingAlertMsgByRawId(Guid alertRawId);

@@ -3,22 +3,13 @@ using System;
 namespace WeR.Infrastructure.Interfaces.Helpers
 {
     /// <summary>
-    /// Reads the machine's clock.
+    /// The clocks of DateTimeService, for code that takes them from the container.
     /// </summary>
     public class DateTimeProvider : IDateTimeProvider
     {
         public DateTime? Get(DateTimeProviderTypeEnum dateTimeProviderType)
         {
-            switch (dateTimeProviderType)
-            {
-                case DateTimeProviderTypeEnum.UTC:
-                    return DateTime.UtcNow;
-                case DateTimeProviderTypeEnum.Local:
-                case DateTimeProviderTypeEnum.Current:
-                    return DateTime.Now;
-                default:
-                    return null;
-            }
+            return DateTimeService.Get(dateTimeProviderType);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using WeR.Infrastructure.Entites.ADL;
 
 namespace WeR.Infrastructure.Interfaces.Panel
 {
@@ -7,6 +8,8 @@ namespace WeR.Infrastructure.Interfaces.Panel
     /// </summary>
     public interface IDevicesDataManagerAdl
     {
+        IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId);
+
         /// <returns>0 when no panel has the account</returns>
         int GetPanelId(string panelAccount);
 

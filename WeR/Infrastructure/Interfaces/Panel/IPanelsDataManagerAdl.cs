@@ -1,4 +1,5 @@
 using WeR.Infrastructure.Entites.Account;
+using WeR.Infrastructure.Entites.Panel;
 
 namespace WeR.Infrastructure.Interfaces.Panel
 {
@@ -7,6 +8,15 @@ namespace WeR.Infrastructure.Interfaces.Panel
     /// </summary>
     public interface IPanelsDataManagerAdl
     {
+        /// <returns>null when no panel has the id</returns>
+        UserAccount GetUserAccount(int panelId);
+
+        /// <returns>null when no panel has the account</returns>
+        int? GetPanelIdByAccountIdentifier(string accountIdentifier);
+
+        /// <returns>null when no panel has the account</returns>
+        PanelHardwareServicePackage GetPanelHardwareServicePackageId(string accountIdentifier);
+
         /// <returns>null when no panel has the account</returns>
         UserAccount GetUserAccount(string panelAccount);
 

@@ -3,7 +3,7 @@ namespace WeR.Infrastructure.Interfaces.Policies.Adl.Rules
     /// <summary>
     /// An ADL presence rule.
     /// </summary>
-    public interface IAdlRulePresence
+    public interface IAdlRulePresence : IAdlRuleBaseWithPeriod, IAdlRuleMaxDetections, IAdlRuleGroupDeviceList
     {
     }
 }
