@@ -242,10 +242,14 @@ CREATE TABLE AdlTaskTbl (
     Created DATETIME
 );
 
--- A panel's devices (DevicesDataManagerAdl).
+-- A panel's devices (DevicesDataManagerAdl): DeviceId is the device's number on the panel; the
+-- family (1 ADL, 2 safety), identifier and label (PanelsDataManagerAdl.GetDeviceDetails).
 CREATE TABLE AdlDeviceTbl (
     CpId INT,
-    DeviceId INT
+    DeviceId INT,
+    DeviceFamily INT,
+    DeviceIdentifier NVARCHAR(50),
+    Label NVARCHAR(100)
 );
 
 -- An account's users and the role each holds (AdlUserRolesEnum) (ADLUserDataAccess).
@@ -309,13 +313,4 @@ CREATE TABLE EupSubscriberFilterTbl (
 CREATE TABLE EupPanelSubscriberTbl (
     CpId INT,
     SubscriberId INT
-);
-
--- A panel's devices by number and family (1 ADL, 2 safety) (IPanelsDataManagerAdl.GetDeviceDetails).
-CREATE TABLE PanelDeviceTbl (
-    CpId INT,
-    DeviceNumber INT,
-    DeviceFamily INT,
-    DeviceIdentifier NVARCHAR(50),
-    DeviceLabel NVARCHAR(100)
 );

@@ -108,7 +108,7 @@ namespace WeR.DataAccess
         {
             using var connection = OpenConnection();
             var reader = CreateCommand(connection,
-                "SELECT DeviceLabel FROM PanelDeviceTbl WHERE CpId = @panelId AND DeviceNumber = @deviceNumber AND DeviceFamily = @deviceFamily " +
+                "SELECT Label FROM AdlDeviceTbl WHERE CpId = @panelId AND DeviceId = @deviceNumber AND DeviceFamily = @deviceFamily " +
                 "AND (@deviceIdentifier IS NULL OR DeviceIdentifier = @deviceIdentifier)",
                 ("@panelId", panelId), ("@deviceNumber", deviceNumber), ("@deviceFamily", deviceFamily), ("@deviceIdentifier", deviceIdentifier)).ExecuteReader();
             try
