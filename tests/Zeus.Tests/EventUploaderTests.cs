@@ -61,6 +61,12 @@ public sealed class EventUploaderTests : IClassFixture<EventUploaderTests.LocalS
         var emailSubscriber = AddSubscriber(EmailTransmitter, ("EUP_EmailTransmitter", "To", "centre@localhost"), ("EUP_EmailTransmitter", "Subject", "Zeus alert"), ("EUP_AgeFilter", "AgeInMinutesFilter", "30"));
         Execute($"INSERT INTO EupPanelSubscriberTbl (CpId, SubscriberId) VALUES ({panelId}, {fileSubscriber}), ({panelId}, {emailSubscriber})");
         ProgramContainer.Instance.Resolve<IEupPanelCache>().Refresh();
+        // Messages that an earlier run left in the queues would reach this run's panels and subscribers.
+        foreach (var queue in new[] { "zeus.eventuploader", "zeus.eventuploader.subscriber" })
+        {
+            Process.Start("rabbitmqctl", $"-q purge_queue {queue}")!.WaitForExit();
+        }
+
         var consumers = ServiceBrokerConfigurationLoader.GetServiceBrokerConfigurationCollection()
             .GetConfigurationsByType(ServiceBrokerConfigurationBrokerTypeEnum.Subscriber)
             .Where(o => o.LogicUnitId.StartsWith("EventUploader"))
