@@ -2,7 +2,6 @@ using LORRITOR.EventUploader.Infrastructure.Interfaces;
 using LORRITOR.Zeus.Core.Model.Ioc;
 using ServiceBroker.Infrastructure.Interfaces.Consumer;
 using WeR.Infrastructure.Configuration.Email;
-using WeR.Infrastructure.Interfaces.Helpers;
 using WeR.Infrastructure.SystemParameters;
 
 namespace LORRITOR.EventUploader.Infrastructure;
@@ -23,7 +22,6 @@ public class EventUploaderContainerFactory : IContainerFactory
         iocManager.RegisterType<IServiceBrokerMessageConsumer, EupSubscriberManagerMessageConsumer>(EupSubscriberManagerMessageConsumer.RegistrationName);
 
         iocManager.RegisterType<ISystemParametersDataManager, SystemParametersManager>();
-        iocManager.RegisterType<IDateTimeProvider, DateTimeProvider>();
         iocManager.RegisterType<IEmailSender, EmailSender>();
     }
 }

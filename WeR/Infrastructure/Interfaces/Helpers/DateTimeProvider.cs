@@ -3,13 +3,22 @@ using System;
 namespace WeR.Infrastructure.Interfaces.Helpers
 {
     /// <summary>
-    /// The clocks of DateTimeService, for code that takes them from the container.
+    /// Reads the machine's clock.
     /// </summary>
     public class DateTimeProvider : IDateTimeProvider
     {
         public DateTime? Get(DateTimeProviderTypeEnum dateTimeProviderType)
         {
-            return DateTimeService.Get(dateTimeProviderType);
+            switch (dateTimeProviderType)
+            {
+                case DateTimeProviderTypeEnum.UTC:
+                    return DateTime.UtcNow;
+                case DateTimeProviderTypeEnum.Local:
+                case DateTimeProviderTypeEnum.Current:
+                    return DateTime.Now;
+                default:
+                    return null;
+            }
         }
     }
 }

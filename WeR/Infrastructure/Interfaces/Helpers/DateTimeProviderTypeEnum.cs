@@ -1,15 +1,15 @@
 namespace WeR.Infrastructure.Interfaces.Helpers
 {
     /// <summary>
-    /// Which clock a time is read from: this machine's, local or UTC, or the database's.
+    /// Which clock a date-time provider reads.
     /// </summary>
     public enum DateTimeProviderTypeEnum
     {
-        Local,
         UTC,
+        Local,
+        Current,
         DatabaseTime,
         DatabaseUtcTime,
-        Current = Local,
         UtcNow = UTC
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using WeR.Infrastructure.Infrastructure.Ioc;
 
 namespace WeR.Infrastructure.Interfaces.Helpers
 {
@@ -15,6 +16,10 @@ namespace WeR.Infrastructure.Interfaces.Helpers
                     return DateTime.Now;
                 case DateTimeProviderTypeEnum.UTC:
                     return DateTime.UtcNow;
+                case DateTimeProviderTypeEnum.DatabaseUtcTime:
+                    return IocManager.Instance.Resolve<IDateTimeProviderDataAccess>().GetDbUtcTime();
+                case DateTimeProviderTypeEnum.DatabaseTime:
+                    return IocManager.Instance.Resolve<IDateTimeProviderDataAccess>().GetDbUtcTime().ToLocalTime();
                 default:
                     return null;
             }
