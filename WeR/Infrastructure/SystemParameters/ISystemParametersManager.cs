@@ -9,8 +9,8 @@ namespace WeR.Infrastructure.SystemParameters
         /// </summary>
         IEnumerable<SystemParameterData> LoadDefenition(SystemParameterData systemParameterData);
 
-        /// <returns>false, with the default of T, when no value is stored under the key</returns>
-        bool Get<T>(SystemParameterKey systemParameterKey, out T value);
+        /// <returns>false, and value left at its default, when the parameter is not stored</returns>
+        bool Get<T>(SystemParameterKey key, out T value);
 
         /// <summary>
         /// Reads the parameter of the caller identifier, else of the default identifier; with neither

@@ -12,7 +12,7 @@ namespace WeR.Infrastructure.SystemParameters
         {
         }
 
-        public SystemParameterKey(string parameterKey, string callerName, string callerIdentifier)
+        public SystemParameterKey(string parameterKey, string callerName = CallerIdentifierDefault, string callerIdentifier = CallerIdentifierDefault)
         {
             ParameterKey = parameterKey;
             CallerName = callerName;

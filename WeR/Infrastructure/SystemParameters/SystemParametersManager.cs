@@ -1,6 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.Globalization;
+using System.ComponentModel;
 using System.Linq;
 using WeR.DataAccess;
 
@@ -32,11 +31,11 @@ namespace WeR.Infrastructure.SystemParameters
             return parameters;
         }
 
-        public bool Get<T>(SystemParameterKey systemParameterKey, out T value)
+        public bool Get<T>(SystemParameterKey key, out T value)
         {
-            var stored = LoadDefenition(new SystemParameterData { SystemParameterKey = systemParameterKey }).FirstOrDefault(o => o.Value != null);
-            value = stored == null ? default : (T)Convert.ChangeType(stored.Value, typeof(T), CultureInfo.InvariantCulture);
-            return stored != null;
+            var parameter = LoadDefenition(new SystemParameterData { SystemParameterKey = key }).FirstOrDefault();
+            value = parameter?.Value == null ? default : (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(parameter.Value);
+            return parameter != null;
         }
 
         public void GetSystemParameterValueBySpecificCallerIdentifierOrDefault(string callerIdentifier, string callerName, string parameterKey, ref int value)
