@@ -248,12 +248,16 @@ CREATE TABLE AdlTaskTbl (
     Created DATETIME
 );
 
--- A panel's devices (DevicesDataManagerAdl).
+-- A panel's devices (DevicesDataManagerAdl): DeviceId is the device's number on the panel; the
+-- family (1 ADL, 2 safety), identifier and label (PanelsDataManagerAdl.GetDeviceDetails); the
+-- row's Id and the device's activity (ActvtTypes) (DevicesDataManagerAdl.GetDevices).
 CREATE TABLE AdlDeviceTbl (
     Id INTEGER PRIMARY KEY,
     CpId INT,
     DeviceId INT,
     DeviceFamily INT,
+    DeviceIdentifier NVARCHAR(50),
+    Label NVARCHAR(100),
     ActivityType INT
 );
 
@@ -376,6 +380,25 @@ CREATE TABLE TimeZoneTbl (
     TimeZoneId INT,
     OlsonName NVARCHAR(50),
     CountryId INT
+);
+
+-- Event uploader subscribers and their plug-in chain (EupSubscriberManagerCache): the full type
+-- names of the formatter, the transmitter and each filter.
+CREATE TABLE EupSubscriberTbl (
+    SubscriberId INT,
+    FormatterType NVARCHAR(200),
+    TransmitterType NVARCHAR(200)
+);
+
+CREATE TABLE EupSubscriberFilterTbl (
+    SubscriberId INT,
+    FilterType NVARCHAR(200)
+);
+
+-- The event uploader subscribers of each panel (EupPanelCache).
+CREATE TABLE EupPanelSubscriberTbl (
+    CpId INT,
+    SubscriberId INT
 );
 
 -- What a panel's configuration file needs (002 ConfigFileGeneration): the panel's reporting

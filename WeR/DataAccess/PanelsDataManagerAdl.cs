@@ -140,5 +140,22 @@ namespace WeR.DataAccess
                 reader.Close();
             }
         }
+
+        public IDeviceDetails GetDeviceDetails(int panelId, int deviceNumber, int deviceFamily, string deviceIdentifier)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT Label FROM AdlDeviceTbl WHERE CpId = @panelId AND DeviceId = @deviceNumber AND DeviceFamily = @deviceFamily " +
+                "AND (@deviceIdentifier IS NULL OR DeviceIdentifier = @deviceIdentifier)",
+                ("@panelId", panelId), ("@deviceNumber", deviceNumber), ("@deviceFamily", deviceFamily), ("@deviceIdentifier", deviceIdentifier)).ExecuteReader();
+            try
+            {
+                return reader.Read() ? new DeviceDetails { DeviceLabel = reader.IsDBNull(0) ? null : reader.GetString(0) } : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
     }
 }

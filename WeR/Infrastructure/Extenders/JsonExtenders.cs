@@ -16,5 +16,11 @@ namespace WeR.Infrastructure.Extenders
         {
             return (element.SelectToken(path) ?? JValue.CreateNull()).ToString(Formatting.None);
         }
+
+        /// <returns>the text of the element under the key, or null when there is none</returns>
+        public static string SafeReadValueFromElement(this JObject jObject, string key)
+        {
+            return jObject[key]?.ToString();
+        }
     }
 }

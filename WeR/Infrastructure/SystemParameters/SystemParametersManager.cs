@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using WeR.DataAccess;
 
 namespace WeR.Infrastructure.SystemParameters
 {
-    public class SystemParametersManager : DataAccessBase, ISystemParametersManager
+    public class SystemParametersManager : DataAccessBase, ISystemParametersManager, ISystemParametersDataManager
     {
         public IEnumerable<SystemParameterData> LoadDefenition(SystemParameterData systemParameterData)
         {
@@ -27,6 +29,30 @@ namespace WeR.Infrastructure.SystemParameters
 
             reader.Close();
             return parameters;
+        }
+
+        public bool Get<T>(SystemParameterKey key, out T value)
+        {
+            var parameter = LoadDefenition(new SystemParameterData { SystemParameterKey = key }).FirstOrDefault();
+            value = parameter?.Value == null ? default : (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(parameter.Value);
+            return parameter != null;
+        }
+
+        public void GetSystemParameterValueBySpecificCallerIdentifierOrDefault(string callerIdentifier, string callerName, string parameterKey, ref int value)
+        {
+            if (Get(new SystemParameterKey(parameterKey, callerName, callerIdentifier), out int stored)
+                || Get(new SystemParameterKey(parameterKey, callerName, SystemParameterKey.CallerIdentifierDefault), out stored))
+            {
+                value = stored;
+            }
+        }
+
+        public void GetSystemParameterValueBySpecificCallerIdentifierOrDefault(string callerIdentifier, string callerName, string parameterKey, out string value)
+        {
+            if (!Get(new SystemParameterKey(parameterKey, callerName, callerIdentifier), out value))
+            {
+                Get(new SystemParameterKey(parameterKey, callerName, SystemParameterKey.CallerIdentifierDefault), out value);
+            }
         }
     }
 }

@@ -30,6 +30,10 @@ namespace WeR.Infrastructure.Interfaces.Panel
 
         void UpdatePanelInstallState(int panelId, AdlExpressInstallStatusEnum installState);
 
+        /// <param name="deviceIdentifier">null for any identifier</param>
+        /// <returns>null when the panel has no such device</returns>
+        IDeviceDetails GetDeviceDetails(int panelId, int deviceNumber, int deviceFamily, string deviceIdentifier);
+
         /// <returns>None when the panel has no package</returns>
         PanelServicePackages GetPanelServicePackage(int panelId);
 
