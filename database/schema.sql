@@ -143,11 +143,16 @@ CREATE TABLE AvailableAccountsTbl (
 -- ADL account rules, vendor ADL settings and ADL alerts (the WeR.DataAccess classes behind
 -- BL.Settings.Adl).
 
--- Vendors, with the password policy each names (ConfigurationPoliciesDataAccess).
+-- Vendors, with the password policy each names (ConfigurationPoliciesDataAccess) and their other
+-- settings (VendorsDal); PhoneRegistrationSettings is a JSON document of the PIN code rules, a rule
+-- it leaves out keeps its default.
 CREATE TABLE VendorTbl (
-    VendorId INT,
+    VendorId INTEGER PRIMARY KEY,
+    VendorName NVARCHAR(100),
+    VendorExternalId NVARCHAR(50),
     PasswordPolicy NVARCHAR(50),
-    PanelTimeZoneChangeInterval INT
+    PanelTimeZoneChangeInterval INT,
+    PhoneRegistrationSettings NVARCHAR(1000)
 );
 
 -- A vendor's service packages, with the rules and user policies each names.
@@ -257,18 +262,20 @@ CREATE TABLE AdlTaskTbl (
     Created DATETIME
 );
 
--- A panel's devices (DevicesDataManagerAdl): DeviceId is the device's number on the panel, Id the
--- device row; the family (DeviceFamilyTypes), identifier, activity and base type, label and the
--- battery state the alerts report.
+-- A panel's devices (DevicesDataManagerAdl): DeviceId is the device's number on the panel; the
+-- family (1 ADL, 2 safety), identifier and label (PanelsDataManagerAdl.GetDeviceDetails); the
+-- row's Id and the device's activity (ActvtTypes) (DevicesDataManagerAdl.GetDevices).
 CREATE TABLE AdlDeviceTbl (
     Id INTEGER PRIMARY KEY,
     CpId INT,
     DeviceId INT,
     DeviceFamily INT,
     DeviceIdentifier NVARCHAR(50),
-    ActivityType INT,
-    BaseDeviceType INT,
     Label NVARCHAR(100),
+    ActivityType INT,
+    -- The device's own type (DEVICE_TYPE) where its events name a generic one, and the battery
+    -- state its alerts report (DevicesDataManagerAdl.SaveDeviceState).
+    BaseDeviceType INT,
     BatteryStatus INT,
     BatteryStatusUpdatedUtc DATETIME
 );
@@ -277,6 +284,8 @@ CREATE TABLE AdlDeviceTbl (
 CREATE TABLE AdlUserTbl (
     UserId INTEGER PRIMARY KEY,
     Account NVARCHAR(50),
+    -- The vendor of an administrator (UsersHandler).
+    VendorId INT,
     Role INT,
     LanguageId INT,
     UserName NVARCHAR(100),
@@ -315,6 +324,143 @@ CREATE TABLE UserNotificationTbl (
     HorizontalAccuracy FLOAT,
     SenderType NVARCHAR(50),
     SenderId NVARCHAR(50)
+);
+
+-- Phone registration, vendors and settings (the WeR classes behind BL.Settings.TempToken,
+-- BL.Settings.Vendor and BL.Settings.SettingsHandler).
+
+-- A vendor's name in each language.
+CREATE TABLE VendorNameTbl (
+    VendorId INT,
+    LanguageId INT,
+    Name NVARCHAR(100)
+);
+
+-- The statuses a vendor's accounts can hold.
+CREATE TABLE AccountStatusTbl (
+    VendorId INT,
+    KeyId INT,
+    DisplayName NVARCHAR(50),
+    Description NVARCHAR(200),
+    IsDefault BIT
+);
+
+-- The time zones a vendor offers (TimeZoneTbl ids).
+CREATE TABLE VendorTimeZoneTbl (
+    VendorId INT,
+    TimeZoneId INT
+);
+
+-- The alert preferences a vendor's new users of a role (AdlUserRolesEnum) start with, a JSON
+-- document of DefaultUserSettings.
+CREATE TABLE AlertPreferencesDefaultTbl (
+    VendorId INT,
+    Role INT,
+    Preferences NVARCHAR(2000)
+);
+
+-- PIN codes sent to phone numbers to register them, with their wrong tries; IssueTime is UTC.
+CREATE TABLE PhoneNumberRegistrationTbl (
+    Id INTEGER PRIMARY KEY,
+    VendorId INT,
+    PhoneNumber NVARCHAR(20),
+    PinCode NVARCHAR(20),
+    IssueTime DATETIME,
+    RetryCount INT NOT NULL DEFAULT 0,
+    IsUsed BIT NOT NULL DEFAULT 0
+);
+
+-- Session tokens: of an account, or temporary ones of a phone's registration; ExpirationTime is UTC.
+CREATE TABLE UserSessionTokenTbl (
+    Token NVARCHAR(64),
+    Account NVARCHAR(50),
+    PhoneNumberRegistrationId INT,
+    ExpirationTime DATETIME
+);
+
+-- The languages and countries offered for each panel type (SettingsDataManager): a row for each panel
+-- type; a country's name is given in a language.
+CREATE TABLE LanguageTbl (
+    LanguageId INT,
+    CultureName NVARCHAR(20),
+    Name NVARCHAR(50),
+    PanelTypeCode INT
+);
+
+CREATE TABLE CountryTbl (
+    CountryId INT,
+    LanguageId INT,
+    Name NVARCHAR(100),
+    PanelTypeCode INT
+);
+
+-- Time zones with their Olson names (SettingsDataManager), each of a country.
+CREATE TABLE TimeZoneTbl (
+    TimeZoneId INT,
+    OlsonName NVARCHAR(50),
+    CountryId INT
+);
+
+-- Event uploader subscribers and their plug-in chain (EupSubscriberManagerCache): the full type
+-- names of the formatter, the transmitter and each filter.
+CREATE TABLE EupSubscriberTbl (
+    SubscriberId INT,
+    FormatterType NVARCHAR(200),
+    TransmitterType NVARCHAR(200)
+);
+
+CREATE TABLE EupSubscriberFilterTbl (
+    SubscriberId INT,
+    FilterType NVARCHAR(200)
+);
+
+-- The event uploader subscribers of each panel (EupPanelCache).
+CREATE TABLE EupPanelSubscriberTbl (
+    CpId INT,
+    SubscriberId INT
+);
+
+-- What a panel's configuration file needs (002 ConfigFileGeneration): the panel's reporting
+-- intervals in minutes (PanelsDataManagerAdl.GetPanelDataFromDb) and its devices' associations
+-- (DevicesDataManagerAdl).
+ALTER TABLE CpTbl ADD COLUMN ActivityReportInterval INT;
+ALTER TABLE CpTbl ADD COLUMN PeriodicTestPeriod INT;
+
+CREATE TABLE AdlDeviceAssociationTbl (
+    CpId INT,
+    DeviceId INT,
+    AssociationType INT,
+    RelatedDeviceId INT
+);
+
+-- Security zone settings of a panel's devices, by the device's Id in AdlDeviceTbl.
+CREATE TABLE AdlDefaultSecurityZoneTbl (
+    CpId INT,
+    DeviceRowId INT,
+    ClearPossibleFall BIT
+);
+
+-- A panel's calculated rules (RuleType PossibleFall or LowActivity) and their periods
+-- (AdlRulesDataAccess.GetRulesForOldAnalytics).
+CREATE TABLE AdlAnalyticsPeriodTbl (
+    CpId INT,
+    PeriodId INT,
+    Name NVARCHAR(100),
+    Is24Hours BIT,
+    StartTime DATETIME,
+    EndTime DATETIME,
+    ExternalId NVARCHAR(36)
+);
+
+CREATE TABLE AdlAnalyticsRuleTbl (
+    CpId INT,
+    RuleType NVARCHAR(20),
+    PeriodId INT,
+    PeriodExternalId NVARCHAR(36),
+    IsGroup BIT,
+    GroupDeviceId INT,
+    DurationValue INT,
+    NumOfDetectionsValue INT
 );
 
 -- Parsed activity files (Parser): the detections bulk-copied into the gate of analysed activities,
@@ -456,18 +602,7 @@ CREATE TABLE ResidentHourlyEpaComplianceTbl (
     UpdatedUTC DATETIME
 );
 
--- Time zones as panels number them, with their Olson names (SettingsDataManager), the zones a
--- vendor offers, and the panels of patients (TimeZoneServiceDataAccess, AdlProDayStoryReportDataAccess).
-CREATE TABLE TimeZoneTbl (
-    TimeZoneId INT,
-    OlsonName NVARCHAR(50)
-);
-
-CREATE TABLE VendorTimeZoneTbl (
-    VendorId INT,
-    TimeZoneId INT
-);
-
+-- The panels of patients (AdlProDayStoryReportDataAccess).
 CREATE TABLE PatientTbl (
     PatientId INT,
     CpId INT

@@ -16,7 +16,6 @@ using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.Device;
-using WeR.Infrastructure.Interfaces.Helpers;
 using WeR.Infrastructure.Interfaces.Notifies;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Parsing;
@@ -89,7 +88,6 @@ namespace BL.PanelDetections
             iocManager.RegisterType<IResidentHourlyEpaComplianceRecord, ResidentHourlyEpaComplianceRecord>();
             iocManager.RegisterType<IResidentHourlyStepRecordDataAccess, ResidentHourlyStepRecordDataAccess>();
             iocManager.RegisterType<IResidentHourlyEpaComplianceRecordsDataAccess, ResidentHourlyEpaComplianceRecordsDataAccess>();
-            iocManager.RegisterType<IDateTimeProviderDataAccess, DateTimeProviderDataAccess>();
         }
     }
 }

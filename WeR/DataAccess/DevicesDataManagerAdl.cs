@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using WeR.Infrastructure.Entites.ADL;
 using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.Adl;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Device;
+using WeR.Infrastructure.Interfaces.Notification;
 using WeR.Infrastructure.Interfaces.Panel;
 
 namespace WeR.DataAccess
@@ -33,6 +35,63 @@ namespace WeR.DataAccess
             return phoneNumbers;
         }
 
+        public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId, AdlDevicesFilter filter)
+        {
+            var families = filter.DeviceFamilyTypes.Select((family, index) => ("@family" + index, (object)family)).ToArray();
+            var devices = new List<AdlDevice>();
+            using var connection = OpenConnection();
+            using (var command = CreateCommand(connection,
+                       "SELECT AdlDeviceTbl.Id, AdlDeviceTbl.DeviceId, AdlDeviceTbl.ActivityType, AdlDeviceTbl.DeviceFamily, AdlDeviceTbl.DeviceIdentifier, AdlDeviceTbl.BaseDeviceType FROM AdlDeviceTbl INNER JOIN CpTbl ON CpTbl.CpId = AdlDeviceTbl.CpId " +
+                       "WHERE CpTbl.Account = @account AND AdlDeviceTbl.DeviceFamily IN (" + string.Join(", ", families.Select(family => family.Item1)) + ")",
+                       families.Append(("@account", (object)accountIdentifier)).ToArray()))
+            {
+                var reader = command.ExecuteReader();
+                while (reader.Read())
+                {
+                    devices.Add(new AdlDevice
+                    {
+                        Id = reader.GetInt32(0),
+                        DeviceId = reader.GetInt32(1),
+                        ActivityType = reader.IsDBNull(2) ? ActvtTypes.Unknown : (ActvtTypes)reader.GetInt32(2),
+                        DeviceFamily = reader.GetInt32(3),
+                        DeviceIdentifier = reader.IsDBNull(4) ? null : reader.GetString(4),
+                        BaseDeviceType = reader.IsDBNull(5) ? null : (DEVICE_TYPE)reader.GetInt32(5)
+                    });
+                }
+
+                reader.Close();
+            }
+
+            using (var command = CreateCommand(connection,
+                       "SELECT AdlDeviceAssociationTbl.DeviceId, AssociationType, RelatedDeviceId FROM AdlDeviceAssociationTbl INNER JOIN CpTbl ON CpTbl.CpId = AdlDeviceAssociationTbl.CpId WHERE CpTbl.Account = @account",
+                       ("@account", accountIdentifier)))
+            {
+                var reader = command.ExecuteReader();
+                while (reader.Read())
+                {
+                    var deviceId = reader.GetInt32(0);
+                    foreach (var device in devices.Where(o => o.DeviceId == deviceId))
+                    {
+                        device.DeviceAssociations.Add(new AdlDeviceAssociation
+                        {
+                            AssociationType = (DeviceAssociationTypes)reader.GetInt32(1),
+                            RelatedDevice = new AdlDevice { DeviceId = reader.GetInt32(2) }
+                        });
+                    }
+                }
+
+                reader.Close();
+            }
+
+            return devices;
+        }
+
+        public string GetAccountNumberByMobilePhone(MobilePhoneNumberDto mobilePhone)
+        {
+            return (string)ExecuteScalar("SELECT CpTbl.Account FROM MobilePhoneTbl INNER JOIN CpTbl ON CpTbl.CpId = MobilePhoneTbl.CpId WHERE MobilePhoneTbl.PhoneNumberInLocalFormat = @phoneNumber",
+                ("@phoneNumber", mobilePhone.PhoneNumberInLocalFormat));
+        }
+
         public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId)
         {
             var devices = new List<AdlDevice>();
@@ -48,17 +107,21 @@ namespace WeR.DataAccess
             return devices;
         }
 
-        public IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId, AdlDevicesFilter filter)
-        {
-            var families = filter.DeviceFamilyTypes.Select((family, index) => ("@family" + index, (object)family)).ToArray();
-            return ReadDevices("INNER JOIN CpTbl ON CpTbl.CpId = AdlDeviceTbl.CpId WHERE CpTbl.Account = @account AND AdlDeviceTbl.DeviceFamily IN (" +
-                string.Join(", ", families.Select(family => family.Item1)) + ")", families.Append(("@account", (object)accountIdentifier)).ToArray());
-        }
-
         public AdlDevice GetDeviceByPanelDeviceNumberFamily(int panelId, int deviceFamily, int deviceNumber)
         {
-            return ReadDevices("WHERE CpId = @panelId AND DeviceFamily = @deviceFamily AND DeviceId = @deviceNumber",
-                ("@panelId", panelId), ("@deviceFamily", deviceFamily), ("@deviceNumber", deviceNumber)).FirstOrDefault();
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection, "SELECT Id, DeviceIdentifier FROM AdlDeviceTbl WHERE CpId = @panelId AND DeviceFamily = @deviceFamily AND DeviceId = @deviceNumber",
+                ("@panelId", panelId), ("@deviceFamily", deviceFamily), ("@deviceNumber", deviceNumber)).ExecuteReader();
+            try
+            {
+                return reader.Read()
+                    ? new AdlDevice { Id = reader.GetInt32(0), DeviceId = deviceNumber, DeviceFamily = deviceFamily, DeviceIdentifier = reader.IsDBNull(1) ? null : reader.GetString(1) }
+                    : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public void SaveDeviceState(IDeviceState deviceState)
@@ -93,30 +156,6 @@ namespace WeR.DataAccess
                 ExecuteNonQuery("INSERT INTO PanelProductionInformationTbl (Account, SerialNumber, PcbRevision, BomRevision, SupportIndication, RadioFrequency, ProductionLine, ProductionWeek, ProductionYear) " +
                     "VALUES (@account, @serialNumber, @pcbRevision, @bomRevision, @supportIndication, @radioFrequency, @productionLine, @productionWeek, @productionYear)", values);
             }
-        }
-
-        private static List<AdlDevice> ReadDevices(string condition, params (string Name, object Value)[] parameters)
-        {
-            var devices = new List<AdlDevice>();
-            using var connection = OpenConnection();
-            var reader = CreateCommand(connection,
-                "SELECT AdlDeviceTbl.Id, AdlDeviceTbl.DeviceId, AdlDeviceTbl.DeviceIdentifier, AdlDeviceTbl.Label, AdlDeviceTbl.ActivityType, AdlDeviceTbl.BaseDeviceType FROM AdlDeviceTbl " + condition,
-                parameters).ExecuteReader();
-            while (reader.Read())
-            {
-                devices.Add(new AdlDevice
-                {
-                    Id = reader.GetInt32(0),
-                    DeviceId = reader.GetInt32(1),
-                    DeviceIdentifier = reader.IsDBNull(2) ? null : reader.GetString(2),
-                    Label = reader.IsDBNull(3) ? null : reader.GetString(3),
-                    ActivityType = reader.IsDBNull(4) ? null : (ActvtTypes)reader.GetInt32(4),
-                    BaseDeviceType = reader.IsDBNull(5) ? null : (DEVICE_TYPE)reader.GetInt32(5)
-                });
-            }
-
-            reader.Close();
-            return devices;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
@@ -91,6 +92,42 @@ namespace WeR.DataAccess
             return value == null ? null : Convert.ToInt32(value);
         }
 
+        public PanelServicePackages GetPanelServicePackage(int panelId)
+        {
+            var value = ExecuteScalar("SELECT ControlPanelServicePackageId FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId));
+            return value == null ? PanelServicePackages.None : (PanelServicePackages)Convert.ToInt32(value);
+        }
+
+        public List<IDefaultSecurityZone> GetDefaultSecurityZone(string panelId)
+        {
+            var securityZones = new List<IDefaultSecurityZone>();
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection, "SELECT DeviceRowId, ClearPossibleFall FROM AdlDefaultSecurityZoneTbl WHERE CpId = @panelId", ("@panelId", panelId)).ExecuteReader();
+            while (reader.Read())
+            {
+                securityZones.Add(new AdlDefaultSecurityZone { DbRowId = reader.GetInt32(0), ClearPossibleFall = reader.GetBoolean(1) });
+            }
+
+            reader.Close();
+            return securityZones;
+        }
+
+        public IPanelData GetPanelDataFromDb(int panelId)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection, "SELECT ActivityReportInterval, PeriodicTestPeriod FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId)).ExecuteReader();
+            try
+            {
+                return reader.Read()
+                    ? new AdlPanelData { ActivityReportInterval = reader.IsDBNull(0) ? null : reader.GetInt32(0), PeriodicTestPeriod = reader.IsDBNull(1) ? null : reader.GetInt32(1) }
+                    : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
+
         public PanelHardwareServicePackage GetPanelHardwareServicePackageId(string accountIdentifier)
         {
             using var connection = OpenConnection();
@@ -107,10 +144,21 @@ namespace WeR.DataAccess
             }
         }
 
-        public PanelServicePackages GetPanelServicePackage(int panelId)
+        public IDeviceDetails GetDeviceDetails(int panelId, int deviceNumber, int deviceFamily, string deviceIdentifier)
         {
-            var value = ExecuteScalar("SELECT ControlPanelServicePackageId FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId));
-            return value == null ? PanelServicePackages.None : (PanelServicePackages)Convert.ToInt32(value);
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection,
+                "SELECT Label FROM AdlDeviceTbl WHERE CpId = @panelId AND DeviceId = @deviceNumber AND DeviceFamily = @deviceFamily " +
+                "AND (@deviceIdentifier IS NULL OR DeviceIdentifier = @deviceIdentifier)",
+                ("@panelId", panelId), ("@deviceNumber", deviceNumber), ("@deviceFamily", deviceFamily), ("@deviceIdentifier", deviceIdentifier)).ExecuteReader();
+            try
+            {
+                return reader.Read() ? new DeviceDetails { DeviceLabel = reader.IsDBNull(0) ? null : reader.GetString(0) } : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public void UpdatePanelVersionInformation(string panelAccount, int majorVersion, int minorVersion, int microVersion, int buildVersion, int subVersion, int subBuildVersion)

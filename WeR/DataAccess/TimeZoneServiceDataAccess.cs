@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using WeR.Infrastructure.Interfaces.TimeZone;
+using WeR.Infrastructure.TimeZone;
 
 namespace WeR.DataAccess
 {
@@ -21,6 +23,16 @@ namespace WeR.DataAccess
         public bool CheckTimeZoneForVendor(int vendorId, int timeZoneId)
         {
             return ExecuteScalar("SELECT 1 FROM VendorTimeZoneTbl WHERE VendorId = @vendorId AND TimeZoneId = @timeZoneId", ("@vendorId", vendorId), ("@timeZoneId", timeZoneId)) != null;
+        }
+
+        public void AddOrUpdateTimeZonesForVendor(int vendorId, List<TimeZoneDto> timeZones)
+        {
+            foreach (var timeZone in timeZones ?? new List<TimeZoneDto>())
+            {
+                ExecuteNonQuery("INSERT INTO VendorTimeZoneTbl (VendorId, TimeZoneId) SELECT @vendorId, @timeZoneId " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM VendorTimeZoneTbl WHERE VendorId = @vendorId AND TimeZoneId = @timeZoneId)",
+                    ("@vendorId", vendorId), ("@timeZoneId", timeZone.TimeZoneId));
+            }
         }
     }
 }

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-using WeR.Infrastructure.Entites.ADL;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Device;
@@ -13,19 +10,17 @@ namespace BL.PanelDetections.Alert
     /// </summary>
     public class DeviceLabelManager : IDeviceLabelManager
     {
-        private readonly IDevicesDataManagerAdl _devicesDataManagerAdl;
+        private readonly IPanelsDataManagerAdl _panelsDataManagerAdl;
 
-        public DeviceLabelManager(IDevicesDataManagerAdl devicesDataManagerAdl)
+        public DeviceLabelManager(IPanelsDataManagerAdl panelsDataManagerAdl)
         {
-            _devicesDataManagerAdl = devicesDataManagerAdl;
+            _panelsDataManagerAdl = panelsDataManagerAdl;
         }
 
         public string GetDeviceLabel(IAlertMsg alertMsg, int panelId)
         {
-            var filter = new AdlDevicesFilter { DeviceFamilyTypes = new List<int> { (int)alertMsg.DeviceType.GetDeviceFamily() } };
-            var device = _devicesDataManagerAdl.GetDevices(alertMsg.panelAccount, panelId, filter)
-                .FirstOrDefault(o => o.DeviceId == alertMsg.SpecificEvent.deviceNumber);
-            return device?.Label ?? string.Empty;
+            var deviceDetails = _panelsDataManagerAdl.GetDeviceDetails(panelId, alertMsg.SpecificEvent.deviceNumber, (int)alertMsg.DeviceType.GetDeviceFamily(), null);
+            return deviceDetails?.DeviceLabel ?? string.Empty;
         }
     }
 }

@@ -15,6 +15,14 @@ namespace LORRITOR.Zeus.Core.Model.Enums
         Regular = 10,
         Commercial = 11,
         CommercialPremium = 12,
+        // The vendor defaults give Security the Pro rules policy and Health the Family one.
+        Security = Pro,
+        Health = Family,
+        TrialAndDemo = 13,
+        WeGuard2 = 30,
+        NewHttp = 31,
+        LocalHistoryNewHttp = 32,
+        Public = 33,
         VisionPanel = 20
     }
 

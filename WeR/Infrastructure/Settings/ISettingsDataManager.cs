@@ -4,11 +4,21 @@ using WeR.Infrastructure.Entites;
 namespace WeR.Infrastructure.Settings
 {
     /// <summary>
-    /// Data access for the system's settings lists.
+    /// The languages, countries and time zones offered for each panel type. A null language or
+    /// country filters nothing.
     /// </summary>
     public interface ISettingsDataManager
     {
-        /// <returns>every time zone, by id, with its Olson (IANA) name</returns>
+        /// <returns>the language, or null</returns>
+        Language GetLanguageByCulture(string cultureName, int panelTypeCode);
+
+        IList<Language> GetLanguages(int panelTypeCode);
+
+        IList<Country> GetCountries(int? languageCode, int panelTypeCode);
+
+        IList<TimeZoneData> GetTimeZones(int? languageCode, int? countryId, int panelTypeCode);
+
+        /// <returns>every time zone, once each</returns>
         IList<TimeZoneData> GetTimeZones();
     }
 }

@@ -5,7 +5,7 @@ using WeR.DataAccess;
 
 namespace WeR.Infrastructure.SystemParameters
 {
-    public class SystemParametersManager : DataAccessBase, ISystemParametersManager
+    public class SystemParametersManager : DataAccessBase, ISystemParametersManager, ISystemParametersDataManager
     {
         public IEnumerable<SystemParameterData> LoadDefenition(SystemParameterData systemParameterData)
         {
@@ -36,6 +36,23 @@ namespace WeR.Infrastructure.SystemParameters
             var parameter = LoadDefenition(new SystemParameterData { SystemParameterKey = key }).FirstOrDefault();
             value = parameter?.Value == null ? default : (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(parameter.Value);
             return parameter != null;
+        }
+
+        public void GetSystemParameterValueBySpecificCallerIdentifierOrDefault(string callerIdentifier, string callerName, string parameterKey, ref int value)
+        {
+            if (Get(new SystemParameterKey(parameterKey, callerName, callerIdentifier), out int stored)
+                || Get(new SystemParameterKey(parameterKey, callerName, SystemParameterKey.CallerIdentifierDefault), out stored))
+            {
+                value = stored;
+            }
+        }
+
+        public void GetSystemParameterValueBySpecificCallerIdentifierOrDefault(string callerIdentifier, string callerName, string parameterKey, out string value)
+        {
+            if (!Get(new SystemParameterKey(parameterKey, callerName, callerIdentifier), out value))
+            {
+                Get(new SystemParameterKey(parameterKey, callerName, SystemParameterKey.CallerIdentifierDefault), out value);
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using WeR.Infrastructure.Entites.ADL;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Device;
+using WeR.Infrastructure.Interfaces.Notification;
 
 namespace WeR.Infrastructure.Interfaces.Panel
 {
@@ -12,13 +13,16 @@ namespace WeR.Infrastructure.Interfaces.Panel
     {
         IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId);
 
+        /// <summary> The panel's devices of the filter's families, with their associations. </summary>
+        IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId, AdlDevicesFilter filter);
+
         /// <returns>0 when no panel has the account</returns>
         int GetPanelId(string panelAccount);
 
         List<string> GetMobilePhoneNumbersInLocalFormat(string panelAccount);
 
-        /// <returns>the devices of the account's panel in the filter's families</returns>
-        IEnumerable<AdlDevice> GetDevices(string accountIdentifier, int panelId, AdlDevicesFilter filter);
+        /// <returns>the account of the panel the phone is paired with, or null</returns>
+        string GetAccountNumberByMobilePhone(MobilePhoneNumberDto mobilePhone);
 
         /// <returns>null when the panel has no such device</returns>
         AdlDevice GetDeviceByPanelDeviceNumberFamily(int panelId, int deviceFamily, int deviceNumber);

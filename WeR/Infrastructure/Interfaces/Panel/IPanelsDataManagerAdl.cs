@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using LORRITOR.Zeus.Core.Model.Enums;
 using WeR.Infrastructure.Entites.Account;
@@ -31,7 +32,18 @@ namespace WeR.Infrastructure.Interfaces.Panel
 
         void UpdatePanelInstallState(int panelId, AdlExpressInstallStatusEnum installState);
 
+        /// <param name="deviceIdentifier">null for any identifier</param>
+        /// <returns>null when the panel has no such device</returns>
+        IDeviceDetails GetDeviceDetails(int panelId, int deviceNumber, int deviceFamily, string deviceIdentifier);
+
+        /// <returns>None when the panel has no package</returns>
         PanelServicePackages GetPanelServicePackage(int panelId);
+
+        /// <returns>the security zone settings of the panel's devices that have any</returns>
+        List<IDefaultSecurityZone> GetDefaultSecurityZone(string panelId);
+
+        /// <returns>null when no panel has the id</returns>
+        IPanelData GetPanelDataFromDb(int panelId);
 
         void UpdatePanelVersionInformation(string panelAccount, int majorVersion, int minorVersion, int microVersion, int buildVersion, int subVersion, int subBuildVersion);
 

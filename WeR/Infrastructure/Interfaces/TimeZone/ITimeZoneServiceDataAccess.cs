@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using WeR.Infrastructure.TimeZone;
+
 namespace WeR.Infrastructure.Interfaces.TimeZone
 {
     /// <summary>
@@ -12,5 +15,10 @@ namespace WeR.Infrastructure.Interfaces.TimeZone
         int? GetPanelTimeZoneId(int panelId);
 
         bool CheckTimeZoneForVendor(int vendorId, int timeZoneId);
+
+        /// <summary>
+        /// Adds the time zones the vendor does not have yet; a null list adds none.
+        /// </summary>
+        void AddOrUpdateTimeZonesForVendor(int vendorId, List<TimeZoneDto> timeZones);
     }
 }
