@@ -607,3 +607,16 @@ CREATE TABLE PatientTbl (
     PatientId INT,
     CpId INT
 );
+
+-- What was last notified of a panel's device and when, and which of its events was last sent as an alert
+-- (DevicesDataManagerAdl; the notification rules of tamper events).
+CREATE TABLE DeviceNotifiedStateTbl (
+    CpId INT,
+    DeviceId INT,
+    EventType INT,
+    Sequence BIGINT,
+    OriginalMessage NVARCHAR(1000),
+    NotifiedUtc DATETIME,
+    AlertEventType INT,
+    AlertSequence BIGINT
+);

@@ -2,6 +2,7 @@ using BL.PanelDetections.Alert;
 using BL.PanelDetections.Alert.Ext;
 using BL.PanelDetections.DataLost;
 using BL.PanelDetections.HourlySteps;
+using BL.PanelDetections.Notification;
 using BL.PanelDetections.OutOfHome;
 using BL.PanelDetections.PanelDataFile;
 using BL.PanelDetections.ParsingMessageConsumer;
@@ -16,6 +17,7 @@ using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.Device;
+using WeR.Infrastructure.Interfaces.Notification;
 using WeR.Infrastructure.Interfaces.Notifies;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Parsing;
@@ -88,6 +90,11 @@ namespace BL.PanelDetections
             iocManager.RegisterType<IResidentHourlyEpaComplianceRecord, ResidentHourlyEpaComplianceRecord>();
             iocManager.RegisterType<IResidentHourlyStepRecordDataAccess, ResidentHourlyStepRecordDataAccess>();
             iocManager.RegisterType<IResidentHourlyEpaComplianceRecordsDataAccess, ResidentHourlyEpaComplianceRecordsDataAccess>();
+
+            iocManager.RegisterType<INotificationEventHandler, NotificationEventHandler>();
+            iocManager.RegisterType<INotificationEventParameters, NotificationEventParameters>();
+            iocManager.RegisterType<INotificationEventSendValidator, NotificationEventSendValidator>();
+            iocManager.RegisterType<IServiceBrokerMessageConsumer, PostponedEventConsumer.PostponedEventConsumer>("PostponedEvents");
         }
     }
 }

@@ -143,6 +143,48 @@ namespace WeR.DataAccess
             }
         }
 
+        public DeviceNotifiedState GetDeviceNotifiedState(int panelId, int deviceId)
+        {
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection, "SELECT EventType, Sequence, OriginalMessage, NotifiedUtc, AlertEventType, AlertSequence FROM DeviceNotifiedStateTbl WHERE CpId = @panelId AND DeviceId = @deviceId",
+                ("@panelId", panelId), ("@deviceId", deviceId)).ExecuteReader();
+            try
+            {
+                return reader.Read()
+                    ? new DeviceNotifiedState
+                    {
+                        PanelId = panelId,
+                        DeviceId = deviceId,
+                        EventType = (EHCP_EVENT)reader.GetInt32(0),
+                        Sequence = reader.GetInt64(1),
+                        OriginalMessage = reader.IsDBNull(2) ? null : reader.GetString(2),
+                        NotifiedUtc = reader.GetDateTime(3),
+                        AlertEventType = reader.IsDBNull(4) ? null : (EHCP_EVENT)reader.GetInt32(4),
+                        AlertSequence = reader.IsDBNull(5) ? null : reader.GetInt64(5)
+                    }
+                    : null;
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
+
+        public void SaveDeviceNotifiedState(DeviceNotifiedState deviceNotifiedState)
+        {
+            var values = new (string Name, object Value)[]
+            {
+                ("@panelId", deviceNotifiedState.PanelId), ("@deviceId", deviceNotifiedState.DeviceId), ("@eventType", (int)deviceNotifiedState.EventType), ("@sequence", deviceNotifiedState.Sequence),
+                ("@originalMessage", deviceNotifiedState.OriginalMessage), ("@notifiedUtc", deviceNotifiedState.NotifiedUtc), ("@alertEventType", (int?)deviceNotifiedState.AlertEventType), ("@alertSequence", deviceNotifiedState.AlertSequence)
+            };
+            if (ExecuteNonQuery("UPDATE DeviceNotifiedStateTbl SET EventType = @eventType, Sequence = @sequence, OriginalMessage = @originalMessage, NotifiedUtc = @notifiedUtc, AlertEventType = @alertEventType, AlertSequence = @alertSequence " +
+                    "WHERE CpId = @panelId AND DeviceId = @deviceId", values) == 0)
+            {
+                ExecuteNonQuery("INSERT INTO DeviceNotifiedStateTbl (CpId, DeviceId, EventType, Sequence, OriginalMessage, NotifiedUtc, AlertEventType, AlertSequence) " +
+                    "VALUES (@panelId, @deviceId, @eventType, @sequence, @originalMessage, @notifiedUtc, @alertEventType, @alertSequence)", values);
+            }
+        }
+
         public void UpdateProductionInformation(string panelAccount, string serialNumber, int pcbRevision, string bomRevision, SupportIndicators supportIndication, int radioFrequency, int productionLine, int productionWeek, int productionYear)
         {
             var values = new (string Name, object Value)[]

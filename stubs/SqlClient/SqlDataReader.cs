@@ -25,6 +25,8 @@ namespace System.Data.SqlClient
 
         public int GetInt32(int i) => reader.GetInt32(i);
 
+        public long GetInt64(int i) => reader.GetInt64(i);
+
         public double GetDouble(int i) => reader.GetDouble(i);
 
         public decimal GetDecimal(int i) => reader.GetDecimal(i);

@@ -7,11 +7,6 @@ using ServiceBroker.Infrastructure.Enums;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using ServiceBroker.Infrastructure.Messages.Payloads;
-using Unity;
-using WeR.Infrastructure.Enums.AdlEventModel;
-using WeR.Infrastructure.Infrastructure.Ioc;
-using WeR.Infrastructure.Interfaces.AdlEventModel;
-using WeR.Infrastructure.Interfaces.Notification;
 using Xunit;
 
 namespace Zeus.Tests;
@@ -138,9 +133,9 @@ public sealed class ParserTests : IDisposable
     /// the dual communication status and eleven characters, the event family and device type, six
     /// characters, the start flag, the event code and its data, '!' and the checksum.
     /// </summary>
-    private static string Alert(string account, string code, string data)
+    internal static string Alert(string account, string code, string data, string startFlag = "A")
     {
-        var body = "120101" + "00A" + "1" + account + "078" + "240301083000" + "E" + "#" + "X00000000000" + "I" + "VR" + "000000" + "A" + code + data + "!";
+        var body = "120101" + "00A" + "1" + account + "078" + "240301083000" + "E" + "#" + "X00000000000" + "I" + "VR" + "000000" + startFlag + code + data + "!";
         return "EHCP" + (body.Length + 7).ToString("X3") + body + "5A3C";
     }
 
@@ -199,7 +194,7 @@ public sealed class ParserTests : IDisposable
 /// <summary>
 /// The database of the parser tests: DatabaseTests' file (its class constructor runs first), with
 /// the bulk copies pointed at it too, and a time zone (TimeZoneService reads the zones once, when
-/// first used). The program's registrations are made, with the notification rules standing in.
+/// first used). The program's registrations are made.
 /// </summary>
 internal static class ParserDatabase
 {
@@ -210,7 +205,7 @@ internal static class ParserDatabase
         RuntimeHelpers.RunClassConstructor(typeof(DatabaseTests).TypeHandle);
         Environment.SetEnvironmentVariable("PanelDetectionsConnectionString", Environment.GetEnvironmentVariable("ConnectionString"));
         AdlDatabase.Execute("INSERT INTO TimeZoneTbl (TimeZoneId, OlsonName) VALUES (@id, 'Europe/Rome')", ("@id", RomeTimeZoneId));
-        NotificationRulesStandIn.RegisterWhereMissing(ProgramContainer.Instance);
+        _ = ProgramContainer.Instance;
     }
 
     public static void Prepare()
@@ -223,39 +218,5 @@ internal static class ParserDatabase
         var account = AdlDatabase.NextNumber().ToString("D8");
         var panelId = Convert.ToInt32(AdlDatabase.Execute($"INSERT INTO CpTbl (Account, {column}) VALUES (@account, @value); SELECT SCOPE_IDENTITY()", ("@account", account), ("@value", value)));
         return (account, panelId);
-    }
-
-    /// <summary>
-    /// The notification rules (INotificationEventHandler and the postponing settings) are not in the
-    /// build yet, but the parser resolves them when it is made; while the program registers none,
-    /// these stand in, and they refuse the tamper events whose rules they are.
-    /// </summary>
-    private sealed class NotificationRulesStandIn : INotificationEventHandler, INotificationEventParameters, INotificationEventSendValidator
-    {
-        public static void RegisterWhereMissing(LORRITOR.Zeus.Core.Model.Ioc.IIocManager container)
-        {
-            try
-            {
-                container.Resolve<INotificationEventHandler>();
-            }
-            catch (ResolutionFailedException)
-            {
-                container.RegisterInstance<INotificationEventHandler>(new NotificationRulesStandIn());
-                container.RegisterInstance<INotificationEventParameters>(new NotificationRulesStandIn());
-                container.RegisterInstance<INotificationEventSendValidator>(new NotificationRulesStandIn());
-            }
-        }
-
-        public int DefaultInterval => throw new NotSupportedException();
-
-        public AdlNotificationEventCheckResult IsNeedToSendNotificationFor(string panelAccount, int deviceNumber, EHCP_EVENT eventCode, long sequence) => throw new NotSupportedException();
-
-        public void SetNotificationSent(IAlertMsg alertMsg, EHCP_EVENT eventCode) => throw new NotSupportedException();
-
-        public void SetAlertSent(IAlertMsg alertMsg, EHCP_EVENT eventCode) => throw new NotSupportedException();
-
-        public bool IsEventHandled(EHCP_EVENT eventCode) => throw new NotSupportedException();
-
-        public long GetSequence(IEHCP_EVENT_MESSAGE eventMessage, EHCP_EVENT eventCode) => throw new NotSupportedException();
     }
 }

@@ -71,7 +71,7 @@ public class PostponedEventConsumer : IServiceBrokerMessageConsumerBlMessageHand
             // published alert carries the panel's original event time.
             case AdlNotificationEventStatesEnum.NotSevereEvent:
                 var parsedAlert = new ParseV1Alerts().ParseBytes(deviceNotifiedState.OriginalMessageToBytes());
-                startmessage.CreateDate = parsedAlert.PanelUtcTime;
+                startmessage.CreateDate = parsedAlert.PanelTime;
 
                 // Level values are an empty five-slot array with count 0, since a delayed event
                 // carries no levels of its own.

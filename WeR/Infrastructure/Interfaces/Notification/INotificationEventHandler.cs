@@ -14,5 +14,8 @@ namespace WeR.Infrastructure.Interfaces.Notification
         void SetNotificationSent(IAlertMsg alertMsg, EHCP_EVENT eventCode);
 
         void SetAlertSent(IAlertMsg alertMsg, EHCP_EVENT eventCode);
+
+        /// <summary> Decides, when a postponed event is due, by the device's notified state. </summary>
+        AdlNotificationEventCheckResult IsNeedToSendLastNotification(DeviceNotifiedState deviceNotifiedState, EHCP_EVENT eventCode, long sequence);
     }
 }

@@ -32,6 +32,11 @@ namespace WeR.Infrastructure.Interfaces.Panel
 
         void SaveDeviceAttributeData(int panelId, int deviceFamily, int deviceNumber, PanelInformationRecordAttributeTypeEnum attributeType, string value);
 
+        /// <returns>null when nothing was notified of the device</returns>
+        DeviceNotifiedState GetDeviceNotifiedState(int panelId, int deviceId);
+
+        void SaveDeviceNotifiedState(DeviceNotifiedState deviceNotifiedState);
+
         void UpdateProductionInformation(string panelAccount, string serialNumber, int pcbRevision, string bomRevision, SupportIndicators supportIndication, int radioFrequency, int productionLine, int productionWeek, int productionYear);
     }
 }
