@@ -161,7 +161,8 @@ CREATE TABLE ServicePackageTbl (
     PackageCode NVARCHAR(50),
     PanelServicePackage INT,
     RulesPolicyId NVARCHAR(50),
-    UserPolicyId NVARCHAR(50)
+    UserPolicyId NVARCHAR(50),
+    IsAffiliated BIT
 );
 
 -- Policies under their id, each a JSON document: a rules policy holds Global

@@ -5,9 +5,12 @@ using BL.PanelDetections.HourlySteps;
 using BL.PanelDetections.OutOfHome;
 using BL.PanelDetections.PanelDataFile;
 using BL.PanelDetections.ParsingMessageConsumer;
+using BL.Settings.Adl;
 using BL.Settings.Adl.Alerts;
+using LORRITOR.Zeus.Core.Model.Enums;
 using LORRITOR.Zeus.Core.Model.Ioc;
 using ServiceBroker.Infrastructure.Interfaces.Consumer;
+using Stubs.Affiliated;
 using WeR.DataAccess;
 using WeR.Infrastructure.Entites.Device;
 using WeR.Infrastructure.Entites.Panel;
@@ -16,6 +19,7 @@ using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.Device;
+using WeR.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated;
 using WeR.Infrastructure.Interfaces.Notifies;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Parsing;
@@ -88,6 +92,9 @@ namespace BL.PanelDetections
             iocManager.RegisterType<IResidentHourlyEpaComplianceRecord, ResidentHourlyEpaComplianceRecord>();
             iocManager.RegisterType<IResidentHourlyStepRecordDataAccess, ResidentHourlyStepRecordDataAccess>();
             iocManager.RegisterType<IResidentHourlyEpaComplianceRecordsDataAccess, ResidentHourlyEpaComplianceRecordsDataAccess>();
+            iocManager.RegisterType<IServiceBrokerMessageConsumer, AlertRtProcMessageConsumer>(AlertRtProcMessageConsumer.RegistrationName);
+            iocManager.RegisterType<IAdlPanelHandler, AdlPanelHandler>();
+            iocManager.RegisterType<IAffiliatedHandler, AffiliatedHandler>(IocRegistrationLifetime.Singleton);
         }
     }
 }

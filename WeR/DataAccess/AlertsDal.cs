@@ -154,6 +154,17 @@ namespace WeR.DataAccess
             return true;
         }
 
+        public void OpenEvent(IAlertMsg alertMsg)
+        {
+            var alertId = ExecuteScalar("INSERT INTO AlertTbl (AlertRawId, CpId, EventCode) VALUES (@alertRawId, @panelId, @eventCode); SELECT SCOPE_IDENTITY()",
+                ("@alertRawId", alertMsg.AlertRawId.ToString()), ("@panelId", alertMsg.PanelId), ("@eventCode", (int)alertMsg.SpecificEvent.ehcpEvent));
+            foreach (var attribute in alertMsg.AlertAttributes)
+            {
+                ExecuteNonQuery("INSERT INTO AlertAttributeTbl (AlertId, AttributeType, Value) VALUES (@alertId, @attributeType, @value)",
+                    ("@alertId", alertId), ("@attributeType", (int)attribute.Key), ("@value", attribute.Value));
+            }
+        }
+
         private static string InFilter(string column, string parameterName, List<int> values, List<(string Name, object Value)> parameters)
         {
             if (values.Count == 0)

@@ -8,12 +8,13 @@ namespace WeR.DataAccess
         {
             using var connection = OpenConnection();
             var reader = CreateCommand(connection,
-                "SELECT VendorId, ServicePackageCode FROM CpTbl WHERE Account = @account AND ServicePackageCode IS NOT NULL",
+                "SELECT CpTbl.VendorId, ServicePackageCode, IsAffiliated FROM CpTbl LEFT JOIN ServicePackageTbl ON ServicePackageTbl.VendorId = CpTbl.VendorId AND PackageCode = ServicePackageCode " +
+                "WHERE Account = @account AND ServicePackageCode IS NOT NULL",
                 ("@account", accountId)).ExecuteReader();
             try
             {
                 return reader.Read()
-                    ? new VendorServicePackage { VendorId = reader.IsDBNull(0) ? 0 : reader.GetInt32(0), PackageCode = reader.GetString(1) }
+                    ? new VendorServicePackage { VendorId = reader.IsDBNull(0) ? 0 : reader.GetInt32(0), PackageCode = reader.GetString(1), IsAffiliated = !reader.IsDBNull(2) && reader.GetBoolean(2) }
                     : null;
             }
             finally

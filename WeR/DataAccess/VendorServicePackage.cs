@@ -11,5 +11,6 @@ namespace WeR.DataAccess
     {
         public int VendorId { get; set; }
         public string PackageCode { get; set; }
+        public bool IsAffiliated { get; set; }
     }
 }

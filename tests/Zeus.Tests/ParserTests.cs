@@ -138,9 +138,9 @@ public sealed class ParserTests : IDisposable
     /// the dual communication status and eleven characters, the event family and device type, six
     /// characters, the start flag, the event code and its data, '!' and the checksum.
     /// </summary>
-    private static string Alert(string account, string code, string data)
+    internal static string Alert(string account, string code, string data, string flag = "A")
     {
-        var body = "120101" + "00A" + "1" + account + "078" + "240301083000" + "E" + "#" + "X00000000000" + "I" + "VR" + "000000" + "A" + code + data + "!";
+        var body = "120101" + "00A" + "1" + account + "078" + "240301083000" + "E" + "#" + "X00000000000" + "I" + "VR" + "000000" + flag + code + data + "!";
         return "EHCP" + (body.Length + 7).ToString("X3") + body + "5A3C";
     }
 
@@ -188,7 +188,7 @@ public sealed class ParserTests : IDisposable
         return rows;
     }
 
-    private static T Payload<T>(byte[] data) where T : IByteServerMessagePayload
+    internal static T Payload<T>(byte[] data) where T : IByteServerMessagePayload
     {
         var payload = ProgramContainer.Instance.Resolve<IServerMessagePayloadFactory>().Build<T>();
         payload.Data = data;

@@ -8,5 +8,8 @@ namespace WeR.Infrastructure.ServicePackages
     {
         int VendorId { get; }
         string PackageCode { get; }
+
+        /// <summary> Whether the package's accounts are kept by the affiliated service as well. </summary>
+        bool IsAffiliated { get; }
     }
 }

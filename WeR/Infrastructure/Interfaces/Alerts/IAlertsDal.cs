@@ -33,5 +33,8 @@ namespace WeR.Infrastructure.Interfaces.Alerts
 
         /// <summary> Replaces the alert's location attributes with the given ones. </summary>
         bool UpdateLocationAttributes(Guid alertRawId, IAlertAttributeCollection alertAttributes);
+
+        /// <summary> Stores the alert, with its attributes, as an open event of its panel. </summary>
+        void OpenEvent(IAlertMsg alertMsg);
     }
 }
