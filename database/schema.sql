@@ -443,3 +443,59 @@ CREATE TABLE AdlAnalyticsRuleTbl (
     DurationValue INT,
     NumOfDetectionsValue INT
 );
+
+-- Batches of panel jobs (BatchFileManager): what a batch sends (CommandType,
+-- PanelBatchFileCommandTypeEnum) and where it is (ReferencesStatus, BatchCommandReferencesStatus;
+-- ContentStatus, BatchFileContentStatus); its file: FileName on the FTP server, FilePath once
+-- uploaded, FileType (RsuFileTypesEnum) and Content, the RSU file's text or the settings of a
+-- configuration file batch (PanelConfigurationAttributes.ToDbString); RetryCount and Status
+-- (BatchPanelStatus) of its upload step.
+CREATE TABLE PanelBatchTbl (
+    Id INTEGER PRIMARY KEY,
+    BatchId NVARCHAR(36),
+    CommandType INT,
+    FileName NVARCHAR(260),
+    FilePath NVARCHAR(260),
+    FileType INT,
+    Content NVARCHAR(4000),
+    ReferencesStatus INT,
+    ContentStatus INT,
+    RetryCount INT,
+    Status INT,
+    Description NVARCHAR(200),
+    ModifiedByUserName NVARCHAR(100),
+    CreatedDate DATETIME,
+    UpdatedDate DATETIME
+);
+
+-- The panels of a batch (PanelBatchTbl.Id): their status (BatchPanelStatus), tries, and the
+-- description of their last result.
+CREATE TABLE PanelBatchPanelTbl (
+    PanelBatchId INT,
+    CpId INT,
+    Status INT,
+    RetryCount INT,
+    MaxRetryCount INT,
+    Description NVARCHAR(1000),
+    CreatedDate DATETIME,
+    UpdatedDate DATETIME
+);
+
+-- The arguments of a command batch (Code, BatchFilePanelCommandArgumentCodesEnum).
+CREATE TABLE PanelBatchAttributeTbl (
+    PanelBatchId INT,
+    Code INT,
+    Value NVARCHAR(200),
+    ArgumentGuid NVARCHAR(36)
+);
+
+-- The panel command manager job messages that have finished.
+CREATE TABLE PanelCommandManagerJobTbl (
+    ProcessJobId NVARCHAR(36),
+    BatchId NVARCHAR(36),
+    PanelIds NVARCHAR(4000),
+    FinishedDate DATETIME
+);
+
+-- Whether a panel is online, so that commands can be sent to it (PanelsDataManagerAdl).
+ALTER TABLE CpTbl ADD COLUMN IsOnline BIT;

@@ -89,6 +89,31 @@ namespace WeR.DataAccess
             return value == null ? null : Convert.ToInt32(value);
         }
 
+        public List<int> GetPanelsInOnlineState(List<int> panelIds)
+        {
+            var onlinePanelIds = new List<int>();
+            if (panelIds.Count == 0)
+            {
+                return onlinePanelIds;
+            }
+
+            var parameters = panelIds.Select((panelId, i) => ($"@panelId{i}", (object)panelId)).ToArray();
+            using var connection = OpenConnection();
+            var reader = CreateCommand(connection, $"SELECT CpId FROM CpTbl WHERE IsOnline = 1 AND CpId IN ({string.Join(", ", parameters.Select(o => o.Item1))})", parameters).ExecuteReader();
+            while (reader.Read())
+            {
+                onlinePanelIds.Add(reader.GetInt32(0));
+            }
+
+            reader.Close();
+            return onlinePanelIds;
+        }
+
+        public void SetResidentTimeZone(string accountIdentifier, int timeZoneId)
+        {
+            ExecuteNonQuery("UPDATE CpTbl SET TimeZoneId = @timeZoneId WHERE Account = @account", ("@timeZoneId", timeZoneId), ("@account", accountIdentifier));
+        }
+
         public PanelServicePackages GetPanelServicePackage(int panelId)
         {
             var value = ExecuteScalar("SELECT ControlPanelServicePackageId FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId));
@@ -128,11 +153,16 @@ namespace WeR.DataAccess
         public PanelHardwareServicePackage GetPanelHardwareServicePackageId(string accountIdentifier)
         {
             using var connection = OpenConnection();
-            var reader = CreateCommand(connection, "SELECT ControlPanelServicePackageId FROM CpTbl WHERE Account = @account", ("@account", accountIdentifier)).ExecuteReader();
+            var reader = CreateCommand(connection, "SELECT ControlPanelServicePackageId, DeviceType FROM CpTbl WHERE Account = @account", ("@account", accountIdentifier)).ExecuteReader();
             try
             {
                 return reader.Read()
-                    ? new PanelHardwareServicePackage { Account = accountIdentifier, PanelServicePackage = reader.IsDBNull(0) ? PanelServicePackages.None : (PanelServicePackages)reader.GetInt32(0) }
+                    ? new PanelHardwareServicePackage
+                    {
+                        Account = accountIdentifier,
+                        PanelServicePackage = reader.IsDBNull(0) ? PanelServicePackages.None : (PanelServicePackages)reader.GetInt32(0),
+                        DeviceType = reader.IsDBNull(1) ? default : (PanelDeviceTypes)reader.GetInt32(1)
+                    }
                     : null;
             }
             finally

@@ -3,6 +3,8 @@
 // answers as a panel that took it. It is compiled into Zeus (see Zeus.csproj), beside the
 // interface it implements.
 using System.Collections.Concurrent;
+using WeR.Infrastructure.Entites;
+using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Interfaces.Api;
 using WeR.Infrastructure.JsonEntities;
 using WeR.Infrastructure.Logging;
@@ -27,11 +29,43 @@ namespace Stubs.CommandService
             return Send($"{nameof(PanelFtpDownload)} {account} {downloadType} {filePathOnFtp} {batchIdentifier}");
         }
 
+        /// <summary> Every panel takes commands over TCP/IP at its own account. </summary>
+        public PanelCommunicationModuleTypes GetPanelPreferedSendingMethod(int account, out string sendingAccount)
+        {
+            sendingAccount = account.ToString("D8");
+            return PanelCommunicationModuleTypes.TCPIP;
+        }
+
+        public Result DataSynchronisationCommand(string account, string sendingAccount, PanelCommunicationModuleTypes communicationType)
+        {
+            return Send($"{nameof(DataSynchronisationCommand)} {account} {sendingAccount} {communicationType}");
+        }
+
+        public Result PanelTimeZoneSet(PanelTimeZoneData timeZone, string account, int changeInterval, string sendingAccount, PanelCommunicationModuleTypes communicationType)
+        {
+            return Send($"{nameof(PanelTimeZoneSet)} {account} {timeZone.Id} {timeZone.TimeZoneOffSet} {changeInterval} {communicationType}");
+        }
+
+        public StatusResult ResetDevice(string account, string sendingAccount, PanelCommunicationModuleTypes communicationType, int reason, int connectionType)
+        {
+            return Send<StatusResult>($"{nameof(ResetDevice)} {account} {reason} {connectionType} {communicationType}");
+        }
+
+        public StatusResult SendEventsLogFileCommand(string account, string sendingAccount, PanelCommunicationModuleTypes communicationType)
+        {
+            return Send<StatusResult>($"{nameof(SendEventsLogFileCommand)} {account} {communicationType}");
+        }
+
         private Result Send(string command)
+        {
+            return Send<Result>(command);
+        }
+
+        private T Send<T>(string command) where T : Result, new()
         {
             _logger.Info(nameof(Send), command);
             Commands.Enqueue(command);
-            return new Result { Response = ResponseCode.Ok };
+            return new T { Response = ResponseCode.Ok };
         }
     }
 }

@@ -4,7 +4,6 @@ using ServiceBroker.Infrastructure.Enums;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Consumer;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
-using WeR.Infrastructure.Interfaces.Batch;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Logging;
 using WeR.Infrastructure.Logging.Entites;

@@ -3,11 +3,9 @@ namespace BL.Settings.PanelCommandManager
     using System.Collections.Generic;
 
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop;
-    using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Exception;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.ExecutionTime;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.HandleLogException;
     using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.Parameters;
-    using LORRITOR.Core.Contracts.Attributes.Pso.Aop.Aspects.Logging.Traing;
     using WeR.Infrastructure.Interfaces.Panel;
 
     /// <summary>

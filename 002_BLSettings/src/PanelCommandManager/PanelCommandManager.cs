@@ -1,27 +1,13 @@
-using BL.Panel.Interfaces;
-using BL.Panel.Interfaces.Enum;
-using BL.Settings.SettingManagement;
-using BL.ThreadSafe;
-using BL.Timers.Interfaces;
-using LORRITOR.Zeus.Core.Common;
-using LORRITOR.Zeus.Core.Interfaces;
-using LORRITOR.Zeus.Core.Interfaces.ProcessFlowParameters;
 using LORRITOR.Zeus.Core.Model;
-using LORRITOR.Zeus.Core.Model.ProcessFlowJob;
 using Newtonsoft.Json;
-using PostSharp.Patterns.Contracts;
 using PostSharp.Patterns.Model;
 using PostSharp.Patterns.Threading;
 using ServiceBroker.Infrastructure;
-using LORRITOR.TimeZone.Interface;
-using LORRITOR.TimeZone.Model;
 using System;
 using System.Collections.Generic;
 
-using WeR.Infrastructure.Interfaces.ZeusPanel;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces;
-using WeR.Infrastructure.Business.PanelApi;
 
 namespace BL.Settings.PanelCommandManager
 {

@@ -10,7 +10,6 @@ using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Consumer;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using WeR.Infrastructure.Infrastructure.Ioc;
-using WeR.Infrastructure.DbProvider;
 using WeR.Infrastructure.Logging;
 using WeR.Infrastructure.Logging.Entites;
 

@@ -25,7 +25,7 @@ public class PanelCommandManagerStateHandlerRsu : PanelCommandManagerStateHandle
         {
             var hardwareServicePackageIdResult = _panelsDataManager.GetPanelHardwareServicePackageId(panel.AccountNumber);
 
-            var stateHandleResultItem = IocManager.Instance.Resolve<IPanelCommandManagerStateHandleResultItemConfigurationFile>();
+            var stateHandleResultItem = IocManager.Instance.Resolve<IPanelCommandManagerStateHandleResultItemRsu>();
             // The account comes from the package-id lookup result rather than from
             // panel.AccountNumber, which the FTP call below uses.
             stateHandleResultItem.AccountNumber = hardwareServicePackageIdResult.Account;
@@ -60,8 +60,6 @@ public class PanelCommandManagerStateHandlerRsu : PanelCommandManagerStateHandle
     {
         foreach (var offlinePanel in offlinePanels)
         {
-            // Offline entries resolve the Rsu result item type, while online panels use the
-            // configuration-file item type.
             var stateHandleResultItem = IocManager.Instance.Resolve<IPanelCommandManagerStateHandleResultItemRsu>();
 
             stateHandleResultItem.AccountNumber = offlinePanel.AccountNumber;

@@ -1,11 +1,11 @@
 namespace WeR.Infrastructure.JsonEntities
 {
     /// <summary>
-    /// The code an API answer carries.
+    /// The code an API answer carries; Ok is 0, as callers test an answer against Ok or against 0.
     /// </summary>
     public enum ResponseCode
     {
-        ADL_RULE_VALIDATION_ERROR,
+        ADL_RULE_VALIDATION_ERROR = 1,
         PanelNotExist,
         NonExistingAccount,
         ValidationError,
@@ -14,6 +14,6 @@ namespace WeR.Infrastructure.JsonEntities
         ServerError_PhoneRegistrationMaxRetriesReached,
         UnderMinimumIntervalBetweenRetries,
         MaxRetryCountExceeded,
-        Ok
+        Ok = 0
     }
 }

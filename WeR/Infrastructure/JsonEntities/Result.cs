@@ -6,5 +6,7 @@ namespace WeR.Infrastructure.JsonEntities
     public class Result
     {
         public ResponseCode Response { get; set; }
+
+        public string Message { get; set; }
     }
 }

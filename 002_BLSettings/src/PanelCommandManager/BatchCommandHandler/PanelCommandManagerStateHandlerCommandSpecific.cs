@@ -1,11 +1,9 @@
-using BL.Logger;
 using BL.Settings.CustomLogLevel;
 using System.Collections.Generic;
 using WeR.Infrastructure.AOP;
 using WeR.Infrastructure.AOP.LogAspects;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.Api;
-using WeR.Infrastructure.Interfaces.Libs;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Panel.BatchCommandHandler;
 using WeR.Infrastructure.JsonEntities;

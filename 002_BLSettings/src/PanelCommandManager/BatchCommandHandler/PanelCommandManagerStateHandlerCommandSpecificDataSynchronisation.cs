@@ -1,10 +1,8 @@
-using BL.Logger;
 using System;
 using WeR.Infrastructure.AOP;
 using WeR.Infrastructure.AOP.LogAspects;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.Api;
-using WeR.Infrastructure.Interfaces.Libs;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Panel.BatchCommandHandler;
 using WeR.Infrastructure.JsonEntities;

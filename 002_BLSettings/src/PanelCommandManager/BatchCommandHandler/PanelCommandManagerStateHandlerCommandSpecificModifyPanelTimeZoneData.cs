@@ -1,6 +1,5 @@
 using System;
 using WeR.Infrastructure.Entites;
-using WeR.Infrastructure.Interfaces.DAL;
 using WeR.Infrastructure.Interfaces.TimeZone;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Api;

@@ -1,4 +1,5 @@
 using LORRITOR.Zeus.Core.Model.Enums;
+using WeR.Infrastructure.Enums;
 
 namespace WeR.Infrastructure.Entites.Panel
 {
@@ -10,5 +11,7 @@ namespace WeR.Infrastructure.Entites.Panel
         public string Account { get; set; }
 
         public PanelServicePackages PanelServicePackage { get; set; }
+
+        public PanelDeviceTypes DeviceType { get; set; }
     }
 }

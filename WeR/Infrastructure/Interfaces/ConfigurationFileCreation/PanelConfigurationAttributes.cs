@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace WeR.Infrastructure.Interfaces.ConfigurationFileCreation
 {
@@ -18,5 +19,19 @@ namespace WeR.Infrastructure.Interfaces.ConfigurationFileCreation
         public List<AdlConfigFileDataMobileOperator> MobileOperators { get; set; }
 
         public PanelConfigurationAttributesDialerData DialerData { get; set; }
+
+        /// <summary> The settings as the database keeps them: JSON that names the type of each dialing plan item. </summary>
+        public string ToDbString()
+        {
+            return JsonConvert.SerializeObject(this, DbStringSettings);
+        }
+
+        /// <returns>the settings that ToDbString gave the text of</returns>
+        public PanelConfigurationAttributes LoadFromString(string dbString)
+        {
+            return JsonConvert.DeserializeObject<PanelConfigurationAttributes>(dbString, DbStringSettings);
+        }
+
+        private static readonly JsonSerializerSettings DbStringSettings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto };
     }
 }

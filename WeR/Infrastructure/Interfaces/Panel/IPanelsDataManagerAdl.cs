@@ -16,6 +16,12 @@ namespace WeR.Infrastructure.Interfaces.Panel
         /// <returns>null when no panel has the account</returns>
         int? GetPanelIdByAccountIdentifier(string accountIdentifier);
 
+        /// <returns>the panels of the ids given that are online</returns>
+        List<int> GetPanelsInOnlineState(List<int> panelIds);
+
+        /// <summary> Records the time zone of the account's resident. </summary>
+        void SetResidentTimeZone(string accountIdentifier, int timeZoneId);
+
         /// <returns>null when no panel has the account</returns>
         PanelHardwareServicePackage GetPanelHardwareServicePackageId(string accountIdentifier);
 

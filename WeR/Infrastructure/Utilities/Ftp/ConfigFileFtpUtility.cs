@@ -26,6 +26,19 @@ namespace WeR.Infrastructure.Utilities.Ftp
             return client.UploadFile(localFilePath, remoteFilePath, overwrite ? FtpRemoteExists.Overwrite : FtpRemoteExists.Skip) == FtpStatus.Success;
         }
 
+        public bool IsFileExist(string remoteFilePath)
+        {
+            using var client = Connect();
+            return client.FileExists(remoteFilePath);
+        }
+
+        public bool Delete(string remoteFilePath)
+        {
+            using var client = Connect();
+            client.DeleteFile(remoteFilePath);
+            return !client.FileExists(remoteFilePath);
+        }
+
         private FtpClient Connect()
         {
             var client = new FtpClient(_configuration.Address, _configuration.UserName, _configuration.Password, _configuration.Port);

@@ -9,5 +9,10 @@ namespace WeR.Infrastructure.Utilities.Ftp
 
         /// <returns>whether the file is on the server now</returns>
         bool Upload(string remoteFilePath, string localFilePath, bool overwrite);
+
+        bool IsFileExist(string remoteFilePath);
+
+        /// <returns>whether the file is off the server now</returns>
+        bool Delete(string remoteFilePath);
     }
 }

@@ -1,0 +1,10 @@
+namespace BL.Settings.CustomLogLevel
+{
+    /// <summary>
+    /// The level a log aspect logs at.
+    /// </summary>
+    public enum LogLevel
+    {
+        Debug
+    }
+}

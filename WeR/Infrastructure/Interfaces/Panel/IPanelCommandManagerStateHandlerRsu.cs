@@ -1,0 +1,9 @@
+namespace WeR.Infrastructure.Interfaces.Panel
+{
+    /// <summary>
+    /// Runs panel command manager jobs on RSU batches.
+    /// </summary>
+    public interface IPanelCommandManagerStateHandlerRsu : IPanelCommandManagerStateHandlerBase<IPanelBatchFileDataRsu>
+    {
+    }
+}
