@@ -1,5 +1,6 @@
 using BL.Settings.NotificationPreferences;
 using BL.Settings.TempToken;
+using BL.Settings.TimeZone;
 using BL.Settings.Vendor;
 using LORRITOR.Zeus.Core.Model.Ioc;
 using WeR.DataAccess;
@@ -7,12 +8,14 @@ using WeR.Infrastructure.Entites.ServicePackges;
 using WeR.Infrastructure.Entites.Vendors;
 using WeR.Infrastructure.Interfaces.Credentials.ExternalParty.PhoneRegistration;
 using WeR.Infrastructure.Interfaces.Helpers;
+using WeR.Infrastructure.Interfaces.Reports.ADLProDayStory;
 using WeR.Infrastructure.Interfaces.Settings;
 using WeR.Infrastructure.Interfaces.Settings.NotificationPreferences;
 using WeR.Infrastructure.Interfaces.TempToken;
 using WeR.Infrastructure.Interfaces.TimeZone;
 using WeR.Infrastructure.Interfaces.Users;
 using WeR.Infrastructure.Interfaces.Vendors;
+using WeR.Infrastructure.PayloadPublisher;
 using WeR.Infrastructure.ServicePackages;
 using WeR.Infrastructure.Settings;
 
@@ -58,6 +61,10 @@ namespace BL.Settings
             iocManager.RegisterType<IAlertPreferencesDefaultsDal, AlertPreferencesDefaultsDal>();
             iocManager.RegisterType<ITimeZoneServiceDataAccess, TimeZoneServiceDataAccess>();
             iocManager.RegisterType<ISettingsDataManager, SettingsDataManager>();
+
+            iocManager.RegisterType<ITimeZoneEventHandler, TimeZoneEventHandler>();
+            iocManager.RegisterType<IPayloadPublisher, PayloadPublisher.PayloadPublisher>();
+            iocManager.RegisterType<IAdlProDayStoryReportDataAccess, AdlProDayStoryReportDataAccess>();
         }
     }
 }

@@ -8,7 +8,7 @@ namespace WeR.DataAccess
     {
         public DateTime GetDbUtcTime()
         {
-            return Convert.ToDateTime(ExecuteScalar("SELECT GETUTCDATE()"), CultureInfo.InvariantCulture);
+            return DateTime.SpecifyKind(Convert.ToDateTime(ExecuteScalar("SELECT GETUTCDATE()"), CultureInfo.InvariantCulture), DateTimeKind.Utc);
         }
     }
 }

@@ -23,15 +23,20 @@ public class PanelCommandManagerTests
 {
     private readonly ConcurrentQueue<string> _panelCommands = ((FacadeCommandsExecutor)ProgramContainer.Instance.Resolve<IFacadeCommandsExecutor>()).Commands;
 
-    // The online panel takes the command, the offline one times out and is to run again.
+    // The online panel takes the command (the time zone one its own zone, in the vendor's change
+    // interval), the offline one times out and is to run again.
     [Theory]
     [InlineData(BatchFilePanelCommandCodesEnum.DataSynchronisation, "DataSynchronisationCommand {0} {0} TCPIP")]
+    [InlineData(BatchFilePanelCommandCodesEnum.ModifyPanelTimeZoneData, "PanelTimeZoneSet {0} 26 60 45 TCPIP")]
     [InlineData(BatchFilePanelCommandCodesEnum.ResetDevice, "ResetDevice {0} 2 1 TCPIP")]
     [InlineData(BatchFilePanelCommandCodesEnum.SendEventsLogFile, "SendEventsLogFileCommand {0} TCPIP")]
     public void CommandBatchSendsItsCommandToOnlinePanelsAndStoresTheResults(BatchFilePanelCommandCodesEnum commandCode, string expectedCommand)
     {
+        ParserDatabase.Prepare();
         var online = AdlDatabase.AddPanel();
         var offline = AdlDatabase.AddPanel();
+        AdlDatabase.Execute("UPDATE CpTbl SET TimeZoneId = @timeZoneId WHERE CpId = @panelId", ("@timeZoneId", ParserDatabase.RomeTimeZoneId), ("@panelId", online.PanelId));
+        AdlDatabase.Execute("INSERT INTO VendorTbl (VendorId, PanelTimeZoneChangeInterval) VALUES (@vendorId, 45)", ("@vendorId", online.VendorId));
         var command = ProgramContainer.Instance.Resolve<IPanelBatchFileDataCommand>();
         command.FileName = commandCode.ToString().ToLowerInvariant();
         command.BatchCommandReferencesStatus = BatchCommandReferencesStatus.PendingPanelInsertion;

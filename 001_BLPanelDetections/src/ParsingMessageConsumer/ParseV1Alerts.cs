@@ -1,21 +1,16 @@
 using BL.PanelDetections.Alert;
-using CuteFastEntities.FromRaltatorBroker;
-using LORRITOR.Bumblebee.Monitoring;
+using LORRITOR.Bumblebee.Common.Types;
 using LORRITOR.TimeZone;
 using LORRITOR.Zeus.Core.Model;
-using nsClsPanel;
 using System.Data;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using WeR.Infrastructure.Entites;
 using WeR.Infrastructure.Entites.ADL;
-using WeR.Infrastructure.Entites.DTO;
 using WeR.Infrastructure.Entites.Panel;
-using WeR.Infrastructure.Entites.PanelInformation;
 using WeR.Infrastructure.Entites.TimeZone;
 using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.AdlEventModel;
-using WeR.Infrastructure.Enums.Configuration;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Alerts;
@@ -27,7 +22,6 @@ using WeR.Infrastructure.Interfaces.TimeZone;
 using WeR.Infrastructure.Logging;
 using WeR.Infrastructure.Logging.Entites;
 using static WeR.Infrastructure.Enums.AdlEventModel.DeviceTypeExtention;
-using TimeZone = WeR.Infrastructure.Entites.TimeZone.TimeZone;
 
 namespace BL.PanelDetections.ParsingMessageConsumer;
 
@@ -122,6 +116,7 @@ public class ParseV1Alerts : Parse<IAlertMsg>
         eventMsg.PanelTime = timeInfo.PanelTime;
         eventMsg.ServerUtcTime = timeInfo.ServerUtcTime;
         eventMsg.ServerTime = timeInfo.ServerTime;
+        eventMsg.CreateDate = timeInfo.PanelTime;
 
         eventMsg.SpecificEvent = new EHCP_EVENT_MESSAGE();
         // Device number 0 is the placeholder. The device-identifier lookup later skips it.
@@ -602,8 +597,8 @@ public class ParseV1Alerts : Parse<IAlertMsg>
                     message.activiyPeriodEndTimeMinutes = int.Parse(specificEventString.Substring(7, 2)) * 15;
 
                     List<ActvtReportRules> lstActvtReportRules; // CB activity report rules to grade
-                    // The grade lookup uses eventMsg.PanelId and CreateDate as they stand at this
-                    // point. Nothing in this method assigns them.
+                    // The grade is looked up for the panel and the panel time of the alert
+                    // (CreateDate).
                     var lowActivtyAlertGrades = new AlertInfoCls().GetAlertInfo(eventMsg.PanelId, eventMsg.CreateDate, out lstActvtReportRules);
 
                     message.Grade = lowActivtyAlertGrades.dTtlGrade;
@@ -1014,7 +1009,7 @@ public class ParseV1Alerts : Parse<IAlertMsg>
             if (string.IsNullOrWhiteSpace(eventMsg.SpecificEvent.DeviceIdentifier)
                 && eventMsg.SpecificEvent.deviceNumber != 0)
             {
-                var deviceFamily = GetDeviceFamily(eventMsg.DeviceType);
+                var deviceFamily = eventMsg.DeviceType.GetDeviceFamily();
                 var deviceInfo = _devicesDataManagerAdl.GetDevices(
                         eventMsg.panelAccount,
                         eventMsg.PanelId,
@@ -1274,7 +1269,7 @@ public class ParseV1Alerts : Parse<IAlertMsg>
 
         foreach (var field in type.GetFields())
         {
-            var attribute = Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DescriptionAttribute))
+            var attribute = System.Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DescriptionAttribute))
                 as System.ComponentModel.DescriptionAttribute;
             if (attribute != null)
             {

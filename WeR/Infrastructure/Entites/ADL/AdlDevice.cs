@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.AdlEventModel;
 
 namespace WeR.Infrastructure.Entites.ADL
 {
@@ -17,6 +18,11 @@ namespace WeR.Infrastructure.Entites.ADL
         public int Id { get; set; }
 
         public int DeviceId { get; set; }
+
+        public string DeviceIdentifier { get; set; }
+
+        /// <summary> The device's own type, where its events name a generic one; null when unknown. </summary>
+        public DEVICE_TYPE? BaseDeviceType { get; set; }
 
         public ActvtTypes ActivityType { get; set; }
 

@@ -13,6 +13,7 @@ namespace WeR.Infrastructure.Interfaces.Helpers
             switch (providerType)
             {
                 case DateTimeProviderTypeEnum.Local:
+                case DateTimeProviderTypeEnum.Current:
                     return DateTime.Now;
                 case DateTimeProviderTypeEnum.UTC:
                     return DateTime.UtcNow;

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using WeR.Infrastructure.Entites.ADL;
+using WeR.Infrastructure.Enums.AdlEventModel;
+using WeR.Infrastructure.Interfaces.Device;
 using WeR.Infrastructure.Interfaces.Notification;
 
 namespace WeR.Infrastructure.Interfaces.Panel
@@ -21,5 +23,15 @@ namespace WeR.Infrastructure.Interfaces.Panel
 
         /// <returns>the account of the panel the phone is paired with, or null</returns>
         string GetAccountNumberByMobilePhone(MobilePhoneNumberDto mobilePhone);
+
+        /// <returns>null when the panel has no such device</returns>
+        AdlDevice GetDeviceByPanelDeviceNumberFamily(int panelId, int deviceFamily, int deviceNumber);
+
+        /// <summary> Stores the values of the state that are set. </summary>
+        void SaveDeviceState(IDeviceState deviceState);
+
+        void SaveDeviceAttributeData(int panelId, int deviceFamily, int deviceNumber, PanelInformationRecordAttributeTypeEnum attributeType, string value);
+
+        void UpdateProductionInformation(string panelAccount, string serialNumber, int pcbRevision, string bomRevision, SupportIndicators supportIndication, int radioFrequency, int productionLine, int productionWeek, int productionYear);
     }
 }
