@@ -73,7 +73,7 @@ public sealed class EventUploaderTests : IClassFixture<EventUploaderTests.LocalS
             .Select(o => (o.LogicUnitId, Consumer: ServiceBrokerCache.Instance.Get<IPaganiniConsumer>(o))).ToList();
         try
         {
-            var alert = new AlertMsg { panelAccount = "00600001", ServerUtcTime = DateTime.UtcNow, AlertRawId = _alertId, SpecificEvent = new EHCP_EVENT_PANIC_ALARM { ehcpEvent = EHCP_EVENT.Emergency_Panic_Alarm } };
+            var alert = new AlertMsg { panelAccount = "00600001", ServerUtcTime = DateTime.UtcNow, AlertRawId = _alertId, SpecificEvent = new EHCP_EVENT_PANIC_ALARM { ehcpEvent = EHCP_EVENT.PANIC_ALARM } };
 
             ProgramContainer.Instance.Resolve<EventUploaderPublisher>().Publish(alert);
 
@@ -121,7 +121,7 @@ public sealed class EventUploaderTests : IClassFixture<EventUploaderTests.LocalS
 
     [Theory]
     [InlineData("Fire_Alarm", MessageConsumerResponseTypes.NoAction)]
-    [InlineData("PANIC_ALARM", MessageConsumerResponseTypes.ToDeadLetter)]
+    [InlineData("HOME_ARMED", MessageConsumerResponseTypes.ToDeadLetter)]
     public void EventTheFormatterDoesNotTakeIsNotSent(string eventCode, MessageConsumerResponseTypes expected)
     {
         var subscriber = AddSubscriber(FileTransmitter, ("EUP_FileTransmitter", "FolderPath", _folder), ("EUP_AgeFilter", "AgeInMinutesFilter", "30"));
