@@ -34,6 +34,9 @@ public sealed class BrokerTestService : IDisposable
             topology["services"][Name] = JObject.FromObject(new { exchange = Name, queues = new[] { new { name = Name, consumerName = Name, maxRetries } } });
             File.WriteAllText(TopologyPath, topology.ToString());
             var loadingParameters = new PaganiniLoadingParamters { ServiceIdentifier = Name };
+            // A publisher or consumer of the logic unit that an earlier test left in the cache is set aside.
+            ServiceBrokerCache.Instance.Remove(_logicUnit, ServiceBrokerConfigurationBrokerTypeEnum.Subscriber);
+            ServiceBrokerCache.Instance.Remove(_logicUnit, ServiceBrokerConfigurationBrokerTypeEnum.Publisher);
             _paganiniConsumer = ServiceBrokerCache.Instance.GetConsumer(_logicUnit, loadingParameters);
             Publisher = ServiceBrokerCache.Instance.GetPublisherProxy(_logicUnit, loadingParameters);
         }

@@ -1,6 +1,5 @@
 using System;
 using WeR.Infrastructure.Entites;
-using WeR.Infrastructure.Interfaces.DAL;
 using WeR.Infrastructure.Interfaces.TimeZone;
 using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Api;
@@ -38,7 +37,7 @@ namespace BL.Settings.PanelCommandManager.BatchCommandHandler
         /// <param name="commandsExecutor"></param>
         protected override void HandleInternal(IBatchPanelData panelData, IPanelCommandManagerStateHandleResultItemCommand result, IFacadeCommandsExecutor commandsExecutor)
         {
-            var timeZone = default(PanelTimeZoneData);
+            var timeZone = _timeZoneEventHandler.GetPanelTimeZoneService(panelData.PanelId);
 
             // Get time zone change interval
             int changeInterval = 0;
