@@ -607,3 +607,28 @@ CREATE TABLE PatientTbl (
     PatientId INT,
     CpId INT
 );
+
+-- Events that the server raises (ServerEventHandler): their type, panel and device, and the event
+-- as it travels (JSON).
+CREATE TABLE ServerEventTbl (
+    ServerEventId INTEGER PRIMARY KEY,
+    ServerEventType INT,
+    CpId INT,
+    Account NVARCHAR(50),
+    DeviceId NVARCHAR(50),
+    SerializedServerEvent NVARCHAR(4000)
+);
+
+-- Events of outside systems (ExternalSystemEventHandler): ExternalSystemPayloadTypesEnum and the
+-- message as it came.
+CREATE TABLE ExternalSystemEventTbl (
+    ExternalSystemEventId INTEGER PRIMARY KEY,
+    PayloadType INT,
+    OriginalMessage NVARCHAR(4000)
+);
+
+-- Panel information records as the panel sent them (PanelInformationRecordsHandler).
+CREATE TABLE PanelInformationRecordsTbl (
+    PanelInformationRecordsId INTEGER PRIMARY KEY,
+    Data VARBINARY(8000)
+);

@@ -5,6 +5,7 @@ using BL.PanelDetections.HourlySteps;
 using BL.PanelDetections.OutOfHome;
 using BL.PanelDetections.PanelDataFile;
 using BL.PanelDetections.ParsingMessageConsumer;
+using BL.PanelDetections.ServerEvents;
 using BL.Settings.Adl.Alerts;
 using LORRITOR.Zeus.Core.Model.Ioc;
 using ServiceBroker.Infrastructure.Interfaces.Consumer;
@@ -16,9 +17,12 @@ using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
 using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.Device;
+using WeR.Infrastructure.Interfaces.KafkaEvents;
 using WeR.Infrastructure.Interfaces.Notifies;
 using WeR.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.PanelInformation;
 using WeR.Infrastructure.Interfaces.Parsing;
+using WeR.Infrastructure.Interfaces.ServerEvent;
 using WeR.Infrastructure.Interfaces.Vendors;
 using WeR.Infrastructure.ServicePackages;
 
@@ -88,6 +92,12 @@ namespace BL.PanelDetections
             iocManager.RegisterType<IResidentHourlyEpaComplianceRecord, ResidentHourlyEpaComplianceRecord>();
             iocManager.RegisterType<IResidentHourlyStepRecordDataAccess, ResidentHourlyStepRecordDataAccess>();
             iocManager.RegisterType<IResidentHourlyEpaComplianceRecordsDataAccess, ResidentHourlyEpaComplianceRecordsDataAccess>();
+
+            iocManager.RegisterType<IServerEventFactory, ServerEventFactory>();
+            iocManager.RegisterType<IServerEventHandler, ServerEventHandler>();
+            iocManager.RegisterType<IPanelInformationRecordsHandler, PanelInformationRecordsHandler>();
+            iocManager.RegisterType<IExternalSystemEventHandler, ExternalSystemEventHandler>();
+            iocManager.RegisterType<IEventMessageParserUsm, EventMessageParserUsm>();
         }
     }
 }

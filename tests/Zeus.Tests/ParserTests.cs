@@ -138,7 +138,7 @@ public sealed class ParserTests : IDisposable
     /// the dual communication status and eleven characters, the event family and device type, six
     /// characters, the start flag, the event code and its data, '!' and the checksum.
     /// </summary>
-    private static string Alert(string account, string code, string data)
+    internal static string Alert(string account, string code, string data)
     {
         var body = "120101" + "00A" + "1" + account + "078" + "240301083000" + "E" + "#" + "X00000000000" + "I" + "VR" + "000000" + "A" + code + data + "!";
         return "EHCP" + (body.Length + 7).ToString("X3") + body + "5A3C";

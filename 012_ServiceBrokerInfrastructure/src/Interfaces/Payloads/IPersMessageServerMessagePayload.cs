@@ -5,9 +5,7 @@ namespace ServiceBroker.Infrastructure.Interfaces.Payloads
     [ProtoContract]
     public interface IPersMessageServerMessagePayload : IServerMessagePayload
     {
-        /// <summary>
-        /// Not a protobuf member, so this value is not written by protobuf.
-        /// </summary>
+        [ProtoMember(10)]
         string OriginalMessage { get; set; }
     }
 }

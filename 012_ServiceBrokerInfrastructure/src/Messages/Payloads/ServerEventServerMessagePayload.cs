@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
+using WeR.Infrastructure.Entites;
 using WeR.Infrastructure.Interfaces.ServerEvent;
 
 namespace ServiceBroker.Infrastructure.Messages.Payloads
@@ -10,10 +11,13 @@ namespace ServiceBroker.Infrastructure.Messages.Payloads
 
         public string SerialzedServerEvent { get; set; }
 
-        /// <summary> Setting the event also sets its JSON, which is what travels. </summary>
+        /// <summary>
+        /// Setting the event also sets its JSON, which is what travels; a received payload rebuilds
+        /// the event from that JSON.
+        /// </summary>
         public IServerEvent ServerEvent
         {
-            get => _serverEvent;
+            get => _serverEvent ??= SerialzedServerEvent == null ? null : JsonConvert.DeserializeObject<PanelServerEvent>(SerialzedServerEvent);
             set
             {
                 _serverEvent = value;

@@ -1,4 +1,5 @@
 using System;
+using WeR.Infrastructure.Enums;
 
 namespace WeR.Infrastructure.Interfaces.ServerEvent
 {
@@ -7,6 +8,8 @@ namespace WeR.Infrastructure.Interfaces.ServerEvent
     /// </summary>
     public interface IServerEvent
     {
+        ServerEventTypesEnum ServerEventType { get; set; }
+
         int PanelId { get; set; }
 
         string Account { get; set; }
