@@ -6,6 +6,7 @@ using BL.PanelDetections.Notification;
 using BL.PanelDetections.OutOfHome;
 using BL.PanelDetections.PanelDataFile;
 using BL.PanelDetections.ParsingMessageConsumer;
+using BL.PanelDetections.ServerEvents;
 using BL.Settings.Adl;
 using BL.Settings.Adl.Alerts;
 using LORRITOR.Zeus.Core.Model.Enums;
@@ -22,9 +23,12 @@ using WeR.Infrastructure.Interfaces.Alerts;
 using WeR.Infrastructure.Interfaces.Device;
 using WeR.Infrastructure.Interfaces.Notification;
 using WeR.Infrastructure.Interfaces.ExternalParty.Communication.Affiliated;
+using WeR.Infrastructure.Interfaces.KafkaEvents;
 using WeR.Infrastructure.Interfaces.Notifies;
 using WeR.Infrastructure.Interfaces.Panel;
+using WeR.Infrastructure.Interfaces.PanelInformation;
 using WeR.Infrastructure.Interfaces.Parsing;
+using WeR.Infrastructure.Interfaces.ServerEvent;
 using WeR.Infrastructure.Interfaces.Vendors;
 using WeR.Infrastructure.ServicePackages;
 
@@ -102,6 +106,12 @@ namespace BL.PanelDetections
             iocManager.RegisterType<IServiceBrokerMessageConsumer, AlertRtProcMessageConsumer>(AlertRtProcMessageConsumer.RegistrationName);
             iocManager.RegisterType<IAdlPanelHandler, AdlPanelHandler>();
             iocManager.RegisterType<IAffiliatedHandler, AffiliatedHandler>(IocRegistrationLifetime.Singleton);
+
+            iocManager.RegisterType<IServerEventFactory, ServerEventFactory>();
+            iocManager.RegisterType<IServerEventHandler, ServerEventHandler>();
+            iocManager.RegisterType<IPanelInformationRecordsHandler, PanelInformationRecordsHandler>();
+            iocManager.RegisterType<IExternalSystemEventHandler, ExternalSystemEventHandler>();
+            iocManager.RegisterType<IEventMessageParserUsm, EventMessageParserUsm>();
         }
     }
 }
