@@ -4,6 +4,7 @@ using BL.PanelDetections.ParsingMessageConsumer;
 using ServiceBroker.Infrastructure.Cache;
 using ServiceBroker.Infrastructure.Configuration;
 using ServiceBroker.Infrastructure.Interfaces;
+using ServiceBroker.Infrastructure.Interfaces.Consumer;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Notification;
@@ -12,7 +13,7 @@ using Xunit;
 namespace Zeus.Tests;
 
 /// <summary>
-/// Device tampers through the parser, with the program's PostponedEvents consumer running: what is
+/// Device tampers through the program's parser consumer, with its PostponedEvents consumer running: what is
 /// published as a real-time alert (seen on a test service of "Parser"), and when. The postponing
 /// interval is set to two seconds.
 /// </summary>
@@ -29,7 +30,7 @@ public sealed class PostponedEventTests : IDisposable
             ("@interval", IntervalSeconds.ToString()));
     }
 
-    private readonly ParserMessageConsumer _parser = new(null, null, null, null);
+    private readonly IServiceBrokerMessageConsumer _parser = ProgramContainer.Instance.Resolve<IServiceBrokerMessageConsumer>(ParserMessageConsumer.RegistrationName);
     private readonly BrokerTestService _realTimeAlerts = new("Parser");
     private readonly IPaganiniConsumer _postponedEvents;
     private readonly (string Account, int PanelId) _panel = ParserDatabase.AddPanel();
@@ -112,9 +113,7 @@ public sealed class PostponedEventTests : IDisposable
     private string Tamper(int deviceNumber, long sequence, string startFlag = "A")
     {
         var alert = Alert(deviceNumber, sequence, startFlag);
-        var payload = ProgramContainer.Instance.Resolve<IServerMessagePayloadFactory>().Build<IAlertByteServerMessagePayload>();
-        payload.Data = Encoding.ASCII.GetBytes(alert);
-        _parser.HandleMessage(payload);
+        _parser.HandleMessage(ParserTests.Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes(alert)));
         return alert;
     }
 
