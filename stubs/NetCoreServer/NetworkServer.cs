@@ -30,8 +30,9 @@ public abstract class NetworkServer
 
     public bool Stop()
     {
-        _listener?.Stop();
+        var listener = _listener;
         _listener = null;
+        listener?.Stop();
         foreach (var session in _sessions.Values)
         {
             session.Disconnect();
@@ -71,7 +72,11 @@ public abstract class NetworkServer
             }
             catch (SocketException ex)
             {
-                OnError(ex.SocketErrorCode);
+                // A stopped listener ends its pending accept; that is no error.
+                if (_listener == listener)
+                {
+                    OnError(ex.SocketErrorCode);
+                }
             }
             catch (ObjectDisposedException)
             {
