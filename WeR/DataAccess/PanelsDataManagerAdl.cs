@@ -15,30 +15,7 @@ namespace WeR.DataAccess
     {
         public UserAccount GetUserAccount(string panelAccount)
         {
-            using var connection = OpenConnection();
-            var reader = CreateCommand(connection,
-                "SELECT DeviceType, ServicePackageCode, ServiceProviderAccountNumber, PanelSerialNumber, ServiceProviderSerialNumber FROM CpTbl WHERE Account = @account",
-                ("@account", panelAccount)).ExecuteReader();
-            try
-            {
-                if (!reader.Read())
-                {
-                    return null;
-                }
-
-                return new UserAccount
-                {
-                    DeviceType = reader.IsDBNull(0) ? null : (PanelDeviceTypes)reader.GetInt32(0),
-                    ServicePackageCode = reader.IsDBNull(1) ? null : reader.GetString(1),
-                    ServiceProviderAccountNumber = reader.IsDBNull(2) ? null : reader.GetString(2),
-                    PanelSerialNumber = reader.IsDBNull(3) ? null : reader.GetString(3),
-                    ServiceProviderSerialNumber = reader.IsDBNull(4) ? null : reader.GetString(4)
-                };
-            }
-            finally
-            {
-                reader.Close();
-            }
+            return GetUserAccount("Account = @account", ("@account", panelAccount));
         }
 
         public decimal? GetPanelAbnormalActivitySensitivity(int panelId)
@@ -60,10 +37,15 @@ namespace WeR.DataAccess
 
         public UserAccount GetUserAccount(int panelId)
         {
+            return GetUserAccount("CpId = @panelId", ("@panelId", panelId));
+        }
+
+        private static UserAccount GetUserAccount(string condition, (string Name, object Value) parameter)
+        {
             using var connection = OpenConnection();
             var reader = CreateCommand(connection,
-                "SELECT DeviceType, ServicePackageCode, ServiceProviderAccountNumber, PanelSerialNumber, ServiceProviderSerialNumber FROM CpTbl WHERE CpId = @panelId",
-                ("@panelId", panelId)).ExecuteReader();
+                "SELECT DeviceType, ServicePackageCode, ServiceProviderAccountNumber, PanelSerialNumber, ServiceProviderSerialNumber FROM CpTbl WHERE " + condition,
+                parameter).ExecuteReader();
             try
             {
                 if (!reader.Read())
