@@ -4,6 +4,7 @@ using System.Linq;
 using WeR.Infrastructure.Entites.Alerts;
 using WeR.Infrastructure.Entites.TimeZone;
 using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.Alerts;
@@ -154,10 +155,10 @@ namespace WeR.DataAccess
             return true;
         }
 
-        public void OpenEvent(IAlertMsg alertMsg)
+        public void OpenEvent(IAlertMsg alertMsg, E_AlertType alertType)
         {
-            var alertId = ExecuteScalar("INSERT INTO AlertTbl (AlertRawId, CpId, EventCode) VALUES (@alertRawId, @panelId, @eventCode); SELECT SCOPE_IDENTITY()",
-                ("@alertRawId", alertMsg.AlertRawId.ToString()), ("@panelId", alertMsg.PanelId), ("@eventCode", (int)alertMsg.SpecificEvent.ehcpEvent));
+            var alertId = ExecuteScalar("INSERT INTO AlertTbl (AlertRawId, CpId, EventCode, AlertTypeId) VALUES (@alertRawId, @panelId, @eventCode, @alertTypeId); SELECT SCOPE_IDENTITY()",
+                ("@alertRawId", alertMsg.AlertRawId.ToString()), ("@panelId", alertMsg.PanelId), ("@eventCode", (int)alertMsg.SpecificEvent.ehcpEvent), ("@alertTypeId", (int)alertType));
             foreach (var attribute in alertMsg.AlertAttributes)
             {
                 ExecuteNonQuery("INSERT INTO AlertAttributeTbl (AlertId, AttributeType, Value) VALUES (@alertId, @attributeType, @value)",

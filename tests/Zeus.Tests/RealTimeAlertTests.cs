@@ -64,20 +64,16 @@ public sealed class RealTimeAlertTests : IDisposable
         }
     }
 
-    [Theory]
-    [InlineData(EHCP_EVENT.PAIRED_DEVICE_COMMUNICATION_OK, 0, "AlertTypeId", (int)E_AlertType.EHS_PAIRED_DEVICE_COMMUNICATION_OK)]
-    [InlineData(EHCP_EVENT.PAIRED_DEVICE_BATTERY_STATUS, (int)BatteryStatusEnum.OK, "AlertTypeId", (int)E_AlertType.EHS_PAIRED_DEVICE_BATTERY_OK)]
-    [InlineData(EHCP_EVENT.MOBILE_BLE_STATUS_RESULT, (int)BluetoothStatusTypes.On, "AlertTypeId", (int)E_AlertType.EHS_MOBILE_BLE_OFF)]
-    [InlineData(EHCP_EVENT.MOBILE_APPLICATION_LOCATION_SERVICES, (int)LocationStatusTypes.ON, "AlertTypeId", (int)E_AlertType.EHS_MOBILE_APPLICATION_LOCATION_SERVICES_OFF)]
-    [InlineData(EHCP_EVENT.EHCP_EVENT_DESTINATION_UNREACHABLE, 0, "EventCode", (int)EHCP_EVENT.EHCP_EVENT_NO_ROUTING)]
-    public void EventClosesTheOpenAlertsOfItsPanelThatItsStateHandlerNames(EHCP_EVENT eventCode, int status, string column, int value)
+    [Fact]
+    public void EventClosesTheOpenAlertsOfItsPanelThatItsStateHandlerNames()
     {
+        const int value = (int)E_AlertType.EHS_PAIRED_DEVICE_COMMUNICATION_OK;
         var (account, panelId) = ParserDatabase.AddPanel();
-        var named = OpenAlert(panelId, column, value);
-        var otherType = OpenAlert(panelId, column, value + 1);
-        var otherPanel = OpenAlert(ParserDatabase.AddPanel().PanelId, column, value);
+        var named = OpenAlert(panelId, "AlertTypeId", value);
+        var otherType = OpenAlert(panelId, "AlertTypeId", value + 1);
+        var otherPanel = OpenAlert(ParserDatabase.AddPanel().PanelId, "AlertTypeId", value);
 
-        Assert.Equal(MessageConsumerResponseTypes.Ok, _consumer.HandleMessage(RealTimeAlert(Alert(account, eventCode, status))).ResponseType);
+        Assert.Equal(MessageConsumerResponseTypes.Ok, _consumer.HandleMessage(RealTimeAlert(Alert(account, EHCP_EVENT.PAIRED_DEVICE_COMMUNICATION_OK, 0))).ResponseType);
 
         Assert.Equal((true, false, false), (IsClosed(named), IsClosed(otherType), IsClosed(otherPanel)));
         Assert.NotNull(_eventUploader.Consumer.Next());
@@ -87,7 +83,7 @@ public sealed class RealTimeAlertTests : IDisposable
     [InlineData(EHCP_EVENT.PAIRED_DEVICE_BATTERY_STATUS)]
     [InlineData(EHCP_EVENT.MOBILE_BLE_STATUS_RESULT)]
     [InlineData(EHCP_EVENT.MOBILE_APPLICATION_LOCATION_SERVICES)]
-    public void ProblemStatusOpensAnEventWithItsAttributes(EHCP_EVENT eventCode)
+    public void ProblemStatusOpensAnEventWithItsAttributesThatItsRestoreCloses(EHCP_EVENT eventCode)
     {
         var (account, panelId) = ParserDatabase.AddPanel();
         var alert = Alert(account, eventCode, 1);
@@ -98,6 +94,33 @@ public sealed class RealTimeAlertTests : IDisposable
         var alertId = Convert.ToInt32(AdlDatabase.Execute("SELECT AlertId FROM AlertTbl WHERE AlertRawId = @rawId AND CpId = @panelId AND EventCode = @eventCode AND IsClosed = 0",
             ("@rawId", alert.AlertRawId.ToString()), ("@panelId", panelId), ("@eventCode", (int)eventCode)));
         Assert.Equal("32.1", AdlDatabase.Execute("SELECT Value FROM AlertAttributeTbl WHERE AlertId = @alertId AND AttributeType = @type", ("@alertId", alertId), ("@type", (int)AlertAttributeTypeEnum.Latitude)));
+
+        _consumer.HandleMessage(RealTimeAlert(Alert(account, eventCode, 0)));
+
+        Assert.True(IsClosed(alertId));
+    }
+
+    /// <summary> Destination 1 (PSTN) is known; 9 is no destination, and its alert is only logged. </summary>
+    [Theory]
+    [InlineData("1", true)]
+    [InlineData("9", false)]
+    public void DestinationUnreachableAlertIsStoredAndClosesTheNoRoutingEventsOfItsPanel(string destination, bool known)
+    {
+        var (account, panelId) = ParserDatabase.AddPanel();
+        var noRouting = OpenAlert(panelId, "EventCode", (int)EHCP_EVENT.EHCP_EVENT_NO_ROUTING);
+        var otherPanel = OpenAlert(ParserDatabase.AddPanel().PanelId, "EventCode", (int)EHCP_EVENT.EHCP_EVENT_NO_ROUTING);
+        var alert = ParserTests.Alert(account, "TDU", destination);
+        using var realTimeAlerts = new BrokerTestService("Parser");
+
+        new ParserMessageConsumer(null, null, null, null).HandleMessage(ParserTests.Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes(alert)));
+        var published = realTimeAlerts.Consumer.Next(TimeSpan.FromSeconds(known ? 10 : 1));
+        if (published != null)
+        {
+            Assert.Equal(MessageConsumerResponseTypes.Ok, _consumer.HandleMessage(published).ResponseType);
+        }
+
+        Assert.Equal(known ? 1 : 0, ParserTests.Rows("SELECT iCpId FROM AlertRtProcTbl WHERE originalMsg = @alert", ("@alert", alert)).Count);
+        Assert.Equal((known, false), (IsClosed(noRouting), IsClosed(otherPanel)));
     }
 
     [Theory]
@@ -194,8 +217,7 @@ public sealed class RealTimeAlertTests : IDisposable
             EHCP_EVENT.PAIRED_DEVICE_COMMUNICATION_OK => new EHCP_PAIRED_DEVICE_COMMUNICATION_OK { ehcpEvent = eventCode },
             EHCP_EVENT.PAIRED_DEVICE_BATTERY_STATUS => new EHCP_PAIRED_DEVICE_BATTERY_STATUS { ehcpEvent = eventCode, BatteryStatus = (BatteryStatusEnum)status },
             EHCP_EVENT.MOBILE_BLE_STATUS_RESULT => new EHCP_MOBILE_BLE_STATUS_RESULT { ehcpEvent = eventCode, BleServicesStatus = (BluetoothStatusTypes)status },
-            EHCP_EVENT.MOBILE_APPLICATION_LOCATION_SERVICES => new EHCP_MOBILE_APPLICATION_LOCATION_SERVICES { ehcpEvent = eventCode, LocationsServicesStatus = (LocationStatusTypes)status },
-            _ => new EhcpEventDestinationUnreachableOpen()
+            _ => new EHCP_MOBILE_APPLICATION_LOCATION_SERVICES { ehcpEvent = eventCode, LocationsServicesStatus = (LocationStatusTypes)status }
         };
         return new AlertMsg { panelAccount = account, AlertRawId = Guid.NewGuid(), ServerUtcTime = DateTime.UtcNow, SpecificEvent = specificEvent };
     }

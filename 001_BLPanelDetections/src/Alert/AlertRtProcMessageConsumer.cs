@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -7,6 +8,7 @@ using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Consumer;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel.Extentions;
@@ -25,6 +27,14 @@ namespace BL.PanelDetections.Alert
     public class AlertRtProcMessageConsumer : IServiceBrokerMessageConsumerBlMessageHandler<IAlertRtProcServerMessagePayload>
     {
         public static string RegistrationName = "AlertRtProc";
+
+        /// <summary> The alert type of an event that a state handler opens: the type that the same handler's restore closes. </summary>
+        private static readonly Dictionary<EHCP_EVENT, E_AlertType> OpenedEventAlertTypes = new Dictionary<EHCP_EVENT, E_AlertType>
+        {
+            [EHCP_EVENT.MOBILE_BLE_STATUS_RESULT] = E_AlertType.EHS_MOBILE_BLE_OFF,
+            [EHCP_EVENT.MOBILE_APPLICATION_LOCATION_SERVICES] = E_AlertType.EHS_MOBILE_APPLICATION_LOCATION_SERVICES_OFF,
+            [EHCP_EVENT.PAIRED_DEVICE_BATTERY_STATUS] = E_AlertType.EHS_PAIRED_DEVICE_BATTERY_OK
+        };
 
         private readonly IAlertHandler _alertHandler;
         private readonly IExistingEventsHandler _existingEventsHandler;
@@ -71,13 +81,12 @@ namespace BL.PanelDetections.Alert
                 }
                 else
                 {
+                    OpenedEventAlertTypes.TryGetValue(alertMsg.SpecificEvent.ehcpEvent, out var alertType);
                     foreach (var stateHandler in IocManager.Instance.ResolveAll<IAlertStateHandler>().Where(o => o.ShouldRun(alertMsg)))
                     {
-                        // An alert arrives with no alert type, and no state handler reads the one
-                        // it is given.
-                        if (stateHandler.HandleEventState(alertMsg, default).EventState == EventState.NewEvent)
+                        if (stateHandler.HandleEventState(alertMsg, alertType).EventState == EventState.NewEvent)
                         {
-                            _alertsDal.OpenEvent(alertMsg);
+                            _alertsDal.OpenEvent(alertMsg, alertType);
                         }
                     }
                 }

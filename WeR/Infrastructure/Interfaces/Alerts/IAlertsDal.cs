@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using WeR.Infrastructure.Entites.Alerts;
 using WeR.Infrastructure.Entites.TimeZone;
 using WeR.Infrastructure.Enums;
+using WeR.Infrastructure.Enums.AdlEventModel;
 using WeR.Infrastructure.Interfaces.AdlEventModel;
 
 namespace WeR.Infrastructure.Interfaces.Alerts
@@ -34,7 +35,7 @@ namespace WeR.Infrastructure.Interfaces.Alerts
         /// <summary> Replaces the alert's location attributes with the given ones. </summary>
         bool UpdateLocationAttributes(Guid alertRawId, IAlertAttributeCollection alertAttributes);
 
-        /// <summary> Stores the alert, with its attributes, as an open event of its panel. </summary>
-        void OpenEvent(IAlertMsg alertMsg);
+        /// <summary> Stores the alert, with its attributes, as an open event of its panel and of the alert type. </summary>
+        void OpenEvent(IAlertMsg alertMsg, E_AlertType alertType);
     }
 }
