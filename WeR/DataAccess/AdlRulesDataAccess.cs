@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.Linq;
+using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.Adl;
 using WeR.Infrastructure.Infrastructure.Ioc;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
@@ -9,7 +10,7 @@ using WeR.Infrastructure.ServicePackages;
 namespace WeR.DataAccess
 {
     /// <summary>
-    /// A panel's rules and periods (AdlRuleTbl, AdlRulePeriodTbl), and the default ones of a
+    /// A panel's rules and periods (AdlRuleTbl, AdlRulePeriodTbl) with its device type, and the default ones of a
     /// vendor's service package (AdlDefaultRuleTbl, AdlDefaultRulePeriodTbl). Each rule is built by
     /// the rule factory from its logical type and filled through the capabilities its type has.
     /// </summary>
@@ -33,6 +34,9 @@ namespace WeR.DataAccess
             var accountRules = CreateAccountRules(accountIdentifier, panelId);
             var configurationSetId = ExecuteScalar("SELECT MAX(ConfigurationSetId) FROM AdlConfigurationSetTbl WHERE CpId = @panelId", ("@panelId", panelId));
             accountRules.ConfigurationSetId = configurationSetId == null ? null : Convert.ToInt32(configurationSetId);
+            var deviceType = ExecuteScalar("SELECT DeviceType FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId));
+            accountRules.PanelInfo = IocManager.Instance.Resolve<IAdlAccountRulesPanelInfo>();
+            accountRules.PanelInfo.PanelDeviceType = deviceType == null ? default : (PanelDeviceTypes)Convert.ToInt32(deviceType);
             using var connection = OpenConnection();
 
             using (var command = CreateCommand(connection, $"SELECT {PeriodColumns} FROM AdlRulePeriodTbl WHERE CpId = @panelId", ("@panelId", panelId)))

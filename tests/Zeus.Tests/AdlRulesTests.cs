@@ -148,10 +148,11 @@ public sealed class AdlRulesTests : IDisposable
         Assert.Equal((AdlRuleTypeEnum.OutOfHome, 1), (limit.RuleType, limit.Value));
     }
 
-    // The policy allows 3 Controlled rules, 4 Basic ones and 1 Controlled period.
+    // The policy allows 3 Controlled rules, 4 Basic ones, 1 OutOfHome rule and 1 Controlled period.
     [Theory]
     [InlineData("FourControlledRules", AdlRuleValidationSubCategoryEnum.MaxLimit)]
     [InlineData("FiveBasicRules", AdlRuleValidationSubCategoryEnum.MaxLimit)]
+    [InlineData("TwoOutOfHomeRules", AdlRuleValidationSubCategoryEnum.TypeMaxLimits)]
     [InlineData("TwoControlledPeriods", AdlRuleValidationSubCategoryEnum.PeriodMaxLimit)]
     [InlineData("PeriodStartIsEnd", AdlRuleValidationSubCategoryEnum.StartEndTimeEquality)]
     [InlineData("PeriodOffTheQuarter", AdlRuleValidationSubCategoryEnum.InvalidTime)]
@@ -168,10 +169,13 @@ public sealed class AdlRulesTests : IDisposable
         switch (invalidCase)
         {
             case "FourControlledRules":
-                Enumerable.Range(0, 4).ToList().ForEach(_ => AddRule(rules, AdlRuleTypeEnum.OutOfHome, null).RuleDefinitionType = AdlRuleDefinitionTypeEnum.Controlled);
+                Enumerable.Range(0, 4).ToList().ForEach(_ => AddRule(rules, AdlRuleTypeEnum.DoorOpen, period).RuleDefinitionType = AdlRuleDefinitionTypeEnum.Controlled);
                 break;
             case "FiveBasicRules":
-                Enumerable.Range(0, 5).ToList().ForEach(_ => AddRule(rules, AdlRuleTypeEnum.OutOfHome, null));
+                Enumerable.Range(0, 5).ToList().ForEach(_ => AddRule(rules, AdlRuleTypeEnum.DoorOpen, period));
+                break;
+            case "TwoOutOfHomeRules":
+                Enumerable.Range(0, 2).ToList().ForEach(_ => AddRule(rules, AdlRuleTypeEnum.OutOfHome, null));
                 break;
             case "TwoControlledPeriods":
                 period.PeriodDefinitionType = AdlRuleDefinitionTypeEnum.Controlled;
@@ -217,8 +221,9 @@ public sealed class AdlRulesTests : IDisposable
     {
         var panel = AdlDatabase.AddPanel();
         var rules = _handler.GetRulesForAccount(panel.Account, panel.PanelId);
-        Enumerable.Range(0, 5).ToList().ForEach(_ => AddRule(rules, AdlRuleTypeEnum.OutOfHome, null));
-        AddRule(rules, AdlRuleTypeEnum.OutOfHome, null).RuleDefinitionType = AdlRuleDefinitionTypeEnum.Controlled;
+        var period = AddPeriod(rules, 8, 0, 12, 0);
+        Enumerable.Range(0, 5).ToList().ForEach(_ => AddRule(rules, AdlRuleTypeEnum.DoorOpen, period));
+        AddRule(rules, AdlRuleTypeEnum.DoorOpen, period).RuleDefinitionType = AdlRuleDefinitionTypeEnum.Controlled;
 
         var failure = Assert.Single(Assert.Throws<RulesValidationException>(() => rules.Save()).Failures);
 

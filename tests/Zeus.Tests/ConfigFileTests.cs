@@ -38,7 +38,7 @@ public class ConfigFileTests
     public void SavedRulesEndAsTheAccountsFileOnTheFtpServerAndThePanelIsToldToFetchIt()
     {
         var panel = AdlDatabase.AddPanel(PanelServicePackages.Family);
-        AdlDatabase.Execute("UPDATE CpTbl SET ActivityReportInterval = 300 WHERE CpId = @panelId", ("@panelId", panel.PanelId));
+        AdlDatabase.Execute("UPDATE CpTbl SET ActivityReportInterval = 300, DeviceType = @deviceType WHERE CpId = @panelId", ("@deviceType", (int)PanelDeviceTypes.Control_101_C7000), ("@panelId", panel.PanelId));
         AdlDatabase.Execute("INSERT INTO AdlDeviceTbl (CpId, DeviceId, ActivityType, DeviceFamily) VALUES (@panelId, 3, @walk, 1)", ("@panelId", panel.PanelId), ("@walk", (int)ActvtTypes.Walk));
         var subscriber = ServiceBrokerConfigurationLoader.GetServiceBrokerConfigurationCollection().GetByItemBy(LogicUnit, ServiceBrokerConfigurationBrokerTypeEnum.Subscriber);
         var consumer = ServiceBrokerCache.Instance.Get<IPaganiniConsumer>(subscriber);
@@ -56,7 +56,7 @@ public class ConfigFileTests
             WaitForPanelCommand($"PanelFtpDownload {panel.Account} InitFile {fileName} 0");
             Assert.Contains($"PanelFtpConfigure {panel.Account} localhost 2121 anonymous", _panelCommands);
             var (header, body) = DownloadFromFtp(fileName);
-            Assert.Equal(1, header[0]);
+            Assert.Equal(new byte[] { 1, (byte)PanelDeviceTypes.Control_101_C7000 }, header[..2]);
             Assert.Equal(body.Length, BitConverter.ToInt32(header, 2));
             Assert.Equal(_rulesHandler.GetRulesForAccount(panel.Account, panel.PanelId).ConfigurationSetId, BitConverter.ToInt32(header, 6));
             Assert.Equal(Crc32.Hash(Encoding.ASCII.GetBytes(body)), header[14..18]);

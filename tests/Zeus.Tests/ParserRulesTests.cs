@@ -93,6 +93,23 @@ public class ParserRulesTests
         Assert.Equal((new DateTime(year, month, day, hour, minute, 0), Time), (timeInfo.PanelTime, timeInfo.PanelUtcTime));
     }
 
+    /// <summary>
+    /// A panel's time in its zone now: daylight saving is in force in Rome or in Sydney, whatever
+    /// the day, and Tokyo has none.
+    /// </summary>
+    [Theory]
+    [InlineData(ParserDatabase.RomeTimeZoneId, "Europe/Rome")]
+    [InlineData(ParserDatabase.SydneyTimeZoneId, "Australia/Sydney")]
+    [InlineData(ParserDatabase.TokyoTimeZoneId, "Asia/Tokyo")]
+    public void PanelTimeInItsZoneHasTheZonesOffsetNow(int timeZoneId, string zone)
+    {
+        var (_, panelId) = ParserDatabase.AddPanel("TimeZoneId", timeZoneId);
+
+        var timeInfo = ProgramContainer.Instance.Resolve<ITimeZoneEventHandler>().HandleEventTimeZone(panelId);
+
+        Assert.Equal(TimeZoneInfo.FindSystemTimeZoneById(zone).GetUtcOffset(timeInfo.PanelUtcTime), timeInfo.PanelTime - timeInfo.PanelUtcTime);
+    }
+
     [Fact]
     public void PanelTimeWithoutOffsetIsLocal()
     {

@@ -199,12 +199,15 @@ public sealed class ParserTests : IDisposable
 internal static class ParserDatabase
 {
     public const int RomeTimeZoneId = 0x1A;
+    public const int SydneyTimeZoneId = 0x1B;
+    public const int TokyoTimeZoneId = 0x1C;
 
     static ParserDatabase()
     {
         RuntimeHelpers.RunClassConstructor(typeof(DatabaseTests).TypeHandle);
         Environment.SetEnvironmentVariable("PanelDetectionsConnectionString", Environment.GetEnvironmentVariable("ConnectionString"));
-        AdlDatabase.Execute("INSERT INTO TimeZoneTbl (TimeZoneId, OlsonName) VALUES (@id, 'Europe/Rome')", ("@id", RomeTimeZoneId));
+        AdlDatabase.Execute("INSERT INTO TimeZoneTbl (TimeZoneId, OlsonName) VALUES (@rome, 'Europe/Rome'), (@sydney, 'Australia/Sydney'), (@tokyo, 'Asia/Tokyo')",
+            ("@rome", RomeTimeZoneId), ("@sydney", SydneyTimeZoneId), ("@tokyo", TokyoTimeZoneId));
         _ = ProgramContainer.Instance;
     }
 
