@@ -40,10 +40,96 @@ CREATE TABLE CpTbl (
     EpaComplianceNotificationInHours INT
 );
 
--- Panel user settings (ParserDbCls.IsBypass).
+-- Panel user settings (ParserDbCls.IsBypass; AlertHdlrDbCls via AlertInfoCls).
 CREATE TABLE CpUsrTbl (
     iCpId INT,
-    bBypass BIT
+    bBypass BIT,
+    AbnormalActivitySensitivity DECIMAL,
+    ActvtLogicTbl_iSetId INT
+);
+
+-- The low-activity grade's rules and learned thresholds, and the actions and clusters that its
+-- rules measure (AlertHdlrDbCls via AlertInfoCls). A panel's set of activity logic gives per
+-- device the subset of report rules, each of a rule kind (RuleTbl) and a period.
+CREATE TABLE ActvtLogicTbl (
+    iSetId INT,
+    iDevId INT,
+    iMinDuration INT,
+    iAnalysisTypeId INT,
+    iSubSetId INT,
+    iReportRulesetId INT
+);
+
+CREATE TABLE ActvtDevTbl (
+    ActivityDevId INT,
+    ActivityDevType NVARCHAR(50)
+);
+
+CREATE TABLE ReportRulesTbl (
+    iReportSetId INT,
+    iRulePeriodId INT,
+    iRuleId INT,
+    iActvtSubSetId INT,
+    iRuleTxt NVARCHAR(100),
+    iRuleGroupId INT,
+    iGrade INT,
+    iSequenceId INT,
+    sRuleTxtLow NVARCHAR(100),
+    sRuleTxtHigh NVARCHAR(100),
+    sRuleTxtNoActvt NVARCHAR(100),
+    sRuleTxtVryLow NVARCHAR(100),
+    sRuleTxtVryHigh NVARCHAR(100),
+    sRuleTxtNormal NVARCHAR(100),
+    iRuleThType INT,
+    Units NVARCHAR(20)
+);
+
+CREATE TABLE RulePeriodTbl (
+    iRulePeriodId INT,
+    tPriodStartTime TIME,
+    tPriodEndTime TIME,
+    sPriodLbl NVARCHAR(50)
+);
+
+CREATE TABLE RuleTbl (
+    iRuleId INT,
+    iRuleName NVARCHAR(50)
+);
+
+CREATE TABLE ActvtLogicThresholdTbl (
+    iCpId INT,
+    iReportSetId INT,
+    dProbability FLOAT,
+    dAverage FLOAT,
+    ThresholdLow FLOAT,
+    ThresholdMid FLOAT,
+    ThresholdHigh FLOAT
+);
+
+CREATE TABLE ActionTbl (
+    iActionId INTEGER PRIMARY KEY,
+    iCpId INT,
+    iDevId INT,
+    StartTime DATETIME,
+    EndTime DATETIME,
+    Duration INT,
+    iNumOfActvt INT
+);
+
+CREATE TABLE ClusterTbl (
+    iCpId INT,
+    iDevId INT,
+    StartTime DATETIME,
+    EndTime DATETIME,
+    Duration INT,
+    ActvtCount INT
+);
+
+-- Devices installed in a panel's rooms; a room of device group 20 is a combined activity.
+CREATE TABLE InstallationTbl (
+    iCpId INT,
+    iDevRoomId INT,
+    iAssociatedDevGroup INT
 );
 
 -- Activities (ParserDbCls.InsertActivity, getLastReportedAcivityRecordDate; Parser.updateLastActive;

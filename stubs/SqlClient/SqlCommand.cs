@@ -1,6 +1,7 @@
 // Stand-in for System.Data.SqlClient.SqlCommand: runs the command text on SQLite. Of the T-SQL that
-// the code sends, it maps what SQLite lacks (SCOPE_IDENTITY(), GETUTCDATE(), SELECT TOP n); [bracketed] names
-// SQLite takes as they are. A CommandType.StoredProcedure command runs
+// the code sends, it maps what SQLite lacks (SCOPE_IDENTITY(), GETUTCDATE(), SELECT TOP n, convert(varchar,
+// x, 108|103), DATEPART(hour|minute|day, x), DATEADD(DAY, n, x), and the nested form of inner joins);
+// [bracketed] names SQLite takes as they are. A CommandType.StoredProcedure command runs
 // database/procedures/<name>.sql with the command's parameters.
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
@@ -10,6 +11,15 @@ namespace System.Data.SqlClient
     public class SqlCommand : IDisposable
     {
         private static readonly Regex TopClause = new Regex(@"^\s*SELECT\s+TOP\s+(\d+)\s", RegexOptions.IgnoreCase);
+        private static readonly Regex DateAdd = new Regex(@"\bDATEADD\(\s*DAY\s*,\s*(-?\d+)\s*,\s*([^()]+?)\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex DatePart = new Regex(@"\bDATEPART\(\s*(hour|minute|day)\s*,\s*([^()]+?)\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex ConvertStyle = new Regex(@"\bconvert\(\s*varchar\s*,\s*((?:[^(),]|\([^()]*\))+?)\s*,\s*(108|103)\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex InnerJoins = new Regex(@"(?:(?:\s+INNER\s+JOIN\s+[\w\[\].]+)+(?:\s+ON\s+[\w\[\].]+\s*=\s*[\w\[\].]+)+)+", RegexOptions.IgnoreCase);
+        private static readonly Regex JoinCondition = new Regex(@"\s+ON\s+([\w\[\].]+\s*=\s*[\w\[\].]+)", RegexOptions.IgnoreCase);
+        private static readonly Dictionary<string, string> Formats = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["108"] = "%H:%M:%S", ["103"] = "%d/%m/%Y", ["hour"] = "%H", ["minute"] = "%M", ["day"] = "%d"
+        };
 
         public SqlCommand(string cmdText, SqlConnection connection)
         {
@@ -89,6 +99,12 @@ namespace System.Data.SqlClient
         {
             text = Regex.Replace(text, @"\bSCOPE_IDENTITY\(\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
             text = Regex.Replace(text, @"\bGETUTCDATE\(\)", "strftime('%Y-%m-%d %H:%M:%f', 'now')", RegexOptions.IgnoreCase);
+            text = DateAdd.Replace(text, m => $"datetime({m.Groups[2].Value}, '{m.Groups[1].Value} days')");
+            text = DatePart.Replace(text, m => $"CAST(strftime('{Formats[m.Groups[1].Value]}', {m.Groups[2].Value}) AS INT)");
+            text = ConvertStyle.Replace(text, m => $"strftime('{Formats[m.Groups[2].Value]}', {m.Groups[1].Value})");
+            // A chain of inner joins gives the same rows wherever its conditions stand, so all of them go
+            // on its last join: SQLite lacks SQL Server's nested form (A INNER JOIN B INNER JOIN C ON c1 ON c2).
+            text = InnerJoins.Replace(text, m => JoinCondition.Replace(m.Value, "") + " ON " + string.Join(" AND ", JoinCondition.Matches(m.Value).Select(c => c.Groups[1].Value)));
 
             var top = TopClause.Match(text);
             if (top.Success)

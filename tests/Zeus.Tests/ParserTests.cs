@@ -1,5 +1,6 @@
 using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using BL.PanelDetections.ParsingMessageConsumer;
 using LORRITOR.Zeus.Core.Model.Enums;
@@ -7,6 +8,7 @@ using ServiceBroker.Infrastructure.Enums;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
 using ServiceBroker.Infrastructure.Messages.Payloads;
+using WeR.Infrastructure.Interfaces.AdlEventModel;
 using Xunit;
 
 namespace Zeus.Tests;
@@ -41,6 +43,45 @@ public sealed class ParserTests : IDisposable
         Assert.Equal((panelId, 1, "EHCPV", alert, new DateTime(2024, 3, 1, 10, 30, 0)), (published.iCpId, published.iDevId, published.iType, published.originalMsg, published.dTime));
         Assert.Equal(25L, AdlDatabase.Execute("SELECT COUNT(*) FROM ResidentHourlyStepTbl WHERE CpId = @panelId", ("@panelId", panelId)));
         Assert.Equal(24L, AdlDatabase.Execute("SELECT COUNT(*) FROM ResidentHourlyEpaComplianceTbl WHERE DeviceId = @deviceId", ("@deviceId", deviceId)));
+    }
+
+    /// <summary>
+    /// An ALA alert at 10:30 panel time is graded on its panel's report rules whose periods have
+    /// ended by then. The morning's living-room time (rule grade 6) counts only where the day's
+    /// activities show someone at home: its actions in the period add up to 45 minutes, low
+    /// against 60 less 10 (a warning). The night's first bedroom start (rule grade 9), 23:30, is
+    /// late against 22:30 plus 0.5 hours (a warning). Two alerting rules, each a warning (8), the
+    /// highest rule grade 9: 2 / 5 * 10 * 0.2 + 8 * 0.3 + 9 * 0.5 = 7.7.
+    /// </summary>
+    [Fact]
+    public void LowActivityAlertIsPublishedWithTheGradeOfItsPanelsReportRules()
+    {
+        var (account, panelId) = ParserDatabase.AddPanel();
+        var panel = ("@panelId", (object)panelId);
+        AdlDatabase.Execute("INSERT INTO CpUsrTbl (iCpId, bBypass, AbnormalActivitySensitivity, ActvtLogicTbl_iSetId) VALUES (@panelId, 0, 5, @panelId)", panel);
+        AdlDatabase.Execute("INSERT INTO ActvtLogicTbl (iSetId, iDevId, iMinDuration, iAnalysisTypeId, iSubSetId, iReportRulesetId) VALUES (@panelId, 6, 5, 2, 61, 1), (@panelId, 3, 60, 2, 31, 1)", panel);
+        AdlDatabase.Execute("INSERT INTO ActvtDevTbl (ActivityDevId, ActivityDevType) VALUES (6, 'LIVING_ROOM_SENSOR'), (3, 'BEDROOM_SENSOR')");
+        AdlDatabase.Execute("INSERT INTO RuleTbl (iRuleId, iRuleName) VALUES (1, 'Duration'), (2, 'Start time')");
+        AdlDatabase.Execute("INSERT INTO RulePeriodTbl (iRulePeriodId, tPriodStartTime, tPriodEndTime, sPriodLbl) VALUES (1, '07:00:00', '10:00:00', 'Morning'), (2, '22:00:00', '07:00:00', 'Night')");
+        AdlDatabase.Execute("INSERT INTO ReportRulesTbl (iReportSetId, iRulePeriodId, iRuleId, iActvtSubSetId, iRuleTxt, iRuleGroupId, iGrade, iSequenceId, " +
+            "sRuleTxtLow, sRuleTxtHigh, sRuleTxtNoActvt, sRuleTxtVryLow, sRuleTxtVryHigh, sRuleTxtNormal, iRuleThType, Units) VALUES " +
+            "(11, 1, 1, 61, 'Living room', 1, 6, 1, 'low {0}', 'high {0}', 'none {0}', 'very low {0}', 'very high {0}', 'usual {0}', 1, 'Minutes'), " +
+            "(12, 2, 2, 31, 'Going to bed', 1, 9, 2, 'early {0}', 'late {0}', 'none {0}', 'very early {0}', 'very late {0}', 'usual {0}', 2, 'Time')");
+        AdlDatabase.Execute("INSERT INTO ActvtLogicThresholdTbl (iCpId, iReportSetId, dProbability, dAverage, ThresholdLow, ThresholdMid, ThresholdHigh) VALUES " +
+            "(@panelId, 11, 0.9, 60, 5, 10, 30), (@panelId, 12, 0.8, 22.5, 0.25, 0.5, 1.5)", panel);
+        AdlDatabase.Execute("INSERT INTO ActionTbl (iCpId, iDevId, StartTime, EndTime, Duration) VALUES " +
+            "(@panelId, 6, '2024-03-01 07:30:00', '2024-03-01 07:50:00', 20), (@panelId, 6, '2024-03-01 08:15:00', '2024-03-01 08:40:00', 25), " +
+            "(@panelId, 6, '2024-03-01 12:00:00', '2024-03-01 12:30:00', 30), (@panelId, 6, '2024-02-29 07:30:00', '2024-02-29 08:30:00', 60), " +
+            "(@panelId, 3, '2024-02-29 23:30:00', '2024-03-01 06:30:00', 420)", panel);
+        // Front door (device 2) before and after the day, three other activities between them.
+        AdlDatabase.Execute("INSERT INTO actvtTbl (CpId, [DateTime], ActvtDevId) VALUES (@panelId, '2024-02-29 20:00:00', 2), (@panelId, '2024-03-01 06:45:00', 3), " +
+            "(@panelId, '2024-03-01 07:35:00', 6), (@panelId, '2024-03-01 08:20:00', 6), (@panelId, '2024-03-02 08:00:00', 2)", panel);
+
+        _consumer.HandleMessage(Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes(Alert(account, "ALA", "1" + "28" + "42" + "06" + "1" + "03" + "04" + "01"))));
+
+        var published = Assert.IsAssignableFrom<IAlertRtProcServerMessagePayload>(_realTimeAlerts.Consumer.Next());
+        var alert = (IAlertMsg)new BinaryFormatter().Deserialize(new MemoryStream(Convert.FromBase64String(published.SerializedHealthCareEventsMessage)));
+        Assert.Equal(7.7, Assert.IsAssignableFrom<IEHCP_EVENT_LOW_ACTIVITY_ALERT>(alert.SpecificEvent).Grade, 10);
     }
 
     [Theory]
