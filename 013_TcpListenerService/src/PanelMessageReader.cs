@@ -15,6 +15,7 @@ namespace TcpListenerService;
 /// them: a resent alert differs from the first sending in its last five characters, and the
 /// low-activity rules end five characters before the end); an activity file is an upload whose
 /// header ends with an empty line and gives the length of the file after it in "Content-Length:".
+/// Data that starts neither an alert nor an upload's request line is dropped up to the next message.
 /// </summary>
 public class PanelMessageReader
 {
@@ -25,6 +26,7 @@ public class PanelMessageReader
     private const string UploadHeaderEnd = "\r\n\r\n";
     private const int MaxPendingLength = 1024 * 1024;
     private static readonly Regex ContentLength = new(@"Content-Length: *(\d+)", RegexOptions.IgnoreCase);
+    private static readonly Regex MessageStart = new(@"EHCP|[A-Z]+ \S+ HTTP/\S+\r\n");
 
     private readonly Logger _logger = new(typeof(PanelMessageReader), WeRLogicalUnit.ZeusWindowsServices);
     private readonly List<byte> _received = new();
@@ -42,6 +44,14 @@ public class PanelMessageReader
     {
         var text = Encoding.Latin1.GetString(_received.ToArray());
         var start = text.Length - text.TrimStart().Length;
+        var next = MessageStart.Match(text, start);
+        if (next.Success && next.Index > start)
+        {
+            _logger.Warn(nameof(TakeMessage), "Data that is no panel message dropped");
+            _received.RemoveRange(0, next.Index);
+            return TakeMessage();
+        }
+
         var isAlert = text.IndexOf(AlertStart, start, StringComparison.Ordinal) == start;
         var end = isAlert ? FindAlertEnd(text, start) : FindUploadEnd(text, start);
         if (end < 0)

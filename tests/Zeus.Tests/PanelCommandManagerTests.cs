@@ -1,9 +1,11 @@
 using System.Collections.Concurrent;
 using System.Text;
+using BL.Settings.PanelCommandManager;
 using LORRITOR.Zeus.Core.Model.Enums;
 using ServiceBroker.Infrastructure.Enums;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
+using ServiceBroker.Infrastructure.Messages;
 using Stubs.CommandService;
 using WeR.Infrastructure.Entites.ConfigFileGeneration;
 using WeR.Infrastructure.Enums;
@@ -90,6 +92,24 @@ public class PanelCommandManagerTests
     }
 
     // An RSU panel that is offline is to run again; panels the message does not name are left alone.
+    /// <summary> protobuf sends no empty list: the job's panel list comes off the broker as none. </summary>
+    [Fact]
+    public void JobThatNamesNoPanelsRunsNoneAndIsFinishedOnce()
+    {
+        var panel = AdlDatabase.AddPanel();
+        var command = ProgramContainer.Instance.Resolve<IPanelBatchFileDataCommand>();
+        command.FileName = BatchFilePanelCommandCodesEnum.DataSynchronisation.ToString().ToLowerInvariant();
+        command.BatchCommandReferencesStatus = BatchCommandReferencesStatus.PendingPanelInsertion;
+        var payload = ProgramContainer.Instance.Resolve<IServerMessagePayloadFactory>().Build<IPanelCommandManagerServerMessagePayload>();
+        payload.BatchId = BatchDatabase.AddBatch(command, (panel, true));
+        var delivered = ServerMessage.Deserialize(ProgramContainer.Instance.Resolve<IServerMessageBuilder>().Build(payload).Serialize()).Payload;
+
+        Assert.Equal(MessageConsumerResponseTypes.Ok, BatchDatabase.Consumer(PanelCommandManagerJobConsumer.RegistrationName).HandleMessage(delivered).ResponseType);
+
+        Assert.DoesNotContain(_panelCommands, o => o.Contains(panel.Account));
+        Assert.Equal(1L, AdlDatabase.Execute("SELECT COUNT(*) FROM PanelCommandManagerJobTbl WHERE BatchId = @batchId", ("@batchId", payload.BatchId.ToString())));
+    }
+
     [Fact]
     public void RsuBatchLeavesOfflinePanelsToRunAgain()
     {

@@ -37,6 +37,18 @@ public sealed class TcpListenerTests : IDisposable
     }
 
     [Fact]
+    public void DataThatIsNoPanelMessageIsDroppedUpToTheNextMessage()
+    {
+        using var client = new TcpClient();
+        client.Connect(_server.Endpoint);
+        var bytes = Encoding.Latin1.GetBytes("HELLO GARBAGE\r\n" + Alert);
+        client.GetStream().Write(bytes, 0, bytes.Length);
+
+        var alert = Assert.IsAssignableFrom<IAlertByteServerMessagePayload>(_parserQueue.Consumer.Next());
+        Assert.Equal(Alert, Encoding.Latin1.GetString(alert.Data));
+    }
+
+    [Fact]
     public void IdleConnectionIsDroppedAfterTheTimeout()
     {
         using var client = new TcpClient();

@@ -8,7 +8,7 @@ namespace ServiceBroker.Infrastructure.Messages.Payloads
     {
         public Guid BatchId { get; set; }
 
-        public List<int> PanelIds { get; set; }
+        public List<int> PanelIds { get; set; } = new List<int>();
 
         public Guid ProcessJobId { get; set; }
     }
