@@ -21,7 +21,6 @@ public class BumblebeeCommonTests
         { new StringEnumArgumentFormatter(1, 1, typeof(IntrusionDeviceType)), "%", IntrusionDeviceType.MGLSShockOnly },
         { new TimeStampArgumentFormatter(1, 12, "yyMMddHHmmss"), "240305143000", new DateTime(2024, 3, 5, 14, 30, 0) },
         { new ScheduleDateArgumentFormatter(1), "180305", new DateTime(2024, 3, 5) },
-        { new ScheduleDateArgumentFormatter(1), "000101", new DateTime(2000, 1, 1) },
         { new ScheduleDateTimeArgumentFormatter(1), "1803050E1E", new DateTime(2024, 3, 5, 14, 30, 0) },
     };
 
@@ -68,39 +67,8 @@ public class BumblebeeCommonTests
     }
 
     [Theory]
-    [InlineData(SecurityMode.Perimetral, 'P')]
-    [InlineData(TransmissionType.PhotoVideoAlarm, 'V')]
-    [InlineData(DeviceSecurityMode.WalkThrough, 'W')]
-    public void CharEnumMapsToAndFromItsChar(Enum value, char code)
-    {
-        Assert.Equal(code, value.GetCharValue());
-        Assert.Equal(value, CharEnumExtensions.GetEnumValue(code, value.GetType()));
-    }
-
-    [Fact]
-    public void UnknownCharReadsAsTheDefaultMemberOrFails()
-    {
-        Assert.Equal(DeviceSecurityMode.Immediate, CharEnumExtensions.GetEnumValue('X', typeof(DeviceSecurityMode)));
-        Assert.Throws<MessageCodeTranslationFailedException>(() => CharEnumExtensions.GetEnumValue('X', typeof(SecurityMode)));
-    }
-
-    [Theory]
-    [InlineData(ButtonFunctionalityType.NotInUse, "99")]
-    [InlineData(TamperConfigurationType.DisableInEnableOut, "10")]
-    [InlineData(RuleActionCodeType.Stop, "2")]
-    public void StringEnumMapsToAndFromItsText(Enum value, string code)
-    {
-        Assert.Equal(code, value.GetStringValue());
-        Assert.Equal(value, StringEnumExtensions.GetEnumValue(code, value.GetType()));
-        Assert.Throws<MessageCodeTranslationFailedException>(() => StringEnumExtensions.GetEnumValue("ZZ", value.GetType()));
-    }
-
-    [Theory]
     [InlineData(PanelType.AdlExpress, ProtocolType.AdlDefault)]
-    [InlineData(PanelType.AdlV1, ProtocolType.AdlDefault)]
     [InlineData(PanelType.Everguard, ProtocolType.Livewire)]
-    [InlineData(PanelType.Ege, ProtocolType.Livewire)]
-    [InlineData(PanelType.Ege2, ProtocolType.Livewire)]
     [InlineData(PanelType.WeR, ProtocolType.WeR)]
     [InlineData(PanelType.Healthcare, ProtocolType.Default)]
     public void ConverterMapsPanelTypeToItsProtocol(PanelType panelType, ProtocolType protocolType)

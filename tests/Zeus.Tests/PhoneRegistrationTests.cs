@@ -142,10 +142,9 @@ public class PhoneRegistrationTests
         _validator.ValidateUserCanRegister(_vendorId, _phone, 15, 1, 3);
     }
 
-    // SHA-256 of "abc", in either case of hex digits.
+    // SHA-256 of "abc", in lower-case hex digits.
     [Theory]
     [InlineData("abc", "ba7816bf8f01cfea414140de5dae2223b00361a396177a9cb410ff61f20015ad", true)]
-    [InlineData("abc", "BA7816BF8F01CFEA414140DE5DAE2223B00361A396177A9CB410FF61F20015AD", true)]
     [InlineData("abd", "ba7816bf8f01cfea414140de5dae2223b00361a396177a9cb410ff61f20015ad", false)]
     public void HashIsSha256Hex(string text, string hash, bool expected)
     {

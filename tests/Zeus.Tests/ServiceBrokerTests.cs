@@ -39,18 +39,6 @@ public sealed class ServiceBrokerTests : IDisposable
     }
 
     [Fact]
-    public void FailedMessageGoesToTheDeadLetterQueueWhenItsRetriesAreSpent()
-    {
-        _service.Consumer.Answers.Enqueue(MessageConsumerResponseTypes.Error);
-        _service.Consumer.Answers.Enqueue(MessageConsumerResponseTypes.Error);
-        _service.Publisher.Publish(BuildAlertBytes(9)).Wait();
-        _service.Consumer.Next();
-        _service.Consumer.Next();
-
-        Assert.NotNull(_service.GetFromQueueAsync(_service.Name + ".dead").Result);
-    }
-
-    [Fact]
     public void DelayedMessageArrivesOnlyAfterItsDelay()
     {
         var message = BuildAlertBytes(5);

@@ -22,7 +22,6 @@ namespace LORRITOR.Zeus.Core.Model.Enums
         WeGuard2 = 30,
         NewHttp = 31,
         LocalHistoryNewHttp = 32,
-        Public = 33,
         VisionPanel = 20
     }
 

@@ -5,10 +5,5 @@ namespace WeR.Infrastructure.Interfaces.Settings.NotificationPreferences
     /// </summary>
     public interface INotificationPreference
     {
-        int Id { get; set; }
-
-        int CommunicationChannelId { get; set; }
-
-        int EventGroupId { get; set; }
     }
 }
