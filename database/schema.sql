@@ -22,7 +22,6 @@ CREATE TABLE CpTbl (
     ServiceProviderAccountNumber NVARCHAR(50),
     PanelSerialNumber NVARCHAR(50),
     ServiceProviderSerialNumber NVARCHAR(50),
-    AbnormalActivitySensitivity DECIMAL(5, 2),
     InstallState INT,
     -- What the parser keeps of a panel (IPanelsDataManagerAdl): its time zone (TimeZoneTbl) and
     -- whether it takes time-zone commands, its build numbers, when its last message and activity

@@ -1,9 +1,9 @@
 using System;
 using System.Data.SqlClient;
 using System.Linq;
-using WeR.Infrastructure.Enums;
 using WeR.Infrastructure.Enums.Adl;
 using WeR.Infrastructure.Infrastructure.Ioc;
+using WeR.Infrastructure.Interfaces.Panel;
 using WeR.Infrastructure.Interfaces.Policies.Adl.Rules;
 using WeR.Infrastructure.ServicePackages;
 
@@ -34,9 +34,8 @@ namespace WeR.DataAccess
             var accountRules = CreateAccountRules(accountIdentifier, panelId);
             var configurationSetId = ExecuteScalar("SELECT MAX(ConfigurationSetId) FROM AdlConfigurationSetTbl WHERE CpId = @panelId", ("@panelId", panelId));
             accountRules.ConfigurationSetId = configurationSetId == null ? null : Convert.ToInt32(configurationSetId);
-            var deviceType = ExecuteScalar("SELECT DeviceType FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId));
             accountRules.PanelInfo = IocManager.Instance.Resolve<IAdlAccountRulesPanelInfo>();
-            accountRules.PanelInfo.PanelDeviceType = deviceType == null ? default : (PanelDeviceTypes)Convert.ToInt32(deviceType);
+            accountRules.PanelInfo.PanelDeviceType = IocManager.Instance.Resolve<IPanelsDataManagerAdl>().GetUserAccount(panelId)?.DeviceType ?? default;
             using var connection = OpenConnection();
 
             using (var command = CreateCommand(connection, $"SELECT {PeriodColumns} FROM AdlRulePeriodTbl WHERE CpId = @panelId", ("@panelId", panelId)))

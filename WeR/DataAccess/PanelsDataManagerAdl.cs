@@ -20,7 +20,7 @@ namespace WeR.DataAccess
 
         public decimal? GetPanelAbnormalActivitySensitivity(int panelId)
         {
-            var value = ExecuteScalar("SELECT AbnormalActivitySensitivity FROM CpTbl WHERE CpId = @panelId", ("@panelId", panelId));
+            var value = ExecuteScalar("SELECT AbnormalActivitySensitivity FROM CpUsrTbl WHERE iCpId = @panelId", ("@panelId", panelId));
             return value == null ? null : Convert.ToDecimal(value);
         }
 
