@@ -1,5 +1,5 @@
 // Stand-in for System.Data.SqlClient.SqlCommand: runs the command text on SQLite. Of the T-SQL that
-// the code sends, it maps what SQLite lacks (SCOPE_IDENTITY(), GETUTCDATE(), SELECT TOP n, convert(varchar,
+// the code sends, it maps what SQLite lacks (SCOPE_IDENTITY(), ISNULL(, GETUTCDATE(), SELECT TOP n, convert(varchar,
 // x, 108|103), DATEPART(hour|minute|day, x), DATEADD(DAY, n, x), and the nested form of inner joins);
 // [bracketed] names SQLite takes as they are. A CommandType.StoredProcedure command runs
 // database/procedures/<name>.sql with the command's parameters.
@@ -98,6 +98,7 @@ namespace System.Data.SqlClient
         private static string MapTransactSql(string text)
         {
             text = Regex.Replace(text, @"\bSCOPE_IDENTITY\(\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
             text = Regex.Replace(text, @"\bGETUTCDATE\(\)", "strftime('%Y-%m-%d %H:%M:%f', 'now')", RegexOptions.IgnoreCase);
             text = DateAdd.Replace(text, m => $"datetime({m.Groups[2].Value}, '{m.Groups[1].Value} days')");
             text = DatePart.Replace(text, m => $"CAST(strftime('{Formats[m.Groups[1].Value]}', {m.Groups[2].Value}) AS INT)");

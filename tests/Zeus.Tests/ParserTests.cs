@@ -56,19 +56,9 @@ public sealed class ParserTests : IDisposable
     [Fact]
     public void LowActivityAlertIsPublishedWithTheGradeOfItsPanelsReportRules()
     {
-        var (account, panelId) = ParserDatabase.AddPanel();
+        var (account, panelId) = PanelWithReportRules((6, 2, "Duration", "07:00:00", "10:00:00", 6, 1, "Minutes", 60, 10, 30), (3, 2, "Start time", "22:00:00", "07:00:00", 9, 2, "Time", 22.5, 0.5, 1.5));
         var panel = ("@panelId", (object)panelId);
-        AdlDatabase.Execute("INSERT INTO CpUsrTbl (iCpId, bBypass, AbnormalActivitySensitivity, ActvtLogicTbl_iSetId) VALUES (@panelId, 0, 5, @panelId)", panel);
-        AdlDatabase.Execute("INSERT INTO ActvtLogicTbl (iSetId, iDevId, iMinDuration, iAnalysisTypeId, iSubSetId, iReportRulesetId) VALUES (@panelId, 6, 5, 2, 61, 1), (@panelId, 3, 60, 2, 31, 1)", panel);
         AdlDatabase.Execute("INSERT INTO ActvtDevTbl (ActivityDevId, ActivityDevType) VALUES (6, 'LIVING_ROOM_SENSOR'), (3, 'BEDROOM_SENSOR')");
-        AdlDatabase.Execute("INSERT INTO RuleTbl (iRuleId, iRuleName) VALUES (1, 'Duration'), (2, 'Start time')");
-        AdlDatabase.Execute("INSERT INTO RulePeriodTbl (iRulePeriodId, tPriodStartTime, tPriodEndTime, sPriodLbl) VALUES (1, '07:00:00', '10:00:00', 'Morning'), (2, '22:00:00', '07:00:00', 'Night')");
-        AdlDatabase.Execute("INSERT INTO ReportRulesTbl (iReportSetId, iRulePeriodId, iRuleId, iActvtSubSetId, iRuleTxt, iRuleGroupId, iGrade, iSequenceId, " +
-            "sRuleTxtLow, sRuleTxtHigh, sRuleTxtNoActvt, sRuleTxtVryLow, sRuleTxtVryHigh, sRuleTxtNormal, iRuleThType, Units) VALUES " +
-            "(11, 1, 1, 61, 'Living room', 1, 6, 1, 'low {0}', 'high {0}', 'none {0}', 'very low {0}', 'very high {0}', 'usual {0}', 1, 'Minutes'), " +
-            "(12, 2, 2, 31, 'Going to bed', 1, 9, 2, 'early {0}', 'late {0}', 'none {0}', 'very early {0}', 'very late {0}', 'usual {0}', 2, 'Time')");
-        AdlDatabase.Execute("INSERT INTO ActvtLogicThresholdTbl (iCpId, iReportSetId, dProbability, dAverage, ThresholdLow, ThresholdMid, ThresholdHigh) VALUES " +
-            "(@panelId, 11, 0.9, 60, 5, 10, 30), (@panelId, 12, 0.8, 22.5, 0.25, 0.5, 1.5)", panel);
         AdlDatabase.Execute("INSERT INTO ActionTbl (iCpId, iDevId, StartTime, EndTime, Duration) VALUES " +
             "(@panelId, 6, '2024-03-01 07:30:00', '2024-03-01 07:50:00', 20), (@panelId, 6, '2024-03-01 08:15:00', '2024-03-01 08:40:00', 25), " +
             "(@panelId, 6, '2024-03-01 12:00:00', '2024-03-01 12:30:00', 30), (@panelId, 6, '2024-02-29 07:30:00', '2024-02-29 08:30:00', 60), " +
@@ -77,11 +67,27 @@ public sealed class ParserTests : IDisposable
         AdlDatabase.Execute("INSERT INTO actvtTbl (CpId, [DateTime], ActvtDevId) VALUES (@panelId, '2024-02-29 20:00:00', 2), (@panelId, '2024-03-01 06:45:00', 3), " +
             "(@panelId, '2024-03-01 07:35:00', 6), (@panelId, '2024-03-01 08:20:00', 6), (@panelId, '2024-03-02 08:00:00', 2)", panel);
 
-        _consumer.HandleMessage(Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes(Alert(account, "ALA", "1" + "28" + "42" + "06" + "1" + "03" + "04" + "01"))));
+        Assert.Equal(7.7, PublishedLowActivityGrade(account), 10);
+    }
 
-        var published = Assert.IsAssignableFrom<IAlertRtProcServerMessagePayload>(_realTimeAlerts.Consumer.Next());
-        var alert = (IAlertMsg)new BinaryFormatter().Deserialize(new MemoryStream(Convert.FromBase64String(published.SerializedHealthCareEventsMessage)));
-        Assert.Equal(7.7, Assert.IsAssignableFrom<IEHCP_EVENT_LOW_ACTIVITY_ALERT>(alert.SpecificEvent).Grade, 10);
+    /// <summary>
+    /// Upper-limit rules (threshold type 2) of a daytime period and of a combined bathroom. The first
+    /// kitchen start, 08:15, is late against 6.5 plus 1 hour (a warning, grade 7). The combined
+    /// bathroom's 60 minutes less the 10-minute restroom visit inside it, 50, is high against 30 plus
+    /// 15 (a warning, grade 6; 60 would be very high): 2 / 5 * 10 * 0.2 + 8 * 0.3 + 7 * 0.5 = 6.7.
+    /// </summary>
+    [Fact]
+    public void LowActivityAlertMeasuresDaytimeStartTimeAndCombinedBathroomRules()
+    {
+        var (account, panelId) = PanelWithReportRules((8, 2, "Start time", "05:00:00", "09:00:00", 7, 2, "Time", 6.5, 1, 2), (5, 3, "Duration", "07:00:00", "10:00:00", 6, 2, "Minutes", 30, 15, 25));
+        var panel = ("@panelId", (object)panelId);
+        AdlDatabase.Execute("INSERT INTO ActvtDevTbl (ActivityDevId, ActivityDevType) VALUES (8, 'KITCHEN_SENSOR'), (5, 'BATHROOM_SENSOR')");
+        AdlDatabase.Execute("INSERT INTO InstallationTbl (iCpId, iDevRoomId, iAssociatedDevGroup) VALUES (@panelId, 7, 20)", panel);
+        AdlDatabase.Execute("INSERT INTO ActionTbl (iCpId, iDevId, StartTime, EndTime, Duration) VALUES (@panelId, 8, '2024-03-01 08:15:00', '2024-03-01 08:45:00', 30)", panel);
+        AdlDatabase.Execute("INSERT INTO ClusterTbl (iCpId, iDevId, StartTime, EndTime, Duration) VALUES " +
+            "(@panelId, 20, '2024-03-01 07:00:00', '2024-03-01 08:00:00', 60), (@panelId, 4, '2024-03-01 07:20:00', '2024-03-01 07:30:00', 10)", panel);
+
+        Assert.Equal(6.7, PublishedLowActivityGrade(account), 10);
     }
 
     [Theory]
@@ -166,6 +172,41 @@ public sealed class ParserTests : IDisposable
     public void Dispose()
     {
         _realTimeAlerts.Dispose();
+    }
+
+    /// <summary>
+    /// A panel with report rules in one group: each rule's device (minimum duration 5), analysis type,
+    /// rule type, period, grade, threshold type, units and learned average, mid and high thresholds
+    /// (probability 0.9). A rule's report set, rule, period and activity subset share one number.
+    /// </summary>
+    private static (string Account, int PanelId) PanelWithReportRules(params (int Device, int AnalysisType, string RuleType, string Start, string End, int Grade, int ThresholdType, string Units, double Average, double Mid, double High)[] rules)
+    {
+        var (account, panelId) = ParserDatabase.AddPanel();
+        AdlDatabase.Execute("INSERT INTO CpUsrTbl (iCpId, bBypass, AbnormalActivitySensitivity, ActvtLogicTbl_iSetId) VALUES (@panelId, 0, 5, @panelId)", ("@panelId", panelId));
+        for (var sequence = 0; sequence < rules.Length; sequence++)
+        {
+            var rule = rules[sequence];
+            var parameters = new (string, object)[] { ("@panelId", panelId), ("@id", panelId * 100 + sequence), ("@sequence", sequence), ("@device", rule.Device), ("@analysisType", rule.AnalysisType),
+                ("@ruleType", rule.RuleType), ("@start", rule.Start), ("@end", rule.End), ("@grade", rule.Grade), ("@thresholdType", rule.ThresholdType), ("@units", rule.Units),
+                ("@average", rule.Average), ("@mid", rule.Mid), ("@high", rule.High) };
+            AdlDatabase.Execute("INSERT INTO ActvtLogicTbl (iSetId, iDevId, iMinDuration, iAnalysisTypeId, iSubSetId, iReportRulesetId) VALUES (@panelId, @device, 5, @analysisType, @id, 1); " +
+                "INSERT INTO RuleTbl (iRuleId, iRuleName) VALUES (@id, @ruleType); INSERT INTO RulePeriodTbl (iRulePeriodId, tPriodStartTime, tPriodEndTime, sPriodLbl) VALUES (@id, @start, @end, 'Period'); " +
+                "INSERT INTO ReportRulesTbl (iReportSetId, iRulePeriodId, iRuleId, iActvtSubSetId, iRuleTxt, iRuleGroupId, iGrade, iSequenceId, sRuleTxtLow, sRuleTxtHigh, sRuleTxtNoActvt, " +
+                "sRuleTxtVryLow, sRuleTxtVryHigh, sRuleTxtNormal, iRuleThType, Units) VALUES (@id, @id, @id, @id, @ruleType, 1, @grade, @sequence, 'low {0}', 'high {0}', 'none {0}', " +
+                "'very low {0}', 'very high {0}', 'usual {0}', @thresholdType, @units); INSERT INTO ActvtLogicThresholdTbl (iCpId, iReportSetId, dProbability, dAverage, ThresholdLow, " +
+                "ThresholdMid, ThresholdHigh) VALUES (@panelId, @id, 0.9, @average, 0, @mid, @high)", parameters);
+        }
+
+        return (account, panelId);
+    }
+
+    /// <summary> The grade of the real-time alert that an ALA alert of the account publishes. </summary>
+    private double PublishedLowActivityGrade(string account)
+    {
+        _consumer.HandleMessage(Payload<IAlertByteServerMessagePayload>(Encoding.ASCII.GetBytes(Alert(account, "ALA", "1" + "28" + "42" + "06" + "1" + "03" + "04" + "01"))));
+        var published = Assert.IsAssignableFrom<IAlertRtProcServerMessagePayload>(_realTimeAlerts.Consumer.Next());
+        var alert = (IAlertMsg)new BinaryFormatter().Deserialize(new MemoryStream(Convert.FromBase64String(published.SerializedHealthCareEventsMessage)));
+        return Assert.IsAssignableFrom<IEHCP_EVENT_LOW_ACTIVITY_ALERT>(alert.SpecificEvent).Grade;
     }
 
     /// <summary>

@@ -363,7 +363,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                                 else
                                 {
                                     sClcCond = "MIN( CAST( DATEPART(hour,[StartTime] ) as FLOAT) + ( CAST( ( DATEPART(MINUTE,[StartTime] )/60.0 ) as FLOAT ) ) )";
-                                    sVal = " WHERE [iCpId]=" + sCpId + " AND [iDevId]=" + pRule.sActvtType + " AND [Duration]>=" + pRule.iMinDuration + " AND " + sCond;
+                                    sVal = "[iCpId]=" + sCpId + " AND [iDevId]=" + pRule.sActvtType + " AND [Duration]>=" + pRule.iMinDuration + " AND " + sCond;
                                 }
                                 bIsAlert = true;
                                 break;
