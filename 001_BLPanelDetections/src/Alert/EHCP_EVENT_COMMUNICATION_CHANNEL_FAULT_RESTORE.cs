@@ -81,10 +81,9 @@ namespace BL.PanelDetections.Alert
                 TimeInfo tInfo = input.TimeInfoData;
                 DateTime eTime = tInfo.PanelTime;
 
-                // Subtracting the minutes from the panel time gives the moment the fault began, so
-                // LinkRestoreTime holds that earlier instant, not the report time. Example: panel
-                // time 10:30 with 00045 minutes gives 09:45.
-                LinkRestoreTime = eTime.AddMinutes(-TimeSinceFailure);
+                // The panel time of the restore event is the moment the link came back, so
+                // LinkRestoreTime holds it as is: panel time 10:30 with 00045 minutes gives 10:30.
+                LinkRestoreTime = eTime;
 
             }
 
