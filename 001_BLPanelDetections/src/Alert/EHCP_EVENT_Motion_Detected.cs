@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace BL.PanelDetections.Alert
 {
     /// <summary>
-    /// Motion event; same attribute building as the cancel event but without an interface id.
+    /// Motion event: the device number and identifier as attributes, without an interface id.
     /// </summary>
     [System.Serializable]
     [System.Runtime.Serialization.DataContract]
@@ -24,7 +24,7 @@ namespace BL.PanelDetections.Alert
         {
             // Resolved per call, so callers get a fresh collection each time.
             IAlertAttributeCollection ret = IocManager.Instance.Resolve<IAlertAttributeCollection>();
-            ret.AddOrUpdateAttribute(GetAlertAttribute(AlertAttributeTypeEnum.ForcedOutputId, deviceNumber.ToString()));
+            ret.AddOrUpdateAttribute(GetAlertAttribute(AlertAttributeTypeEnum.DeviceNumber, deviceNumber.ToString()));
             ret.AddOrUpdateAttribute(GetAlertAttribute(AlertAttributeTypeEnum.DeviceIdentifier, DeviceIdentifier));
             if (AdditionalAttributes != null)
             {
