@@ -90,7 +90,7 @@ namespace BL.PanelDetections.HourlySteps
 
                     // Only rows that were already stored are scaled up to a full hour. New rows
                     // keep their partial count.
-                    if (hasValue && row.MinutePartOfHour < _minutesInHour)
+                    if (hasValue && row.MinutePartOfHour > 0 && row.MinutePartOfHour < _minutesInHour)
                     {
                         if (row.StepCount != null)
                         {
