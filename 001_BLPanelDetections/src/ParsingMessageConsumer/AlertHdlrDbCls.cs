@@ -62,8 +62,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 DbCommand?.Dispose(); DbCommand = null;
                 dr?.Close();
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                logger.Error(exc);
                 DbCommand?.Dispose(); DbCommand = null;
                 dr?.Close();
             }
@@ -103,8 +104,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 DbCommand?.Dispose(); DbCommand = null;
                 dr?.Close();
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                logger.Error(exc);
                 DbCommand?.Dispose(); DbCommand = null;
                 dr?.Close();
             }
@@ -143,8 +145,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 DbCommand?.Dispose(); DbCommand = null;
                 dr?.Close();
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                logger.Error(exc);
                 DbCommand?.Dispose(); DbCommand = null;
                 dr?.Close();
             }
@@ -274,8 +277,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 DbCommand.ExecuteNonQuery();
                 DbCommand?.Dispose(); DbCommand = null;
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                logger.Error(exc);
                 DbCommand?.Dispose(); DbCommand = null;
             }
         }
