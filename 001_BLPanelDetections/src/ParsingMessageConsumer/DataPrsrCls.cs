@@ -237,7 +237,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 {
                     // If the file cannot be opened, only ErrorState is set and objBins stays null,
                     // so the parsing below is skipped.
-                    objBins = new BinaryReader(File.Open(sEventFile, FileMode.Open));
+                    objBins = new BinaryReader(File.Open(sEventFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
                 }
                 catch (IOException ex)
                 {
@@ -262,7 +262,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                         {
                             // Pieces that do not begin with the delimiter, such as leading data
                             // before the first header, are ignored.
-                            if (bData != null && Encoding.Default.GetString(bData).Substring(0, HDR_DELIMITER.Length) == HDR_DELIMITER)
+                            if (bData != null && Encoding.Default.GetString(bData).StartsWith(HDR_DELIMITER, StringComparison.Ordinal))
                             {
                                 ParseCpData(bData);
                             }
@@ -379,7 +379,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
 
                 foreach (byte[] bData in bTempData)
                 {
-                    if (bData != null && Encoding.Default.GetString(bData).Substring(0, HDR_DELIMITER.Length) == HDR_DELIMITER)
+                    if (bData != null && Encoding.Default.GetString(bData).StartsWith(HDR_DELIMITER, StringComparison.Ordinal))
                     {
                         ParseCpData(bData);
                     }
@@ -407,6 +407,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
             }
             else
             {
+                cCpData = new CpDataCls[1];
                 this.ParseStringData(Encoding.ASCII.GetString(binaryData));
             }
         }
