@@ -29,8 +29,8 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 "TTR00000003(?<communicationChannel>\\d{3})"+
                 "SFV00000009(?<panelVersion>\\d{6})(?<panelMemoryMap>\\d{3})"+
                 "LOS00000001(?<previousFileLost>[0-3])"+
-                "(DTF0000000C(?<firstActivityTimestamp>\\d{12})DTL0000000C(?<lastActivityTimestamp>\\d{12})ACT(?<contentLength>[0-9A-F]{8})((.|\\n|\\r|\\t|\\s|\\S|\\0)*?))?"+
-                "(?=ANL|$)(ANL(?<analyze>[0-9A-F]{9}))?"+
+                "(DTF0000000C(?<firstActivityTimestamp>\\d{12})DTL0000000C(?<lastActivityTimestamp>\\d{12})ACT(?<contentLength>[0-9A-F]{8})((.|\\n|\\r|\\t|\\s|\\S|\\0)*?)(?=ANL|$))?"+
+                "(ANL(?<analyze>[0-9A-F]{9}))?"+
                 "(SAF0000000C(?<safTxt>\\d{12})SAL0000000C(?<salTxt>\\d{12})PSA(?<psaTxt>.*))?"+
                 "(OHS00000001(?<OutOfHomeStatus>[0-2]{1}))?"+
                 "(OHD0000000C(?<OutOfHomeDate>[0-9a-fA-F]{12}))?"+
@@ -48,8 +48,8 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                "TTR00000003(?<communicationChannel>\\d{3})" +
                "SFV00000009(?<panelVersion>\\d{6})(?<panelMemoryMap>\\d{3})" +
                "LOS00000001(?<previousFileLost>[0-3])" +
-               "(DTF0000000C(?<firstActivityTimestamp>\\d{12})DTL0000000C(?<lastActivityTimestamp>\\d{12})ACT(?<contentLength>[0-9A-F]{8})((.|\\n|\\r|\\t|\\s|\\S|\\0)*?))?" +
-               "(?=ANL|$)(ANL(?<analyze>[0-9A-F]{9}))?" +
+               "(DTF0000000C(?<firstActivityTimestamp>\\d{12})DTL0000000C(?<lastActivityTimestamp>\\d{12})ACT(?<contentLength>[0-9A-F]{8})((.|\\n|\\r|\\t|\\s|\\S|\\0)*?)(?=ANL|$))?" +
+               "(ANL(?<analyze>[0-9A-F]{9}))?" +
                "(SAF0000000C(?<safTxt>\\d{12})SAL0000000C(?<salTxt>\\d{12})PSA(?<psaTxt>.*))?" +
                "(OHS00000001(?<OutOfHomeStatus>[0-2]{1}))?" +
                "(OHD0000000C(?<OutOfHomeDate>[0-9a-fA-F]{12}))?" +
