@@ -61,9 +61,9 @@ internal class ExpressADL(Parse<ActivityMessageRecord> baseParser) : ADLDecorato
         // each record's Parse below.
         var dates = GetFirstDatetime(activityMessage);
 
-        // If the count is not a multiple of 7, the last pass reads the leftover bytes as a short
-        // record and its index equals the array length, so the store throws.
-        for (var index = 0; index < activityMessage.PosaBlock.PoSABytesCount;
+        // If the count is not a multiple of 7, the leftover bytes after the last whole record
+        // are not read, so every index stays within the array.
+        for (var index = 0; index + 7 <= activityMessage.PosaBlock.PoSABytesCount;
              index += 7)
         {
             var posIdx = index / 7;
