@@ -346,7 +346,7 @@ public class ParseV1Alerts : Parse<IAlertMsg>
                 int batchId = 0;
                 // If the eight characters are not valid hex, TryParse fails and BatchIdentifier is
                 // left unset; the message is not rejected.
-                if (Int32.TryParse(specificEventString.Substring(28, 8), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out batchId))//87~94
+                if (specificEventString.Length >= 36 && Int32.TryParse(specificEventString.Substring(28, 8), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out batchId))//87~94
                 {
                     message.BatchIdentifier = batchId;
                 }
