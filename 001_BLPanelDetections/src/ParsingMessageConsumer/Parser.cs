@@ -662,8 +662,8 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                             if (bUseNewInsertMethod)
                             {
                                 //filter accelerometer activities (device type 21)
-                                ActvtDataCls[] activities = pPrsr.cCpData[i].cActvtData.ToList().Where(o => o.iDevTypeId != 21).ToArray();
-                                ActvtDataCls[] bedActivities = pPrsr.cCpData[i].cActvtData.ToList().Where(o => o.iDevTypeId == 21).ToArray();
+                                ActvtDataCls[] activities = pPrsr.cCpData[i].cActvtData.ToList().Where(o => o != null && o.iDevTypeId != 21).ToArray();
+                                ActvtDataCls[] bedActivities = pPrsr.cCpData[i].cActvtData.ToList().Where(o => o != null && o.iDevTypeId == 21).ToArray();
 
 
                                 if (pPrsr.cCpData[i].ShouldAnalyze != null && !pPrsr.cCpData[i].ShouldAnalyze.Value)
@@ -1419,9 +1419,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
             if (i > 0 || k > 0 || activityMessage.OutOfHomeBlock.HasOOH) 
             {
                 DataPrsrCls pPrsr = new DataPrsrCls(localCpData);
-                // This opens a new connection over the one Parse already opened. The earlier
-                // ParserDbCls is replaced without being closed here, and Parser_Close in Parse
-                // closes only the latest.
+                // The connection Parse already opened is closed here before a new one is opened,
+                // and Parser_Close in Parse closes the latest.
+                this.Parser_Close();
                 this.Parser_Connect();
                 this.Save2Db(ref pPrsr, eventMessage: activityMessage, majorVersion: activityMessage.PanelVersionMajor, minorVersion: activityMessage.PanelVersionMinor, microVersion: activityMessage.PanelVersionPatch, shouldAnalyze: activityMessage.AnalyzeBlock.ShouldAnalyze, accuont: activityMessage.panelAccount, fileIdent: activityMessage.ProcFileName);
             }               
