@@ -179,9 +179,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
 
                 if (logger.DefaultLoggerDebugMode) logger.Debug("Insert: " + DBCommand.CommandText);
 
-                DBCommand.ExecuteNonQuery();
-
-                DBCommand.CommandText = "SELECT SCOPE_IDENTITY()";
+                DBCommand.CommandText += "; SELECT SCOPE_IDENTITY()";
                 id = Convert.ToInt32(DBCommand.ExecuteScalar());
 
                 if (logger.DefaultLoggerDebugMode) logger.Debug("Id returned: " + id.ToString());
@@ -289,6 +287,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
             catch (Exception e)
             {
                 logger.Error(e, "InsertActivity");
+                if (sendReset) PrepCommand = null;
                 return -1;
             }
             return retval;
@@ -498,8 +497,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 return DBCommand.ExecuteReader();
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                logger.Error(e, "SelectData");
                 if (DBCommand != null) { DBCommand.Dispose(); DBCommand = null; }
             }
             return null;
@@ -557,6 +557,10 @@ namespace BL.PanelDetections.ParsingMessageConsumer
             catch (Exception e)
             {
                 logger.Error(e, "IsEventAlreadyExists");
+            }
+            finally
+            {
+                if (DBCommand != null) { DBCommand.Dispose(); DBCommand = null; }
             }
 
             return result;
