@@ -107,11 +107,12 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 logger.Error(ex, nameof(SplitByteArray), "Exception splitting data");
                 return;
             }
+            bool firstPiece = true;
             foreach (var str in strs )
             {
                 try{
-                    // Empty pieces, such as the one before a leading delimiter, get no slot and do
-                    // not move currentIndex.
+                    // Empty pieces get no slot; an empty first piece, such as the one before a
+                    // leading delimiter, does not move currentIndex, later ones skip their delimiter.
                     if(str != "")
                     {
                             // The piece is written into the last slot and the array then grows by
@@ -128,6 +129,11 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                             }
                         currentIndex += str.Length;
                     }
+                    else if (!firstPiece && System.Text.Encoding.Default.GetString(bytes, currentIndex, sDelimiter.Length) == sDelimiter)
+                    {
+                        currentIndex = currentIndex + sDelimiter.Length;
+                    }
+                    firstPiece = false;
                 }
                 catch (Exception ex)
                 {
