@@ -110,7 +110,7 @@ public abstract partial class AdlConfigFileBuilderBase<TFileBodyType> : IAdlConf
 
         // The panel id is placed first with isFirstItem set, and "0" is the fallback value passed
         // in; it is added only when panelData holds a PanelId field.
-        body.PanelSettings.DynamicParts.AddIfNotNull(GetPanelDataItem(panelData, AdlConfigFileFieldIdsEnum.PanelId, panelData.GetValueForConfigFile(AdlConfigFileFieldIdsEnum.PanelId, "0"), body.PanelSettings.DynamicParts.Count + 1, true));
+        body.PanelSettings.DynamicParts.AddIfNotNull(GetPanelDataItem(panelData, AdlConfigFileFieldIdsEnum.PanelId, panelData?.GetValueForConfigFile(AdlConfigFileFieldIdsEnum.PanelId, "0"), body.PanelSettings.DynamicParts.Count + 1, true));
 
         FillPanelDataDynamicFieldsFromItemCollection(body, panelData);
     }
@@ -122,6 +122,8 @@ public abstract partial class AdlConfigFileBuilderBase<TFileBodyType> : IAdlConf
 
         foreach (AdlConfigFileDataPanelDataItem item in panelData)
         {
+            // The panel id has already been placed first.
+            if (item.FieldId == AdlConfigFileFieldIdsEnum.PanelId) continue;
             // Order follows the current count, so items are numbered 1, 2, 3 in the order they are
             // added.
             body.PanelSettings.DynamicParts.AddIfNotNull(GetPanelDataItem(panelData, item.FieldId, item.FieldValueForConfigFileCreation, body.PanelSettings.DynamicParts.Count + 1));
