@@ -319,6 +319,8 @@ namespace BL.Settings.Adl.ConfigFileGeneration
                 Port = this.Port,
                 IpProtocol = this.IpProtocol,
                 EmergencyNumber = this.EmergencyNumber,
+                CallBack = this.CallHandling.HasValue ? this.CallHandling == AdlConfigFileDialerCallHandlingTypeEnum.CallBack : null,
+                GprsModeOfOperation = this.CallHandling == AdlConfigFileDialerCallHandlingTypeEnum.GprsModeOfOperation,
                 UserName = this.UserName,
                 ScaipOnHoldMrqDelayInSeconds = this.ScaipOnHoldMrqDelayInSeconds,
                 ScaipOnHoldMrqDurationInMinutes = this.ScaipOnHoldMrqDurationInMinutes
