@@ -117,7 +117,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration
             return new AdlConfigFileDataDialingPlanDialSequence()
             {
                 Operation = Operation,
-                Id = (int)SequenceType,
+                Id = Id,
                 SequenceType = SequenceType,
                 Sequence = Sequence,
                 NumberOfAttempts = NumberOfAttempts
