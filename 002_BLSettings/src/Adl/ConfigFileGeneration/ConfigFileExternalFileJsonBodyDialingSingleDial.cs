@@ -60,7 +60,7 @@ internal class ConfigFileExternalFileJsonBodyDialingSingleDial : ConfigFileExter
     return new AdlConfigFileDataDialingPlanSingleDial
     {
       Operation = Operation,
-      Id = (int) SequenceType,
+      Id = Id,
       SequenceType = SequenceType,
       Destination = Destination
     };
