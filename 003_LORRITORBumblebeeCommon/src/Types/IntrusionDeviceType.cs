@@ -59,10 +59,7 @@ namespace LORRITOR.Bumblebee.Common.Types
         [StringValue("B")]
         MGLSShock = 0x0B,
 
-        /// <summary>
-        /// This member has a StringValue but no EnumMember, unlike every other member of this
-        /// DataContract enum.
-        /// </summary>
+        [EnumMember]
         [StringValue("C")]
         MGLSDoor = 0x0C,
 
