@@ -152,9 +152,14 @@ namespace LORRITOR.TimeZone
             }
             catch (Exception ex)
             {
-                // Any failure is logged and swallowed, leaving baseProvider as it was; on the
-                // first call from the static constructor that is null.
+                // Any failure is logged and swallowed, leaving baseProvider as it was; if none was
+                // loaded yet, NodaTime's bundled tzdb is used.
                 Logger.Error(ex, "TimeZoneService - CheckCache - Error");
+                lock (thisLock)
+                {
+                    if (baseProvider == null)
+                        baseProvider = DateTimeZoneProviders.Tzdb;
+                }
             }
         }
         #region DownloadLatestTzDbFileToLocalPath
