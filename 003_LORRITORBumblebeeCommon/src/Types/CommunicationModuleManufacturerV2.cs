@@ -17,10 +17,13 @@ namespace LORRITOR.Bumblebee.Common.Types
         [EnumMember]
         Telit3Ghe910G = 3,
 
+        [EnumMember]
         Telit3Ghe910Eur = 4, 
         
+        [EnumMember]
         Telit3Ghe910Nar = 5,
 
+        [EnumMember]
         Telit2Gge910 = 6
     }
 }
