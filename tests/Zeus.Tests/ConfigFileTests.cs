@@ -89,6 +89,7 @@ public class ConfigFileTests
         initData.PanelServicePackages = PanelServicePackages.Family;
         var panelData = new AdlConfigFileDataPanelData();
         panelData.AddOrUpdate(AdlConfigFileFieldIdsEnum.Adl_Panel_SpeakerVolume, "5", "5");
+        panelData.AddOrUpdate(AdlConfigFileFieldIdsEnum.PanelId, "77", "4D");
         initData.PanelConfigurationAttributes = new PanelConfigurationAttributes
         {
             PanelData = panelData,
@@ -116,7 +117,7 @@ public class ConfigFileTests
         Assert.NotEqual(0, BitConverter.ToInt32(header, 6));
         Assert.Equal(new[]
         {
-            @"P0:\+417\+5",
+            @"P0:1\+4D\+417\+5",
             @"M1:70\+A605\+71\@internet\+72\@u\+73\@p",
             @"D1:80\+2\+85\@alarm.example\+86\+13C4\+90\+0",
             @"L4:100\+4\+101\+1,2\+102\+3",
@@ -180,6 +181,7 @@ public class ConfigFileTests
         Assert.Equal("5A", initData.PanelData.GetValueForConfigFile(AdlConfigFileFieldIdsEnum.Field_418, null));
         Assert.Equal("42501", initData.PanelData.GetValueForConfigFile(AdlConfigFileFieldIdsEnum.Adl_Panel_LockedCellularProvider_MCCMNC, null));
         Assert.Equal(42501, Assert.Single(initData.MobileOperators).NetworkCode);
+        Assert.True(Assert.Single(initData.DialingDestinations).CallBack);
         var plan = Assert.IsType<AdlConfigFileDataDialingPlanDialSequence>(Assert.Single(initData.DialingPlans));
         Assert.Equal(AdlConfigFileDialerPlanSequenceTypeEnum.Receiver, plan.SequenceType);
         Assert.Equal(new[] { 1 }, plan.Sequence);
@@ -256,7 +258,7 @@ public class ConfigFileTests
                "rules": [{"id": 1, "periodId": {{rulePeriodId}}, "ruleType": "{{ruleType}}", "duration": 30, "durationUnits": "Minutes", "detections": 2, "deviceId": 3},
                          {"id": 2, "periodId": 1, "ruleType": "OutOfHome", "delay": 60, "delayUnits": "Hours"}],
                "mobileOperators": [{"id": 1, "networkCode": 42501, "apn": "internet"}],
-               "dialer": {"destinations": [{"id": 1, "protocol": "Scaip", "address": "alarm.example"}], "dialingPlan": {"receiverEvents": {"sequence": [1]} } },
+               "dialer": {"destinations": [{"id": 1, "protocol": "Scaip", "address": "alarm.example", "callHandling": "CallBack"}], "dialingPlan": {"receiverEvents": {"sequence": [1]} } },
                "panelInfo": [{"name": "activityReportIntervalInMinutes", "value": "90"}, {"name": "lockedCellularProviderMccMnc", "value": "42501"}]
              }
             }

@@ -140,6 +140,17 @@ public sealed class ParserTests : IDisposable
     }
 
     [Fact]
+    public void OutOfHomeFileWithoutActivitiesStoresItsPeriod()
+    {
+        var (account, panelId) = ParserDatabase.AddPanel();
+        var outOfHome = new byte[] { 24, 3, 1, 8, 10, 0, 1, 24, 3, 1, 8, 40, 0, 0 };
+
+        _consumer.HandleMessage(Payload<IActivitiesByteServerMessagePayload>(ActivityFile(account, "0", null, outOfHome)));
+
+        Assert.Equal(1800.0, AdlDatabase.Execute("SELECT Duration FROM PanelOutOfHomeTbl WHERE CpId = @panelId", ("@panelId", panelId)));
+    }
+
+    [Fact]
     public void StructuredActivitiesAreStoredInTheirOrder()
     {
         var (account, panelId) = ParserDatabase.AddPanel();
@@ -224,16 +235,22 @@ public sealed class ParserTests : IDisposable
     /// <summary>
     /// An activity file as a panel uploads it: the upload header, then the tagged file: protocol,
     /// version (device type 12, model 01), account with the file time and counter, channel, panel
-    /// version, lost-file flag, the first and last activity times and the 6-byte activity records,
-    /// the analyze flags, and the out-of-home state, its time and its 7-byte records.
+    /// version, lost-file flag, the first and last activity times and the 6-byte activity records
+    /// with the analyze flags (none when activities is null), and the out-of-home state, its time
+    /// and its 7-byte records.
     /// </summary>
     internal static byte[] ActivityFile(string account, string previousFileLost, byte[] activities, byte[] outOfHome)
     {
         var file = new List<byte>();
         file.AddRange(Encoding.ASCII.GetBytes("EHCA001" + "VER00000008" + "12010002" + "SEI00000018" + account + "20240301093000" + "1A" + "TTR00000003001" + "SFV00000009010203001"
-            + "LOS00000001" + previousFileLost + "DTF0000000C240301080500" + "DTL0000000C240301085030" + "ACT" + activities.Length.ToString("X8")));
-        file.AddRange(activities);
-        file.AddRange(Encoding.ASCII.GetBytes("ANL000000011" + "OHS000000010" + "OHD0000000C240301084000" + "OHR" + outOfHome.Length.ToString("X8")));
+            + "LOS00000001" + previousFileLost));
+        if (activities != null)
+        {
+            file.AddRange(Encoding.ASCII.GetBytes("DTF0000000C240301080500" + "DTL0000000C240301085030" + "ACT" + activities.Length.ToString("X8")));
+            file.AddRange(activities);
+            file.AddRange(Encoding.ASCII.GetBytes("ANL000000011"));
+        }
+        file.AddRange(Encoding.ASCII.GetBytes("OHS000000010" + "OHD0000000C240301084000" + "OHR" + outOfHome.Length.ToString("X8")));
         file.AddRange(outOfHome);
         var upload = Encoding.ASCII.GetBytes($"PUT home/log/{account}.dat HTTP/1.1\r\nContent-Length: {file.Count}\r\n\r\n");
         return upload.Concat(file).ToArray();
