@@ -1,5 +1,5 @@
 // Stand-in for the NetCoreServer library (not served here): the accept loop that its TcpServer and
-// SslServer share, over System.Net.Sockets, written from what 013 calls.
+// SslServer share, over System.Net.Sockets, written from what TcpListenerService calls.
 using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
