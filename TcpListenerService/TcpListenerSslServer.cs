@@ -52,9 +52,7 @@ public class TcpListenerSslServer : SslServer
     {
         // Each session gets the same container, which may be null, so it can take part in
         // idle-timeout tracking.
-        var session = new TcpListenerSslSession(this,_connectionTimeoutContainer); 
-
-        return session;
+        return new TcpListenerSslSession(this,_connectionTimeoutContainer);
     }
 
     /// <summary>

@@ -754,7 +754,6 @@ namespace LORRITOR.EventUploader.Formatters.Common.Model.Utility
                         .Replace("]", string.Empty)
                         .Replace("[", string.Empty)
                         .Split(',')
-                        .ToArray()
                         .Select(o => (ActivityTypes)(int.Parse(o))
                         ).ToList();
         }
