@@ -86,15 +86,15 @@ namespace BL.Settings.Adl
         {
             // SingleOrDefault throws if more than one "NumberOfUsersInPanelLimited" entry exists,
             // and returns null when there is none.
-            var smsSetting = systemParameters.SingleOrDefault(o => o.SystemParameterKey.ParameterKey == "NumberOfUsersInPanelLimited");
+            var usersLimitedSetting = systemParameters.SingleOrDefault(o => o.SystemParameterKey.ParameterKey == "NumberOfUsersInPanelLimited");
 
             // Without the entry, the panel's user count counts as not limited.
-            if (smsSetting == null)
+            if (usersLimitedSetting == null)
                 return false;
 
             // Unlike the SMS flag, a value that is not "true" or "false" (case-insensitive) throws
             // FormatException here instead of falling back.
-            return bool.Parse(smsSetting.Value);
+            return bool.Parse(usersLimitedSetting.Value);
         }
     }
 }

@@ -35,13 +35,13 @@ public class PanelCommandManagerStateHandlerRsu : PanelCommandManagerStateHandle
             // to the remaining panels.
             try
             {
-                var updatePasswordResult = _configFileHandler.SendFtpCommandsForRsu(
+                var sendFtpCommandsResult = _configFileHandler.SendFtpCommandsForRsu(
                     panel.AccountNumber,
                     batchFileData.FilePath,
                     batchFileData.DbId,
                     batchFileData.FileType);
 
-                stateHandleResultItem.ResultStatusFromResult(updatePasswordResult);
+                stateHandleResultItem.ResultStatusFromResult(sendFtpCommandsResult);
             }
             catch (Exception e)
             {

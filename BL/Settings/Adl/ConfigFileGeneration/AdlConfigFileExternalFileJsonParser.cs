@@ -151,20 +151,20 @@ public class AdlConfigFileExternalFileJsonParser : IAdlConfigFileExternalFileJso
             .Where(o => o.Contains(AdlRuleDefinitionTypeEnum.Analytics)).Select(o => o.InputId);
 
         // If the file holds duplicate period Ids, each duplicate that matches is emitted again.
-        foreach (var id in data.Periods.Where(o => periodsAnalyticIds.Contains(o.Id)))
+        foreach (var period in data.Periods.Where(o => periodsAnalyticIds.Contains(o.Id)))
         {
             // The period's Id, formatted as text, becomes its name, so a period with Id 7 is named
             // "7".
             var dummyPeriod = new AdlAccountRulesAnalyticsPeriodDto()
             {
-                PeriodId = id.Id,
-                Name = $"{id.Id}"
+                PeriodId = period.Id,
+                Name = $"{period.Id}"
             };
-            dummyPeriod.Is24Hours = id.Is24Hours;
+            dummyPeriod.Is24Hours = period.Is24Hours;
             if (!dummyPeriod.Is24Hours)
             {
-                dummyPeriod.StartTime = id.StartTime;
-                dummyPeriod.EndTime = id.EndTime;
+                dummyPeriod.StartTime = period.StartTime;
+                dummyPeriod.EndTime = period.EndTime;
             }
             initDataExternalFile.AnalyticsRules.Periods.Add(dummyPeriod);
         }

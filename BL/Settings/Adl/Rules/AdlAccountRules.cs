@@ -56,13 +56,13 @@ namespace BL.Settings.Adl.Rules
             _servicePackageDataAccess = servicePackageDataAccess;
         }
         
-        private string op;
+        private string _accountIdentifier;
 
-        private int oq;
+        private int _panelId;
 
-        private int? os;
+        private int? _configurationSetId;
 
-        private IAdlAccountRulesPanelInfo ot;
+        private IAdlAccountRulesPanelInfo _panelInfo;
 
         protected readonly Logger Logger = new Logger(typeof(AdlAccountRules),
             WeR.Infrastructure.Logging.Entites.WeRLogicalUnit.RULE_ENGINE);
@@ -98,7 +98,7 @@ namespace BL.Settings.Adl.Rules
                 {
 
 
-                    return op;
+                    return _accountIdentifier;
                    
 
                 }
@@ -113,7 +113,7 @@ namespace BL.Settings.Adl.Rules
                 {
 
 
-                    op = value;
+                    _accountIdentifier = value;
                   
                 }
                 catch (Exception e)
@@ -131,7 +131,7 @@ namespace BL.Settings.Adl.Rules
                 {
 
 
-                    return oq;
+                    return _panelId;
                    
 
                 }
@@ -145,7 +145,7 @@ namespace BL.Settings.Adl.Rules
                 try
                 {
 
-                    oq = value;
+                    _panelId = value;
                     
 
                 }
@@ -164,7 +164,7 @@ namespace BL.Settings.Adl.Rules
                 {
 
 
-                    return os;
+                    return _configurationSetId;
                   
 
                 }
@@ -178,7 +178,7 @@ namespace BL.Settings.Adl.Rules
                 try
                 {
 
-                    os = value;
+                    _configurationSetId = value;
                    
 
                 }
@@ -197,7 +197,7 @@ namespace BL.Settings.Adl.Rules
                 {
 
 
-                    return ot;
+                    return _panelInfo;
                     
 
                 }
@@ -211,7 +211,7 @@ namespace BL.Settings.Adl.Rules
                 try
                 {
 
-                    ot = value;
+                    _panelInfo = value;
                    
 
                 }
@@ -780,11 +780,11 @@ namespace BL.Settings.Adl.Rules
 
                             // If both times are off the quarter, only the start time is reported.
                             // The end time shows up after the start is corrected.
-                            var pIdWithInvalidTime = isStartTimeIsNotQuarter
+                            var invalidTime = isStartTimeIsNotQuarter
                                 ? period.StartTime
                                 : (isEndTimeIsNotQuarter ? period.EndTime : (DateTime?)null);
 
-                            if (pIdWithInvalidTime.HasValue)
+                            if (invalidTime.HasValue)
                             {
                                 failedValidations.Add(new AdlAccountRulesValidationResults
                                 {
@@ -794,7 +794,7 @@ namespace BL.Settings.Adl.Rules
                                     Parameters = new List<KeyValuePair<string, string>>()
                                     {
                                         new KeyValuePair<string, string>("Id", period.SystemId.ToString()),
-                                        new KeyValuePair<string, string>("Time", pIdWithInvalidTime.Value.ToString())
+                                        new KeyValuePair<string, string>("Time", invalidTime.Value.ToString())
                                     },
                                     ValidationCategory = AdlRuleValidationCategoryEnum.Times,
                                     ValidationSubCategory = AdlRuleValidationSubCategoryEnum.InvalidTime

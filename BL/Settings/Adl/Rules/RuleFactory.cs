@@ -16,74 +16,72 @@ namespace BL.Settings.Adl.Rules
 		/// </summary>
 		public IAdlRuleBase CreateRule(AdlRuleTypeEnum adlRuleTypeEnum, AdlRuleDefinitionTypeEnum adlRuleDefinitionTypeEnum = AdlRuleDefinitionTypeEnum.Basic)
 		{
-			IAdlRuleBase adlRuleBase;
-			IAdlRuleBase adlRuleBase2 = null;
+			IAdlRuleBase adlRuleBase = null;
 			// Adding a new rule type needs both a case here and a registration for its interface
 			// in the container; without the case the factory returns null for it.
 			switch (adlRuleTypeEnum)
 			{
 				case AdlRuleTypeEnum.AdlRuleOutOfHome:
-					adlRuleBase2 = this.CreateRuleOutOfHome();
+					adlRuleBase = this.CreateRuleOutOfHome();
 					break;
 				case AdlRuleTypeEnum.AdlRuleOpenDoor:
-					adlRuleBase2 = this.CreateRuleOpenDoor();
+					adlRuleBase = this.CreateRuleOpenDoor();
 					break;
 				case AdlRuleTypeEnum.AdlRuleWandering:
-					adlRuleBase2 = this.CreateRuleWandering();
+					adlRuleBase = this.CreateRuleWandering();
 					break;
 				case AdlRuleTypeEnum.AdlRulePresence:
-					adlRuleBase2 = this.CreateRulePresence();
+					adlRuleBase = this.CreateRulePresence();
 					break;
 				case AdlRuleTypeEnum.AdlRuleExcessiveNumOfDetections:
-					adlRuleBase2 = this.CreateRuleExcessiveNumOfDetections();
+					adlRuleBase = this.CreateRuleExcessiveNumOfDetections();
 					break;
 				case AdlRuleTypeEnum.AdlRuleUnexpectedPresence:
-					adlRuleBase2 = this.CreateRuleUnexpectedPresence();
+					adlRuleBase = this.CreateRuleUnexpectedPresence();
 					break;
 				case AdlRuleTypeEnum.AdlRuleHighNumOfVisits:
-					adlRuleBase2 = this.CreateRuleHighNumOfVisits();
+					adlRuleBase = this.CreateRuleHighNumOfVisits();
 					break;
 				case AdlRuleTypeEnum.AdlRuleLongStay:
-					adlRuleBase2 = this.CreateRuleLongStay();
+					adlRuleBase = this.CreateRuleLongStay();
 					break;
 				case AdlRuleTypeEnum.AdlRuleShortStay:
-					adlRuleBase2 = this.CreateRuleShortStay();
+					adlRuleBase = this.CreateRuleShortStay();
 					break;
 				case AdlRuleTypeEnum.AdlRuleShortStayBedroom:
-					adlRuleBase2 = this.CreateRuleShortStayBedroom();
+					adlRuleBase = this.CreateRuleShortStayBedroom();
 					break;
 				case AdlRuleTypeEnum.AdlRuleLowNumOfVisits:
-					adlRuleBase2 = this.CreateRuleLowNumOfVisits();
+					adlRuleBase = this.CreateRuleLowNumOfVisits();
 					break;
 				case AdlRuleTypeEnum.AdlRuleLowNumOfDetections:
-					adlRuleBase2 = this.CreateRuleLowNumOfDetections();
+					adlRuleBase = this.CreateRuleLowNumOfDetections();
 					break;
 				case AdlRuleTypeEnum.AdlRuleNoActivityDetected:
-					adlRuleBase2 = this.CreateRuleNoActivityDetected();
+					adlRuleBase = this.CreateRuleNoActivityDetected();
 					break;
 				case AdlRuleTypeEnum.AdlRuleAbsent:
-					adlRuleBase2 = this.CreateRuleAbsent();
+					adlRuleBase = this.CreateRuleAbsent();
 					break;
 				case AdlRuleTypeEnum.AdlRuleInactivity:
-					adlRuleBase2 = this.CreateRuleInactivity();
+					adlRuleBase = this.CreateRuleInactivity();
 					break;
 				case AdlRuleTypeEnum.AdlRuleSustainedActivity:
-					adlRuleBase2 = this.CreateRuleSustainedActivity();
+					adlRuleBase = this.CreateRuleSustainedActivity();
 					break;
 				case AdlRuleTypeEnum.AdlRuleUnexpectedEntryExit:
-					adlRuleBase2 = this.CreateRuleUnexpectedEntryExit();
+					adlRuleBase = this.CreateRuleUnexpectedEntryExit();
 					break;
 			}
 			// An enum value with no case above leaves the rule null; it is returned as null rather
 			// than thrown, so callers must check for null before use.
-			if (adlRuleBase2 != null)
+			if (adlRuleBase != null)
 			{
 				// The definition type is set after resolution, so the same resolved rule type can
 				// serve any definition type; whatever the rule object held before is overwritten
 				// here.
-				adlRuleBase2.RuleDefinitionType = adlRuleDefinitionTypeEnum;
+				adlRuleBase.RuleDefinitionType = adlRuleDefinitionTypeEnum;
 			}
-			adlRuleBase = adlRuleBase2;
 			return adlRuleBase;
 		}
 
