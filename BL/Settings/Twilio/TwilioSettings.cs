@@ -3,7 +3,7 @@ using WeR.Infrastructure.Interfaces.Vendors;
 using PostSharp.Aspects;
 using WeR.Infrastructure.Aspects;
 
-namespace BL.Settings.Zalderen
+namespace BL.Settings.Twilio
 {
     /// <summary>
     /// Each property carries [Log], so every get and set goes through the logging aspect.
