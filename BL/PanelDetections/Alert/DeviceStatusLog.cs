@@ -46,9 +46,9 @@ namespace BL.PanelDetections.Alert
                 // Character 4 packs two states into one decimal digit: value mod 4 gives the
                 // battery status and value div 4 gives the external power status. For example, 5
                 // gives battery status 1 and power status 1.
-                var parity = int.Parse(msg.Substring(4, 1));
-                IsBatteryLow = (BatteryStatus)(parity % 4);
-                ExternalPowerStatus = (ExternalPowerStatusTypes)(parity / 4);
+                var powerStatus = int.Parse(msg.Substring(4, 1));
+                IsBatteryLow = (BatteryStatus)(powerStatus % 4);
+                ExternalPowerStatus = (ExternalPowerStatusTypes)(powerStatus / 4);
                 RFLevel = PanelEventHexParserHelper.ParseHexLevel(msg.Substring(5, 2));
                 BatteryLevel = PanelEventHexParserHelper.ParseHexLevel(msg.Substring(7, 2));
             }

@@ -151,11 +151,11 @@ namespace BL.PanelDetections.Alert
                 Reason = (CommunicationChannelFaultReasons)intFaultReason;
 
                 //ParseTimeSinceFailure
-                string failureMinutesHex = input.EventData.Substring(4, 5);
+                string timeSinceFailureText = input.EventData.Substring(4, 5);
                 // Unlike the channel and reason fields, these five characters are parsed as
                 // decimal, not hex. So "00090" means 90 minutes, and a hex digit such as 'A'
                 // throws FormatException.
-                TimeSinceFailure = int.Parse(failureMinutesHex);
+                TimeSinceFailure = int.Parse(timeSinceFailureText);
 
                 TimeInfo timeInfoData = input.TimeInfoData;
                 DateTime panelTime = timeInfoData.PanelTime;

@@ -193,16 +193,16 @@ namespace BL.PanelDetections.HourlySteps
         private SortedList<int, DatetimeValue> GetListOfHoursWithExtraData(DateTime endTime, int window)
         {
             var firstTime = endTime.AddHours(-window);
-            var firstTime2 = endTime.AddHours(-window);
-            firstTime2 = firstTime2.AddMinutes(-endTime.Minute);
+            var firstWholeHour = endTime.AddHours(-window);
+            firstWholeHour = firstWholeHour.AddMinutes(-endTime.Minute);
             var result = new SortedList<int, DatetimeValue>();
             for (int i = 0; i <= window; i++)
             {
                 result.Add(i, new DatetimeValue()
                 {
                     DailyHour = firstTime.AddHours(i),
-                    DailyHourStart = firstTime2.AddHours(i),
-                    DailyHourEnd = firstTime2.AddHours(i + 1),
+                    DailyHourStart = firstWholeHour.AddHours(i),
+                    DailyHourEnd = firstWholeHour.AddHours(i + 1),
                     Steps = null,
                     Period = i / 8,
                 });

@@ -103,7 +103,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
             try 
             {
                 const int skipToPoSaLen = 8;
-                const int numberTwelve = 12;
+                const int timestampLength = 12;
                 // The analyze flag is true only when the value ends in "11". Any other ending
                 // gives false.
                 var shouldAnalyze = anlValue.EndsWith("11");
@@ -116,9 +116,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                     activityMessageRecord.PosaBlock.HasPoSA = true;
                     // Each timestamp is 12 characters long and sits 3 characters after the tag
                     // plus 8 more skipped characters.
-                    activityMessageRecord.PosaBlock.FirstPoSaTime = DateTime.ParseExact(restOfText.Substring(restOfText.IndexOf("SAF") + 3 + skipToPoSaLen, numberTwelve),
+                    activityMessageRecord.PosaBlock.FirstPoSaTime = DateTime.ParseExact(restOfText.Substring(restOfText.IndexOf("SAF") + 3 + skipToPoSaLen, timestampLength),
                         "yyMMddHHmmss", CultureInfo.InvariantCulture);
-                    activityMessageRecord.PosaBlock.LastPoSaTime = DateTime.ParseExact(restOfText.Substring(restOfText.IndexOf("SAL") + 3 + skipToPoSaLen, numberTwelve),
+                    activityMessageRecord.PosaBlock.LastPoSaTime = DateTime.ParseExact(restOfText.Substring(restOfText.IndexOf("SAL") + 3 + skipToPoSaLen, timestampLength),
                          "yyMMddHHmmss", CultureInfo.InvariantCulture);
 
                     // The byte count is 8 hex digits right after "PSA", and the bytes follow

@@ -945,10 +945,10 @@ public class ParseV1Alerts : Parse<IAlertMsg>
                     , AnnouncementTime = eventMsg.PanelTime.AddMinutes(-1 * int.Parse(specificEventString.Substring(5, 3))).ToString("t") 
                 };
 
-                var ndByteString = int.Parse(specificEventString.Substring(8, 2));
-                var rdByteString = int.Parse(specificEventString.Substring(10, 2));
+                var announcedHour = int.Parse(specificEventString.Substring(8, 2));
+                var announcedMinute = int.Parse(specificEventString.Substring(10, 2));
                 // 99 in either field means the panel has no announced time, so the value is null.
-                message.AnnouncedTime =  (ndByteString == 99 || rdByteString == 99) ? null : $"{ndByteString}:{rdByteString}";
+                message.AnnouncedTime =  (announcedHour == 99 || announcedMinute == 99) ? null : $"{announcedHour}:{announcedMinute}";
 
                 eventMsg.SpecificEvent = message;
                 _logger.Info("",
@@ -1291,14 +1291,14 @@ public class ParseV1Alerts : Parse<IAlertMsg>
     }
 
     /// <summary>
-    /// Despite the constant's name, each count is 15 minutes. Example: 34 gives 510 minutes,
+    /// Each count is 15 minutes. Example: 34 gives 510 minutes,
     /// "08:30". Only the time of day is kept, so 96 wraps to "00:00".
     /// </summary>
     private static string GetTime(int quarterHourCounter)
     {
-        const int oneMinute = 15;
+        const int minutesPerQuarterHour = 15;
 
-        TimeSpan timeSpanFromStartDay = new System.TimeSpan(0, quarterHourCounter * oneMinute, 0);
+        TimeSpan timeSpanFromStartDay = new System.TimeSpan(0, quarterHourCounter * minutesPerQuarterHour, 0);
         DateTime dateOfCurrentDayWithMinutesOnly = new DateTime(timeSpanFromStartDay.Ticks);
 
         return dateOfCurrentDayWithMinutesOnly.TimeOfDay.ToString(@"hh\:mm");

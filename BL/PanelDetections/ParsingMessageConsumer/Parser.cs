@@ -547,9 +547,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
             }
             else
             {
-                Boolean isLowerMajorVersion;
-                Boolean isLowerMinorVersion;
-                Boolean isLowerMicroVersion;
+                Boolean isHigherMajorVersion;
+                Boolean isHigherMinorVersion;
+                Boolean isHigherMicroVersion;
 
                 iCpId = panelInfo.getId();
 
@@ -562,16 +562,13 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 }
                 else
                 {
-                    // Despite the names, these flags are true when the incoming version is higher
-                    // than the stored one. Only an upgrade rewrites the version columns; an equal
-                    // or lower version leaves them as they are.
-                    isLowerMajorVersion = majorVersion > panelInfo.getMajor();
-                    isLowerMinorVersion = (majorVersion == panelInfo.getMajor() ? minorVersion > panelInfo.getMinor() : false); 
-                    isLowerMicroVersion = (majorVersion == panelInfo.getMajor() ? (minorVersion == panelInfo.getMinor() ? microVersion > panelInfo.getMicro() : false) : false);
+                    isHigherMajorVersion = majorVersion > panelInfo.getMajor();
+                    isHigherMinorVersion = (majorVersion == panelInfo.getMajor() ? minorVersion > panelInfo.getMinor() : false); 
+                    isHigherMicroVersion = (majorVersion == panelInfo.getMajor() ? (minorVersion == panelInfo.getMinor() ? microVersion > panelInfo.getMicro() : false) : false);
 
-                    if ((isLowerMajorVersion == true) ||
-                        (isLowerMinorVersion == true) ||
-                        (isLowerMicroVersion == true))
+                    if ((isHigherMajorVersion == true) ||
+                        (isHigherMinorVersion == true) ||
+                        (isHigherMicroVersion == true))
                     {
 
                         cDbConnett.UpdateTbl("CpTbl",

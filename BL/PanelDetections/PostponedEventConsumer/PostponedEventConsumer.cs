@@ -20,7 +20,7 @@ namespace BL.PanelDetections.PostponedEventConsumer;
 public class PostponedEventConsumer : IServiceBrokerMessageConsumerBlMessageHandler<IPostponedServerMessagePayload>
 {
     private readonly INotificationEventHandler _notificationEventHandler;
-    private readonly IDevicesDataManagerAdl _panelsDataManagerAdl;
+    private readonly IDevicesDataManagerAdl _devicesDataManagerAdl;
     protected readonly Logger Logger = new(typeof(PostponedEventConsumer), WeRLogicalUnit.Panel);
 
     private readonly ServiceBrokerMessageConverter<IPostponedServerMessagePayload> _messagePayloadConverterPostponed
@@ -29,10 +29,10 @@ public class PostponedEventConsumer : IServiceBrokerMessageConsumerBlMessageHand
     private readonly PostponedEventMessageHelper _postponedEventMessageHelper = new();
 
     public PostponedEventConsumer(INotificationEventHandler notificationEventHandler,
-        IDevicesDataManagerAdl panelsDataManagerAdl)
+        IDevicesDataManagerAdl devicesDataManagerAdl)
     {
         _notificationEventHandler = notificationEventHandler;
-        _panelsDataManagerAdl = panelsDataManagerAdl;
+        _devicesDataManagerAdl = devicesDataManagerAdl;
     }
 
     [LogMethod]
@@ -61,7 +61,7 @@ public class PostponedEventConsumer : IServiceBrokerMessageConsumerBlMessageHand
     {
         // The device's last notified state decides the outcome. The stored original message, not
         // the postponed payload, is what gets published.
-        var deviceNotifiedState = _panelsDataManagerAdl.GetDeviceNotifiedState(
+        var deviceNotifiedState = _devicesDataManagerAdl.GetDeviceNotifiedState(
             startmessage.PanelId, startmessage.DeviceId);
         switch (_notificationEventHandler.IsNeedToSendLastNotification(deviceNotifiedState, startmessage.EventType,
                     startmessage.Sequence)
