@@ -204,7 +204,7 @@ namespace BL.PanelDetections.HourlySteps
                     DailyHourStart = firstWholeHour.AddHours(i),
                     DailyHourEnd = firstWholeHour.AddHours(i + 1),
                     Steps = null,
-                    Period = i / 8,
+                    Period = i / _periodHourCount,
                 });
             }
             return result;

@@ -52,7 +52,7 @@ internal class ExpressADL(Parse<ActivityMessageRecord> baseParser) : ADLDecorato
     {
         // Each PoS record is exactly 7 bytes; integer division drops any trailing partial record,
         // so e.g. 23 bytes gives 3 records.
-        var posas = new PointOfSaleRecord[activityMessage!.PosaBlock!.PoSABytesCount / 7];
+        var posas = new PointOfSaleRecord[activityMessage!.PosaBlock!.PoSABytesCount / PoSABlock.NumberOfBytesInRecord];
 
         using var ms = new MemoryStream(activityMessage.PosaBlock.PoSABytes);
         using var br = new BinaryReader(ms);
@@ -63,11 +63,11 @@ internal class ExpressADL(Parse<ActivityMessageRecord> baseParser) : ADLDecorato
 
         // If the count is not a multiple of 7, the leftover bytes after the last whole record
         // are not read, so every index stays within the array.
-        for (var index = 0; index + 7 <= activityMessage.PosaBlock.PoSABytesCount;
-             index += 7)
+        for (var index = 0; index + PoSABlock.NumberOfBytesInRecord <= activityMessage.PosaBlock.PoSABytesCount;
+             index += PoSABlock.NumberOfBytesInRecord)
         {
-            var posIdx = index / 7;
-            posas[posIdx] = PoSABlock.Parse(br.ReadBytes(7), dates.StartDateTime,
+            var posIdx = index / PoSABlock.NumberOfBytesInRecord;
+            posas[posIdx] = PoSABlock.Parse(br.ReadBytes(PoSABlock.NumberOfBytesInRecord), dates.StartDateTime,
                 dates.EndDateTime, activityMessage.TimeZoneOffset, activityMessage.TimeZoneId.HasValue);
 
             _logger.Debug(nameof(FillPosas), $"Record #{posIdx + 1}: {posas[posIdx]}");

@@ -692,7 +692,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                                             // hours or more ahead of the server clock. After the
                                             // first accepted record, the cutoff becomes the date
                                             // of the panel's last open activity.
-                                            if (_enableDataValidityCheck && !(cutoffDate < pPrsr.cCpData[i].cActvtData[j].dActvtDt && pPrsr.cCpData[i].cActvtData[j].dActvtDt < DateTime.Now.AddHours(10))) //The data cannot be older than the cutoff date, nor later than 10 hours in the future
+                                            if (_enableDataValidityCheck && !(cutoffDate < pPrsr.cCpData[i].cActvtData[j].dActvtDt && pPrsr.cCpData[i].cActvtData[j].dActvtDt < DateTime.Now.AddHours(INVALID_DT_OFFSET))) //The data cannot be older than the cutoff date, nor later than 10 hours in the future
                                             {
                                                 _logger.ErrorWithoutException("Save2Db", $"invalid start-date={pPrsr.cCpData[i].cActvtData[pPrsr.cCpData[i].cActvtData.Length - 1].dActvtDt} for Account={accuont}, CpId={iCpId}");
                                                 continue;
@@ -736,7 +736,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                                 }
 
 
-                                if (_enableDataValidityCheck && (!(cutoffDate < pPrsr.cCpData[i].cActvtData[pPrsr.cCpData[i].cActvtData.Length - 1].dActvtDt && pPrsr.cCpData[i].cActvtData[pPrsr.cCpData[i].cActvtData.Length - 1].dActvtDt < DateTime.Now.AddHours(10)))) //The data cannot be older than the cutoff date, nor later than 10 hours in the future
+                                if (_enableDataValidityCheck && (!(cutoffDate < pPrsr.cCpData[i].cActvtData[pPrsr.cCpData[i].cActvtData.Length - 1].dActvtDt && pPrsr.cCpData[i].cActvtData[pPrsr.cCpData[i].cActvtData.Length - 1].dActvtDt < DateTime.Now.AddHours(INVALID_DT_OFFSET)))) //The data cannot be older than the cutoff date, nor later than 10 hours in the future
                                 {
                                     _logger.ErrorWithoutException("Save2Db", $"invalid start-date={pPrsr.cCpData[i].cActvtData[pPrsr.cCpData[i].cActvtData.Length - 1].dActvtDt} for Account={accuont}, CpId={iCpId}");
                                 }
