@@ -120,8 +120,7 @@ public class CommunicationChannelFaultAlertStateHandler : IAlertStateHandler
         }
         catch (Exception ex)
         {
-            // This casts PanelId to int for the log. If PanelId is wider than int, large ids wrap.
-            _logger.ErroException($"HandleCloseEvents m=HandleCloseEvents,err=fail to close system disconnect  source:{alertMsg}", ex, (int)alertMsg.PanelId);
+            _logger.ErroException($"HandleCloseEvents m=HandleCloseEvents,err=fail to close system disconnect  source:{alertMsg}", ex, alertMsg.PanelId);
         }
     }
 }

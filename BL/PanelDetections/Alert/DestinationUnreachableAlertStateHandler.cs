@@ -94,7 +94,7 @@ public class DestinationUnreachableAlertStateHandler : IAlertStateHandler
         }
         catch (Exception ex)
         {
-            _logger.ErroException($"HandleCloseEvents m=HandleCloseEvents,err=fail to close system disconnect  source:{alertMsg}", ex, (int)alertMsg.PanelId);
+            _logger.ErroException($"HandleCloseEvents m=HandleCloseEvents,err=fail to close system disconnect  source:{alertMsg}", ex, alertMsg.PanelId);
         }
 
     }

@@ -57,14 +57,12 @@ namespace BL.PanelDetections.Alert
         {
             if (steps.Equals("FFFF", StringComparison.CurrentCultureIgnoreCase))
             {
-                int? result = null;
-                return result;
+                return null;
             }
             // Throws FormatException if the field is not hex.
-            int resultValue2 = int.Parse(steps, System.Globalization.NumberStyles.HexNumber);
-            int? result2 = resultValue2;
-            thirdPeriodSteps = result2;
-            return result2;
+            int? periodSteps = int.Parse(steps, System.Globalization.NumberStyles.HexNumber);
+            thirdPeriodSteps = periodSteps;
+            return periodSteps;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace BL.PanelDetections.Alert
         public EHCP_EVENT_RELEASE_INFORMATION()
         {
             // A new instance starts with batch 0 until the caller assigns the batch it arrived in.
-            this.BatchIdentifier=(int)(0);
+            this.BatchIdentifier=0;
         }
 
         #endregion

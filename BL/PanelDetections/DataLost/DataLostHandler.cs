@@ -21,10 +21,7 @@ namespace BL.PanelDetections.DataLost
         [Log]
         public PanelLatestDetection GetLatestDetectionForPanel(int panelId)
         {
-            PanelLatestDetection result;
-            result = _dal.GetLatestDetectionForPanel(panelId);
-
-            return result;
+            return _dal.GetLatestDetectionForPanel(panelId);
         }
 
         [Log]

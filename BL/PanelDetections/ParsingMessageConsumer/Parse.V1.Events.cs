@@ -288,9 +288,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 }
                 //UTC time zone distance calc
                 if (activityMessageRecord.PosaBlock.HasPoSA)
-                    NonTimeZoneOffset = (int)((TimeSpan)(activityMessageRecord.PosaBlock.FirstPoSaTime - activityMessageRecord.PosaBlock.FirstPoSaUtcTime)).TotalMinutes;
+                    NonTimeZoneOffset = (int)(activityMessageRecord.PosaBlock.FirstPoSaTime - activityMessageRecord.PosaBlock.FirstPoSaUtcTime).TotalMinutes;
                 else
-                    NonTimeZoneOffset = (int)((TimeSpan)(activityMessageRecord.StartDateTime - activityMessageRecord.StartDateUtcTime)).TotalMinutes;
+                    NonTimeZoneOffset = (int)(activityMessageRecord.StartDateTime - activityMessageRecord.StartDateUtcTime).TotalMinutes;
 
                 activityMessageRecord.TimeZoneOffset = NonTimeZoneOffset??0;
                 ParseOutOfHome(fileHeaderRegisters, allBytes, activityMessageRecord);

@@ -1058,9 +1058,8 @@ public class ParseV1Alerts : Parse<IAlertMsg>
 
         _logger.Debug(@"<<<----------------------------------------------");
 
-        IAlertMsg message1 = (IAlertMsg)eventMsg;
         messageRecord = eventMsg;
-        return message1;
+        return eventMsg;
     }
 
     /// <summary>

@@ -941,7 +941,7 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                     while (sqlReader.Read())
                     {
                         iActvtId = sqlReader.GetInt32(0);
-                        lastActivityDate = (DateTime)sqlReader.GetDateTime(2);
+                        lastActivityDate = sqlReader.GetDateTime(2);
 
 
                         Double dDuration = tempActive.dActvtDt.Subtract(lastActivityDate).TotalMinutes;

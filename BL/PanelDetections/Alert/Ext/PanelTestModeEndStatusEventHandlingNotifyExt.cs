@@ -38,7 +38,7 @@ public class PanelTestModeEndStatusEventHandlingNotifyExt : IAdlEventHandlingNot
         // ShouldRun admits any test mode status result, but the publish happens only when its
         // ehcpEvent is PANEL_TEST_MODE_STATUS_RESULT; other results leave this method without side
         // effects.
-        if (message.SpecificEvent as EHCP_PANEL_TEST_MODE_STATUS_RESULT is EHCP_PANEL_TEST_MODE_STATUS_RESULT { ehcpEvent: EHCP_EVENT.PANEL_TEST_MODE_STATUS_RESULT })
+        if (message.SpecificEvent is EHCP_PANEL_TEST_MODE_STATUS_RESULT { ehcpEvent: EHCP_EVENT.PANEL_TEST_MODE_STATUS_RESULT })
         {
             // Every failure from getting the proxy through publishing is caught and logged, so a
             // publishing error never reaches the caller.

@@ -27,7 +27,7 @@ public class PanelTestModeEndStatusSetInstallStateNotifyExt : IAdlEventHandlingN
     {
         // The ehcpEvent check repeats the filter of the other handler, so both act on the same
         // subset of events that ShouldRun lets through.
-        if (message.SpecificEvent as EHCP_PANEL_TEST_MODE_STATUS_RESULT is EHCP_PANEL_TEST_MODE_STATUS_RESULT { ehcpEvent: EHCP_EVENT.PANEL_TEST_MODE_STATUS_RESULT })
+        if (message.SpecificEvent is EHCP_PANEL_TEST_MODE_STATUS_RESULT { ehcpEvent: EHCP_EVENT.PANEL_TEST_MODE_STATUS_RESULT })
         {
             // Only DownloadingProfile is rolled back; any other install state, including
             // Uninstalled, is left as it is.
