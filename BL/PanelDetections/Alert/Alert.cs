@@ -34,7 +34,7 @@ namespace BL.PanelDetections.Alert
         {
             if (!string.IsNullOrEmpty(msg))
             {
-                //we assume structure as defined for P-H24-01 in ADLP-1171, all structures/messages conform to this pattern.
+                //we assume structure as defined for P-H24-01, all structures/messages conform to this pattern.
 
                 //Byte[4] = new_state, points to the logType enum.
                 LogType = (EventLogType)int.Parse(msg.Substring(4, 1), System.Globalization.NumberStyles.HexNumber);
