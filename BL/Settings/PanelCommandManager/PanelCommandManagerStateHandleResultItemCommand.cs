@@ -54,7 +54,7 @@ namespace BL.Settings.PanelCommandManager
 
             // A response code of zero alone counts as success; every other value, negative or
             // positive, is a failure.
-            if (commandResult.Response == 0)
+            if (commandResult.Response == ResponseCode.Ok)
             {
                 resultStatus = PanelCommandManagerStateHandleResultItemStatusEnum.Success;
             }

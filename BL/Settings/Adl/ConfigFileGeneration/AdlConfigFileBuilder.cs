@@ -129,7 +129,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration
             }
 
             //Add remaining empty rules
-            for (var i = body.Rules.Count + 1; i <= 128; i++)
+            for (var i = body.Rules.Count + 1; i <= NumberOfRules; i++)
             {
                 body.Rules.Add(BuildEmptyRule(i));
             }

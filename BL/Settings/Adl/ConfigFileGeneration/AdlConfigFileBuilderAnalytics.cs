@@ -61,7 +61,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration
             }
 
             var manualRulesCount = accountRules.Rules.Count;
-            if (calculatedRulesCount + manualRulesCount > 128)
+            if (calculatedRulesCount + manualRulesCount > NumberOfRules)
             {
                 var message = string.Format("Panel {0} Has {1} calculated rules and {2} manual rules (Total {3}). Calculated rules Config Set Id: {4}. Manual rules config set Id: {5}. Maximum number of rules: {6}. Data loss might occur.",                    
                     analyticsRuleDto.PanelId,
@@ -70,7 +70,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration
                     calculatedRulesCount + manualRulesCount,
                     analyticsRuleDto.ConfigSetId,
                     accountRules.ConfigurationSetId,
-                    128);
+                    NumberOfRules);
 
                 Logger.ErrorWithoutException("ValidateCalculatedRules", analyticsRuleDto.PanelId, message);
             }
@@ -225,17 +225,17 @@ namespace BL.Settings.Adl.ConfigFileGeneration
             }
 
             // Add empty rules if needed
-            for (var i = body.Rules.Count + 1; i <= 128; i++)
+            for (var i = body.Rules.Count + 1; i <= NumberOfRules; i++)
             {
                 body.Rules.Add(BuildEmptyRule(i));
             }
             
-            if (body.Rules.Count > 128)
+            if (body.Rules.Count > NumberOfRules)
             {
                 // Rule numbers start at 1 and rise by one per added rule, so the rules removed
                 // here are the trailing manual ones; calculated rules are added first and keep
                 // their slots, so manual rules are the ones lost on overflow.
-                foreach (var rule in body.Rules.Where(o => o.Header.EntityId > 128).ToList())
+                foreach (var rule in body.Rules.Where(o => o.Header.EntityId > NumberOfRules).ToList())
                 {
                     body.Rules.Remove(rule);
                 }

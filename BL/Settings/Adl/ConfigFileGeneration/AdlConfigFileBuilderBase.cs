@@ -11,6 +11,7 @@ using WeR.Infrastructure.Logging.Entites;
 using WeR.Infrastructure.Entites.ADL;
 using WeR.Infrastructure.Entites.ConfigFileGeneration;
 using WeR.Infrastructure.Enums.Adl;
+using WeR.Infrastructure.Enums.AdlEventModel;
 
 [Advice(typeof(LoggingAdvice<>), AdviceType = LoggingAdviceType.LogWithCallerAndTimeMeasurement)]
 public abstract partial class AdlConfigFileBuilderBase<TFileBodyType> : IAdlConfigFileBuilder
@@ -527,7 +528,7 @@ public abstract partial class AdlConfigFileBuilderBase<TFileBodyType> : IAdlConf
                 int groupDeviceId = ruleGroupDevice.GroupDeviceId > 100 ? ruleGroupDevice.GroupDeviceId - 100 : ruleGroupDevice.GroupDeviceId;
                 // Only devices of family 1 are matched; when none matches, parameter 3 is written
                 // as 0 rather than being left out.
-                DeviceMappingId selectedDevice = deviceMappingIds.FirstOrDefault(o => o.Device.DeviceFamily == 1 &&
+                DeviceMappingId selectedDevice = deviceMappingIds.FirstOrDefault(o => o.Device.DeviceFamily == (int)DeviceFamilyTypes.RegularDevice &&
                                                                                           o.Device.DeviceId == groupDeviceId);
                 result.Add(new AdlFamilyConfigFileRulePartField(AdlConfigFileFieldIdsEnum.RuleParameter3, (selectedDevice == null ? 0 : selectedDevice.SerializedId)));
             }
@@ -551,7 +552,7 @@ public abstract partial class AdlConfigFileBuilderBase<TFileBodyType> : IAdlConf
             {
                 // SingleOrDefault throws if more than one mapped device of family 1 shares the id,
                 // unlike the FirstOrDefault used for single-device rules.
-                DeviceMappingId selectedDevice = deviceMappingIds.SingleOrDefault(o => o.Device.DeviceFamily == 1 &&
+                DeviceMappingId selectedDevice = deviceMappingIds.SingleOrDefault(o => o.Device.DeviceFamily == (int)DeviceFamilyTypes.RegularDevice &&
                                                                                        o.Device.DeviceId == ruleGroupDevice.GroupDeviceList.ElementAt(groupDeviceIndex));
                 // An unmatched device is written as 0 in parameter 3.
                 result.Add(new AdlFamilyConfigFileRulePartField(AdlConfigFileFieldIdsEnum.RuleParameter3, (selectedDevice == null ? 0 : selectedDevice.SerializedId)));

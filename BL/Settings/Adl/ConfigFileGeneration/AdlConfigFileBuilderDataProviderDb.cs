@@ -53,7 +53,7 @@ public class AdlConfigFileBuilderDataProviderDb : IAdlConfigFileBuilderDataProvi
     {
         var deviceFilters = new AdlDevicesFilter
         {
-            DeviceFamilyTypes = new List<int> { 1 }
+            DeviceFamilyTypes = new List<int> { (int)WeR.Infrastructure.Enums.AdlEventModel.DeviceFamilyTypes.RegularDevice }
         };
 
         var devices = _devicesDataManager.GetDevices(accountRules.AccountIdentifier, accountRules.PanelId, deviceFilters);
