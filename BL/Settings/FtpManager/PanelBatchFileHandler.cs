@@ -73,8 +73,7 @@ namespace BL.Settings.FtpManager
 
         public Guid SetBatchCommand(IBasePanelBatchFileData batchFileData, IBaseAdlUser userExecuting)
         {
-            var batchFileContent = _batchFileManager.SetBatchCommand(batchFileData, userExecuting);
-            return batchFileContent;
+            return _batchFileManager.SetBatchCommand(batchFileData, userExecuting);
         }
 
         public IBasePanelBatchSearchResult GetBatches(IBatchesFilter batchesFilter)

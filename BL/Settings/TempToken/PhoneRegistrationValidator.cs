@@ -25,9 +25,8 @@ namespace BL.Settings.TempToken
             int maxRetryCount
             )
         {
-            var timeAdapterInterval = intervalMinutesForResetCounter;
             // Server UTC time is used so issue times are compared on one clock.
-            var serverUtcTime = ((DateTime?)DateTimeService.Get(DateTimeProviderTypeEnum.UTC)).Value;
+            var serverUtcTime = DateTimeService.Get(DateTimeProviderTypeEnum.UTC).Value;
             var attempts = _phoneNumberRegistrationHandler.GetAllRegistrationsByPhoneNumbersRows(vendorId, phoneNumber);
             if (attempts != null)
             {
@@ -46,7 +45,7 @@ namespace BL.Settings.TempToken
                 // Counts only unused attempts issued inside the reset window; reaching
                 // maxRetryCount refuses the attempt, e.g. with a limit of 3, the third recent code
                 // blocks a fourth.
-                if (attempts.Where(o => o.TempToken.IssueTime > serverUtcTime.AddMinutes(-timeAdapterInterval)).ToList().Count >= maxRetryCount)
+                if (attempts.Where(o => o.TempToken.IssueTime > serverUtcTime.AddMinutes(-intervalMinutesForResetCounter)).ToList().Count >= maxRetryCount)
                     throw new BaseServerException
                     {
                         Response = ResponseCode.MaxRetryCountExceeded

@@ -188,9 +188,9 @@ public abstract partial class AdlConfigFileBuilderBase<TFileBodyType> : IAdlConf
 
             // Enum and numeric values are written as uppercase hex without padding, e.g. 26
             // becomes "1A"; booleans become "1" or "0".
-            if (item.HardwareType.HasValue) valueDict.Add(AdlConfigFileFieldIdsEnum.HardwareType, ((int) item.HardwareType.Value).ToString("X"));
+            if (item.HardwareType.HasValue) valueDict.Add(AdlConfigFileFieldIdsEnum.HardwareType, item.HardwareType.Value.ToString("X"));
             if (!string.IsNullOrWhiteSpace(item.SerialNumber)) valueDict.Add(AdlConfigFileFieldIdsEnum.SerialNumber, item.SerialNumber);
-            if (item.MglsInputType.HasValue) valueDict.Add(AdlConfigFileFieldIdsEnum.DeviceInputMglsInputType, ((int) item.MglsInputType.Value).ToString("X"));
+            if (item.MglsInputType.HasValue) valueDict.Add(AdlConfigFileFieldIdsEnum.DeviceInputMglsInputType, item.MglsInputType.Value.ToString("X"));
 
             if (item.Bypass.HasValue) valueDict.Add(AdlConfigFileFieldIdsEnum.DeviceBypass, item.Bypass.Value ? "1" : "0");
             if (item.BypassExtremeTemperature.HasValue) valueDict.Add(AdlConfigFileFieldIdsEnum.DeviceBypassExtremeTemperature, item.BypassExtremeTemperature.Value ? "1" : "0");

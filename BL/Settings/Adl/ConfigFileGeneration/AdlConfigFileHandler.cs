@@ -196,15 +196,11 @@ namespace BL.Settings.Adl.ConfigFileGeneration
         [ExceptionAspect]
         private IConfigFileFtpUtility GetConfigFileFtpUtilityInstance()
         {
-            IConfigFileFtpUtility result;
-
             var configFileFtpUtility = IocManager.Instance.Resolve<IConfigFileFtpUtility>();
             // Init must run before Upload is used.
             configFileFtpUtility.Init();
 
-            result = configFileFtpUtility;
-
-            return result;
+            return configFileFtpUtility;
         }
     }
 }

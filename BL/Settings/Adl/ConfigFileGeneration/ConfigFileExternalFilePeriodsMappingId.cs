@@ -48,9 +48,8 @@ internal class ConfigFileExternalFilePeriodsMappingId : List<AdlRuleDefinitionTy
     /// <param name="definitionType">Type of the definition.</param>
     public int GetRefDefinitionTypeCount(AdlRuleDefinitionTypeEnum definitionType)
     {
-        var type = definitionType;
         // Counts by scanning the whole list, so each call costs time proportional to the number of
         // stored entries. Returns 0 when the type was never added.
-        return this.Count(o => o == type);
+        return this.Count(o => o == definitionType);
     }
 }
