@@ -25,8 +25,7 @@ namespace BL.Settings.Adl.Rules
         public IAdlRuleSystemId PeriodId { get; set; }
 
         /// <summary>
-        /// Detection threshold; the paragraph says alerts fire on unusually many visits within the
-        /// period.
+        /// Detection threshold: alerts fire on unusually many visits within the period.
         /// </summary>
         public int NumOfDetectionsValue { get; set; }
 
