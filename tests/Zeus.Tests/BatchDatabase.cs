@@ -69,6 +69,22 @@ internal static class BatchDatabase
         return bytes;
     }
 
+    /// <summary> Whether a temporary file that the program left behind holds the text. </summary>
+    public static bool TempFolderHolds(string text)
+    {
+        return Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp").Any(o =>
+        {
+            try
+            {
+                return File.ReadAllText(o).Contains(text);
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+        });
+    }
+
     public static IServiceBrokerMessageConsumer Consumer(string registrationName)
     {
         return ProgramContainer.Instance.Resolve<IServiceBrokerMessageConsumer>(registrationName);

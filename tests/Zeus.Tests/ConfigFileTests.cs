@@ -113,6 +113,7 @@ public class ConfigFileTests
         WaitForPanelCommand($"PanelFtpDownload {panel.Account} InitFile 7-{panel.Account}.lorritor 7");
         WaitForPanelCommand($"PanelFtpDownload {panel.Account} CP panel.bin 8");
         var (header, body) = DownloadFromFtp($"7-{panel.Account}.lorritor");
+        Assert.False(BatchDatabase.TempFolderHolds($"{panel.Account}.lorritor"));
         Assert.Equal(7, BitConverter.ToInt32(header, 10));
         Assert.NotEqual(0, BitConverter.ToInt32(header, 6));
         Assert.Equal(new[]

@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Text;
 using ServiceBroker.Infrastructure.Enums;
 using ServiceBroker.Infrastructure.Interfaces;
 using ServiceBroker.Infrastructure.Interfaces.Payloads;
@@ -27,13 +28,14 @@ public class FtpManagerTests
         var rsu = ProgramContainer.Instance.Resolve<IPanelBatchFileDataRsu>();
         rsu.FileName = $"rsu-{Guid.NewGuid():N}.bin";
         rsu.FileType = RsuFileTypesEnum.ControlPanelSoftware;
-        rsu.BatchFileContent = "\u0001\u00ffsoftware";
+        rsu.BatchFileContent = "\u0001\u00ff" + rsu.FileName;
         rsu.BatchCommandReferencesStatus = BatchCommandReferencesStatus.PendingFileUpload;
         rsu.BatchFileContentStatus = BatchFileContentStatus.PendingFileUpload;
         var batchId = BatchDatabase.AddBatch(rsu, (first, true), (second, true));
 
         Assert.Equal(MessageConsumerResponseTypes.Ok, BatchDatabase.RunFtpManagerJob(FtpManagerJobTypesEnum.UploadFile, batchId));
-        Assert.Equal(new byte[] { 1, 0xff }.Concat("software"u8.ToArray()), BatchDatabase.DownloadFromFtp(rsu.FileName));
+        Assert.Equal(new byte[] { 1, 0xff }.Concat(Encoding.ASCII.GetBytes(rsu.FileName)), BatchDatabase.DownloadFromFtp(rsu.FileName));
+        Assert.False(BatchDatabase.TempFolderHolds(rsu.FileName));
         var uploaded = (IPanelBatchFileDataRsu)BatchDatabase.GetBatch(batchId);
         Assert.Equal((BatchCommandReferencesStatus.PendingPanelInsertion, BatchFileContentStatus.PendingSendFileToServer, rsu.FileName),
             (uploaded.BatchCommandReferencesStatus, uploaded.BatchFileContentStatus, uploaded.FilePath));

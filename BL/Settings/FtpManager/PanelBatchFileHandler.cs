@@ -153,8 +153,8 @@ namespace BL.Settings.FtpManager
 
         private string UploadFileToFtp(IPanelBatchFileDataRsu panelBatchFileDetails)
         {
-            // GetTempFileName creates a new empty file, so OpenWrite writes from offset zero. This
-            // file is never deleted here.
+            // GetTempFileName creates a new empty file, so OpenWrite writes from offset zero. The
+            // file is deleted once the upload is done.
             var tempFile = Path.GetTempFileName();
             var fullFilePath = GetFullFilePath(panelBatchFileDetails);
             using (BinaryWriter br = new BinaryWriter(File.OpenWrite(tempFile)))
@@ -164,9 +164,16 @@ namespace BL.Settings.FtpManager
                 // Close inside the using block is redundant with Dispose but does no harm.
                 br.Close();
             }
-            if (GetFtpConfigFileFtpUtilityInstance().Upload(fullFilePath, tempFile, true))
+            try
             {
-                return fullFilePath;
+                if (GetFtpConfigFileFtpUtilityInstance().Upload(fullFilePath, tempFile, true))
+                {
+                    return fullFilePath;
+                }
+            }
+            finally
+            {
+                File.Delete(tempFile);
             }
 
             return string.Empty;

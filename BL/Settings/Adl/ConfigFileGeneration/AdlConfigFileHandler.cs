@@ -180,8 +180,15 @@ namespace BL.Settings.Adl.ConfigFileGeneration
 
             var configFileFtpUtility = GetConfigFileFtpUtilityInstance();
 
-            if (!configFileFtpUtility.Upload(configFile.FileName, filePath, true))
-                throw new IOException($"The configuration file {configFile.FileName} was not uploaded");
+            try
+            {
+                if (!configFileFtpUtility.Upload(configFile.FileName, filePath, true))
+                    throw new IOException($"The configuration file {configFile.FileName} was not uploaded");
+            }
+            finally
+            {
+                File.Delete(filePath);
+            }
 
             result = configFile.FileName;
 
