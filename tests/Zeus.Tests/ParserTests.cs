@@ -165,6 +165,11 @@ public sealed class ParserTests : IDisposable
         Assert.Equal(
             new[] { new object[] { new DateTime(2024, 3, 1, 8, 0, 0), 102, 2 }, new object[] { new DateTime(2024, 3, 1, 9, 0, 0), 3, 7 } },
             Rows("SELECT [DateTime], ActvtDevId, iDevRoomId FROM ActivitiesGate01 WHERE CpId = @panelId ORDER BY [DateTime]", ("@panelId", panelId)));
+
+        // A panel not yet in CpTbl is added, and its activities are stored under it.
+        payload.PanelSerial = AdlDatabase.NextNumber().ToString("D8");
+        Assert.Equal(MessageConsumerResponseTypes.Ok, _consumer.HandleMessage(payload).ResponseType);
+        Assert.Equal(2L, AdlDatabase.Execute("SELECT COUNT(*) FROM ActivitiesGate01 INNER JOIN CpTbl ON ActivitiesGate01.CpId = CpTbl.CpId WHERE Account = @account", ("@account", payload.PanelSerial)));
     }
 
     [Fact]

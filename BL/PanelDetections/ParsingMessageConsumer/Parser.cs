@@ -528,11 +528,10 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                 _logger.Error(new Exception($"Panel Account={accuont} Is missing in CpTbl !!!!!!!!!!!\n"), "Save2Db");
                 _logger.Info("Save2Db", $"Found new Panel!! Account={accuont} (triggered by detection)\n");
 
-                // A new panel row requires eventMessage, because its model is read here. Callers
-                // that pass a null eventMessage for an unknown account get an exception.
+                // The model of eventMessage gives the service package; without one it is None.
                 if (majorVersion == null)
                 {
-                    iCpId = cDbConnett.Insert("CpTbl", "Account,ControlPanelServicePackageId", "'" + EscapeSqlLiteral(accuont) + "'," + eventMessage.model, "CpId");
+                    iCpId = cDbConnett.Insert("CpTbl", "Account,ControlPanelServicePackageId", "'" + EscapeSqlLiteral(accuont) + "'," + (eventMessage?.model ?? (int)PanelServicePackages.None), "CpId");
                 }
                 else
                 {
