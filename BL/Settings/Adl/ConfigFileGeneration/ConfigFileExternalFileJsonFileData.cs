@@ -235,7 +235,7 @@ namespace BL.Settings.Adl.ConfigFileGeneration
         {
             if (string.IsNullOrWhiteSpace(jsonString))
             {
-                return false;
+                return true;
             }
 
             try
