@@ -74,8 +74,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                     bRes = (objDB.GetId("[InstallationTbl]", "[iDevRoomId]", "[iCpId]=" + sCpId + " AND [iAssociatedDevGroup]=" + COMBINED_ACTVT_BASE.ToString()) != 0) ? true : false;
                     objDB.Dispose();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    logger.Error(ex, "IsCombined");
                     if (objDB != null)
                         objDB.Dispose();
                 }
@@ -109,8 +110,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                     iRes = objDB.GetId("CpUsrTbl INNER JOIN ActvtLogicTbl ON CpUsrTbl.ActvtLogicTbl_iSetId = ActvtLogicTbl.iSetId INNER JOIN ActvtDevTbl ON ActvtLogicTbl.iDevId = ActvtDevTbl.ActivityDevId", "ActvtLogicTbl.iMinDuration", "CpUsrTbl.iCpId=" + sCpId + " AND ActvtDevTbl.ActivityDevType='" + sXmlDevStr + "'");
                     objDB.Dispose();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    logger.Error(ex, "GetMinDuration");
                     if (objDB != null)
                         objDB.Dispose();
                 }
@@ -653,8 +655,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                     if (objDB != null)
                         objDB.Dispose();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    logger.Error(ex, "GetInfo");
                     if (objReader != null)
                         objReader.Close();
 
@@ -831,8 +834,9 @@ namespace BL.PanelDetections.ParsingMessageConsumer
                     if (objDB != null)
                         objDB.Dispose();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    logger.Error(ex, "GetNotAtHome");
                     // We can do nothing..
                     if (objReader != null)
                         objReader.Close();
